@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public class BillboardSelector : MonoBehaviour {
+
+	public BillboardType boardType;
+	DestructableB destructable;
+
+	/// <summary>
+	/// Gives both the intact and the broken mesh the same billboard material.
+	/// </summary>
+	void Start() {
+		destructable = GetComponent<DestructableB>();
+		Material material = GlobalSettings.Instance.BillBoardMaterial(boardType);
+		destructable.partsObject.GetComponent<MaterialSetter>().material = material;
+		SetMaterial(destructable.wholeObject, material);
+	}
+
+	void SetMaterial(GameObject obj, Material material) {
+		MeshRenderer mr = obj.GetComponent<MeshRenderer>();
+		mr.material = material;
+	}
+}

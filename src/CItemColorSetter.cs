@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class CItemColorSetter : CItemDublicate {
+
+    public GameObject colorObj;
+
+    public void SetColor(Color col) {
+        colorObj.GetComponent<Renderer>().material.color = col;
+    }
+}

@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class CItemWheel : ContainerCustomisationItem
+{
+    public CItemWheel(int rarity, GameObject pref) : base(rarity, pref, ContainerContent.Wheels, CustomisationType.Wheel, 1)
+    {
+
+    }
+
+    public override GameObject Instantiate(Transform parent, Vector3 position)
+    {
+        GameObject obj = base.Instantiate(parent, position);
+
+        // The wheel comes from the same rarity and index the base class used to create this item.
+        CarWheelCustomisation ccw = CarCustomManager.Instance.GetCustomWheel(rarity, index);
+
+        // The prefab must carry a CItemWheelSetter, otherwise GetComponent returns null and this
+        // call throws.
+        obj.GetComponent<CItemWheelSetter>().SetWheel(ccw.wheelMesh);
+
+        return obj;
+    }
+}

@@ -1,0 +1,37 @@
+using UnityEngine;
+
+public class GenericPack : IPack
+{
+    private INumberProvider numberProvider;
+    private GameObject[] blocks;
+    private GameObject current;
+
+    public GameObject Current
+    {
+        get { return current; }
+    }
+
+    public GenericPack(INumberProvider numberProvider,GameObject[] blocks)
+    {
+        this.numberProvider = numberProvider;
+        this.blocks = blocks;
+        // Current stays null until the first successful MoveNext.
+        current = null;
+    }
+
+    public bool MoveNext()
+    {
+        bool b = numberProvider.MoveNext();
+        if (b)
+        {
+            // The provider's index must be within blocks.
+            current = blocks[numberProvider.Current];
+        }
+        return b;
+    }
+
+    public void Reset()
+    {
+        numberProvider.ResetIndex();
+    }
+}

@@ -1,0 +1,26 @@
+using System;
+using UnityEngine;
+
+public class LetterSelector : MonoBehaviour
+{
+    public LetterArray letterArray;
+    public MeshFilter meshFilter;
+
+    internal int wordIndex;
+
+    Tuple<char, int> letterData;
+
+    public void Select(Tuple<char, int> letterData) {
+        this.letterData = letterData;
+        char letter = letterData.Item1;
+        int wordIndex = letterData.Item2;
+        int index = letter - 'a';
+        meshFilter.mesh = letterArray.letters[index];
+        this.wordIndex = wordIndex;
+    }
+
+    public Tuple<char, int> GetLetterData() {
+        return letterData;
+    }
+
+}

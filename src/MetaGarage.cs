@@ -1,0 +1,13 @@
+using UnityEngine;
+
+
+/// <summary>
+/// Has no state, only a public parameterless constructor.
+/// </summary>
+public class MetaGarage
+{
+    public MetaGarage() { }
+
+
+
+}

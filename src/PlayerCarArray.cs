@@ -1,0 +1,8 @@
+using UnityEngine;
+
+[CreateAssetMenu(fileName = "PlayerCarArray", menuName = "Calsaza/PlayerCarArray")]
+public class PlayerCarArray : ScriptableObject
+{
+    public PlayerCarData[] commonCars;
+    public PlayerCarData[] specialCars;
+}
