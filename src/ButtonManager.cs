@@ -15,7 +15,7 @@ public class ButtonManager : MonoBehaviour
     public void HomeFromPause()
     {
         HomeFromScore();
-        GameManager.Instance.RestartScene(clearAll: false, pause: true);
+        GameManager.Instance.RestartScene(false, true);
     }
 
     public void HomeFromScore()
@@ -45,7 +45,7 @@ public class ButtonManager : MonoBehaviour
     public void RestartFromPause()
     {
         RestartFromScore();
-        GameManager.Instance.RestartScene(clearAll: false, pause: true);
+        GameManager.Instance.RestartScene(false, true);
     }
 
     public void RestartFromScore()
@@ -66,11 +66,11 @@ public class ButtonManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Unlike the score and pause paths, this restart passes clearAll true.
+    /// Unlike the score and pause paths, this restart passes showAd true.
     /// </summary>
     public void RestartButtonPress()
     {
-        GameManager.Instance.RestartScene(clearAll: true, pause: true);
+        GameManager.Instance.RestartScene(true, true);
     }
 
     public void PlayButtonPress()
@@ -106,7 +106,7 @@ public class ButtonManager : MonoBehaviour
         bool notLocked = PlacesManager.Instance.SelectPlace(index);
         if (notLocked)
         {
-            GameManager.Instance.RestartScene(clearAll: false, pause: true);
+            GameManager.Instance.RestartScene(false, true);
         }
     }
 

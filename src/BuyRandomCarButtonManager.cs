@@ -46,7 +46,7 @@ public class BuyRandomCarButtonManager : MonoBehaviour
     {
         if (!haveCarsToBuy) return;
         MenuManager.Instance.GoBack();
-        CoinsManager.Instance.Add(GarageManager.Instance.randomCarCost, instant: true);
+        CoinsManager.Instance.Add(GarageManager.Instance.randomCarCost, true);
         GarageManager.Instance.BuyRandomCar();
     }
 

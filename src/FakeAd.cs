@@ -1,5 +1,5 @@
 using UnityEngine;
-using static I2.ScriptLocalization;
+using static I2.Loc.ScriptLocalization;
 
 public class FakeAd : MonoBehaviour, IInterstitialAd, IRewardedVideoAd
 {

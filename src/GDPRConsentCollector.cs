@@ -1,3 +1,4 @@
+using AUP;
 using Firebase.Analytics;
 using UnityEngine;
 

@@ -240,9 +240,9 @@ public class LaneFiller
             spawnLastTime = false;
 
         // Moves on to the end of the current window so the next window starts there.
-        Vector3 endPos = FindPosition(ref curIndex, road, curPos, spawnWindow - spawnInnerPos, laneIndex);
-        curPos = endPos;
-        fillEndPos = endPos;
+        Vector3 windowEndPos = FindPosition(ref curIndex, road, curPos, spawnWindow - spawnInnerPos, laneIndex);
+        curPos = windowEndPos;
+        fillEndPos = windowEndPos;
         return true;
     }
 

@@ -50,7 +50,7 @@ public class NPCRoadData : MonoBehaviour {
     private void SetupLineOffset()
     {
         // Не применяем к эвакуаторам.
-        if (npcInfo.npc != NPC.Normal) return;
+        if (npcInfo.npc != NPCType.Normal) return;
 
         // На крайних линиях отступы рандомятся ближе к разделителям линий,
         // чтоб не выезжали на обочину.

@@ -17,6 +17,6 @@ public class RunTest : MonoBehaviour {
         
 
         Storage.Set(KeysBool.EnableTest, true);
-        GameManager.Instance.RestartScene(enableMainMenu: false, makeTest: true);
+        GameManager.Instance.RestartScene(false, true);
     }
 }

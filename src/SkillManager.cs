@@ -8,7 +8,15 @@ public enum SkillType
     Box,
     Enemy,
     Rag,
-    Health
+    Health,
+    BombTimer,
+    CoinsForCars,
+    ComboScore,
+    CoinsForCombo,
+    ComboTime,
+    RocketRadius,
+    DistanceScore,
+    CoinsForDistance
 }
 
 public enum SkillUnits

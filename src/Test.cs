@@ -122,7 +122,7 @@ public class TestManager : MonoBehaviour {
         }
         else
         {
-            GameManager.Instance.RestartScene(enableMainMenu: false, makeTest: true);
+            GameManager.Instance.RestartScene(false, true);
         }        
     }
     /// <summary>

@@ -1,7 +1,7 @@
-namespace FakeFirebase
+namespace Firebase.Analytics
 {
     /// <summary>
-    /// Both constructors discard their arguments.
+    /// Every constructor discards its arguments.
     /// </summary>
     public class Parameter
     {
@@ -10,6 +10,14 @@ namespace FakeFirebase
 
         }
         public Parameter(string s, int s2)
+        {
+
+        }
+        public Parameter(string s, long s2)
+        {
+
+        }
+        public Parameter(string s, double s2)
         {
 
         }
@@ -72,6 +80,21 @@ namespace FakeFirebase
         }
 
         public static string ParameterAchievementId
+        {
+            get { return string.Empty; }
+        }
+
+        public static string ParameterItemId
+        {
+            get { return string.Empty; }
+        }
+
+        public static string ParameterLevel
+        {
+            get { return string.Empty; }
+        }
+
+        public static string EventEcommercePurchase
         {
             get { return string.Empty; }
         }

@@ -1,0 +1,9 @@
+/// <summary>
+/// Which wheels CarControllerTest drives.
+/// </summary>
+public enum CarDriveType
+{
+    FourWheelDrive,
+    FrontWheelDrive,
+    BackWheelDrive
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Kinds of car customisation.
+/// </summary>
+public enum CustomisationType
+{
+    Color,
+    Decal,
+    Wheel
+}

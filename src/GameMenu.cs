@@ -1,0 +1,45 @@
+/// <summary>
+/// Menus and pop-ups known to MenuNavigator. None comes first: it is the current menu before the
+/// first menu is entered.
+/// </summary>
+public enum GameMenu
+{
+    None,
+    Start,
+    Lose,
+    Lose_v2,
+    Settings,
+    Shop,
+    Upgrade,
+    Player,
+    PlacesPanel,
+    SocialPanel,
+    DailyGift,
+    HUD,
+    Garage,
+    PausePopUp,
+    HowToPlayPopUp,
+    BuyRandom,
+    NoCrystalsPopUp,
+    RewardPopUp,
+    ExitPopUp,
+    MoreGames,
+    TestResults,
+    ButtonSettings,
+    NameInput,
+    BuyContainer,
+    GarageColor,
+    GarageDecal,
+    GarageWheel,
+    GarageUpgrade,
+    GarageEffect,
+    GotContainerPopUp,
+    ContainerProb,
+    AboutPopUp,
+    RateUs,
+    RateUsTesters,
+    GotLevelRewardBig,
+    GotLevelRewardSmall,
+    GDPRSettingsPopUp,
+    NoMoneyPopUp
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Generator kinds of GeneratorManager2. No value is named anywhere.
+/// </summary>
+public enum GeneratorEnum2
+{
+}

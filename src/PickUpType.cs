@@ -1,0 +1,12 @@
+/// <summary>
+/// Kinds of pickup on the road.
+/// </summary>
+public enum PickUpType
+{
+    Coin,
+    Crystal,
+    Rocket,
+    Health,
+    Nitro,
+    Letter
+}

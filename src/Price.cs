@@ -1,0 +1,11 @@
+using System;
+
+/// <summary>
+/// An amount in one currency.
+/// </summary>
+[Serializable]
+public class Price
+{
+    public int amount;
+    public Currency currency;
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Values kept by SimpleTallyManager.
+/// </summary>
+public enum TallyTally
+{
+    HighScore
+}

@@ -1,0 +1,45 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class LoaderSceneTests
+{
+    [Fact]
+    public void FirstStartShowsComicFillsProgressAndScrollsRoad()
+    {
+        Play.Start();
+        EngineHost.Seconds(5);
+
+        Assert.True(GameObject.Find("Comic").activeSelf);
+        Assert.True(Storage.Get(KeysBool.ShowedComic));
+        Assert.True(GameObject.Find("Progress").GetComponent<Image>().fillAmount > 0);
+        Assert.True(GameObject.Find("DemoCar").transform.position.z > 90);
+        // The camera passed the second segment's trigger, so a third segment was laid.
+        Assert.Equal(3, GameObject.Find("RoadRoot").transform.childCount);
+    }
+
+    [Fact]
+    public void ComicShowsOnFirstLaunchOnly()
+    {
+        string prefs = Play.Start();
+        EngineHost.Frame();
+        Play.Start(prefs);
+        EngineHost.Frame();
+
+        Assert.Null(GameObject.Find("Comic"));
+        Assert.True(GameObject.Find("ShowComic").activeSelf);
+    }
+
+    [Fact]
+    public void ProgressWaitsForComicThenStopsShort()
+    {
+        Play.Start();
+        EngineHost.Seconds(5);
+        float progress = GameObject.Find("Progress").GetComponent<Image>().fillAmount;
+        Assert.InRange(progress, 0.01f, 0.96f);
+
+        GameObject.Find("ComicController").GetComponent<ComicController>().HideComic();
+        EngineHost.Seconds(1);
+        Assert.Equal(0.97f, GameObject.Find("Progress").GetComponent<Image>().fillAmount);
+    }
+}

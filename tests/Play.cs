@@ -1,0 +1,23 @@
+// Starts the program as the device would, on fresh PlayerPrefs, for each test.
+using System.IO;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+static class Play
+{
+    public static string FreshPrefs()
+    {
+        string path = Path.GetTempFileName();
+        File.Delete(path);
+        return path;
+    }
+
+    /// <summary>Program start on these prefs (fresh when null); returns the prefs file.</summary>
+    public static string Start(string prefs = null)
+    {
+        prefs = prefs ?? FreshPrefs();
+        Program.Start(prefs, 1);
+        return prefs;
+    }
+}
