@@ -181,9 +181,10 @@ namespace UnityEngine
             }
             foreach (AsyncOperation op in loads.ToArray())
             {
-                if (op.progress < 0.9f) { op.progress = Math.Min(0.9f, op.progress + 0.3f); continue; }
+                if (op.progress < 0.9f) { op.progress = Math.Min(0.9f, op.progress + 0.02f); continue; }
                 if (!op.allowSceneActivation) continue;
                 loads.Remove(op);
+                if (!RequestLoad(op.sceneIndex)) continue;   // a scene that is not there yet: it says so at activation
                 Load(op.sceneIndex);
                 op.progress = 1f;
                 op.isDone = true;
@@ -250,7 +251,6 @@ namespace UnityEngine
 
         internal static AsyncOperation LoadAsync(int index)
         {
-            if (!RequestLoad(index)) return null;
             var op = new AsyncOperation { sceneIndex = index };
             loads.Add(op);
             return op;
