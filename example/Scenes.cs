@@ -9,6 +9,7 @@ public static partial class Scenes
     public static void Register()
     {
         EngineHost.RegisterScene(0, "Loader", Loader);
+        EngineHost.RegisterScene(1, "Main", MainScene);
     }
 
     /// <summary>One object with its components, under a parent; the one helper every scene uses.</summary>

@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
@@ -31,15 +32,17 @@ public class LoaderSceneTests
     }
 
     [Fact]
-    public void ProgressWaitsForComicThenStopsShort()
+    public void MainSceneWaitsUntilTheComicIsClosed()
     {
         Play.Start();
         EngineHost.Seconds(5);
         float progress = GameObject.Find("Progress").GetComponent<Image>().fillAmount;
         Assert.InRange(progress, 0.01f, 0.96f);
+        Assert.Equal(0, SceneManager.GetActiveScene().buildIndex);
 
         GameObject.Find("ComicController").GetComponent<ComicController>().HideComic();
         EngineHost.Seconds(1);
-        Assert.Equal(0.97f, GameObject.Find("Progress").GetComponent<Image>().fillAmount);
+        Assert.Equal(1, SceneManager.GetActiveScene().buildIndex);
+        Assert.Null(GameObject.Find("Progress"));
     }
 }

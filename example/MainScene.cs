@@ -1,0 +1,20 @@
+// Scene 1, the main scene of GameManager: each area of the game adds its objects in its own file.
+using UnityEngine;
+
+public static partial class Scenes
+{
+    static void MainScene()
+    {
+        Services();
+        World();
+        Progression();
+        Garage();
+        Car();
+    }
+
+    static partial void Services();
+    static partial void World();
+    static partial void Progression();
+    static partial void Garage();
+    static partial void Car();
+}
