@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Purchase, reroll and container handlers for random cars; every method body here is empty and
+/// Purchase, reroll and container handlers for random cars; every handler body here is empty and
 /// each query returns false.
 /// </summary>
 public class GarageBuyRandom : MonoBehaviour
@@ -26,6 +26,11 @@ public class GarageBuyRandom : MonoBehaviour
     PlayerCarInfo rndCarInfo;
     int rndCarIndex;
     int r;
+
+    void Awake()
+    {
+        Instance = this;
+    }
 
     public void BuyRandomCarClick()
     {

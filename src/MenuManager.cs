@@ -22,6 +22,7 @@ public class MenuManager : MonoBehaviour
     public GameObject HUD;
     public GameObject pausePopUp;
     public GameObject noCrystalsPopUp;
+    public GameObject noMoneyPopUp;
     public GameObject moreGamesPopUp;
     public GameObject rewardPopUp;
     public GameObject exitPopUp;
@@ -88,6 +89,7 @@ public class MenuManager : MonoBehaviour
         menuNavigator.AddMenu(GameMenu.HowToPlayPopUp, howToPlay);
         menuNavigator.AddMenu(GameMenu.BuyRandom, buyRandomPanel);
         menuNavigator.AddMenu(GameMenu.NoCrystalsPopUp, noCrystalsPopUp);
+        menuNavigator.AddMenu(GameMenu.NoMoneyPopUp, noMoneyPopUp);
         menuNavigator.AddMenu(GameMenu.RewardPopUp, rewardPopUp);
         menuNavigator.AddMenu(GameMenu.ExitPopUp, exitPopUp);
         menuNavigator.AddMenu(GameMenu.MoreGames, moreGamesPopUp);

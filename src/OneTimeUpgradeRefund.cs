@@ -17,13 +17,11 @@ public class OneTimeUpgradeRefund : MonoBehaviour
         if (Storage.GetByKey(key, 0) == 0)
         {
             //first refund Coins
-            int coins = Storage.Get(KeysInt.CoinsCount, 0);
             int coinsRefund = GetCoinsRefund();
-            Storage.Set(KeysInt.CoinsCount, coins + coinsRefund);
+            CoinsManager.Instance.Add(coinsRefund, false);
             //then Crystal
-            int crystal = Storage.Get(KeysInt.CrystalCount, 0);
             int crystalRefund = GetCrystalRefund();
-            Storage.Set(KeysInt.CrystalCount, crystal + crystalRefund);
+            CrystalManager.Instance.Add(crystalRefund, false);
             //notify that refund is made
             Storage.SetByKey(key, 1);
             // The notice appears only if something was refunded.
