@@ -176,7 +176,7 @@ public class ButtonManager : MonoBehaviour
     private static void SetGDPRConsent(bool gdprAgree)
     {
         GDPRHelper.IsAgreedToPersonalisedAds = gdprAgree;
-        UnityAdsAd.Instance.gdprConsent = gdprAgree;
+        AdmobAd.Instance.gdprConsent = gdprAgree;
         MenuManager.Instance.GoBack();
     }
 }

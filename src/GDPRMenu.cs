@@ -20,6 +20,7 @@ public class GDPRMenu : MonoBehaviour
     {
         gdprEU = GetComponent<GDPRConsentCollector>();
         waitingForStatus = false;
+        StartGDPR();
     }
 
 

@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
@@ -9,7 +10,9 @@ public class LoaderSceneTests
     public void FirstStartShowsComicFillsProgressAndScrollsRoad()
     {
         Play.Start();
-        EngineHost.Seconds(5);
+        EngineHost.Seconds(3);
+        PointerHost.Click(GameObject.Find("Agree"));   // the consent dialog of the first launch
+        EngineHost.Seconds(2);
 
         Assert.True(GameObject.Find("Comic").activeSelf);
         Assert.True(Storage.Get(KeysBool.ShowedComic));
@@ -35,7 +38,9 @@ public class LoaderSceneTests
     public void MainSceneWaitsUntilTheComicIsClosed()
     {
         Play.Start();
-        EngineHost.Seconds(5);
+        EngineHost.Seconds(3);
+        PointerHost.Click(GameObject.Find("Agree"));
+        EngineHost.Seconds(2);
         float progress = GameObject.Find("Progress").GetComponent<Image>().fillAmount;
         Assert.InRange(progress, 0.01f, 0.96f);
         Assert.Equal(0, SceneManager.GetActiveScene().buildIndex);

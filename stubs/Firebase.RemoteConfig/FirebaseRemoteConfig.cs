@@ -23,10 +23,10 @@ namespace Firebase.RemoteConfig
             foreach (var kv in values) defaults[kv.Key] = AsString(kv.Value);
         }
 
-        // There is no server to fetch from: completes at once with nothing new.
+        // There is no server to fetch from: completes on a later frame with nothing new.
         public static Task FetchAsync(TimeSpan cacheExpiration)
         {
-            return Task.CompletedTask;
+            return FirebaseHandler.CompleteLater();
         }
 
         // Makes the fetched values active; true if there were any.

@@ -5,7 +5,8 @@ namespace GoogleMobileAds.Api
 {
     public class AdRequest
     {
-        internal Dictionary<string, string> Extras { get; } = new Dictionary<string, string>();
+        /// <summary>Host view: the extras, such as "npa" = "1" for non-personalised ads.</summary>
+        public Dictionary<string, string> Extras { get; } = new Dictionary<string, string>();
         internal List<string> TestDevices { get; } = new List<string>();
 
         public class Builder

@@ -1,30 +1,36 @@
-// Stand-in for GoogleMobileAds.Api.InterstitialAd (Google Mobile Ads SDK): no ad network; loading succeeds at once and showing opens and closes at once.
+// Stand-in for GoogleMobileAds.Api.InterstitialAd (Google Mobile Ads SDK): no ad network; a requested ad is loaded from the next frame on, and showing it opens and closes.
 using System;
+using UnityEngine;
 
 namespace GoogleMobileAds.Api
 {
     public class InterstitialAd
     {
-        bool loaded;
+        bool requested;
+        int requestFrame;
 
         public event EventHandler<EventArgs> OnAdOpening;
         public event EventHandler<EventArgs> OnAdClosed;
 
         public InterstitialAd(string adUnitId) { }
 
-        public void LoadAd(AdRequest request) => loaded = true;
+        public void LoadAd(AdRequest request)
+        {
+            requested = true;
+            requestFrame = Time.frameCount;
+        }
 
-        public bool IsLoaded() => loaded;
+        public bool IsLoaded() => requested && Time.frameCount != requestFrame;
 
         // A loaded ad is used up by showing it.
         public void Show()
         {
-            if (!loaded) return;
-            loaded = false;
+            if (!IsLoaded()) return;
+            requested = false;
             OnAdOpening?.Invoke(this, EventArgs.Empty);
             OnAdClosed?.Invoke(this, EventArgs.Empty);
         }
 
-        public void Destroy() => loaded = false;
+        public void Destroy() => requested = false;
     }
 }

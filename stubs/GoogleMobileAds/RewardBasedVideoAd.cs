@@ -1,14 +1,19 @@
-// Stand-in for GoogleMobileAds.Api.RewardBasedVideoAd (Google Mobile Ads SDK): no ad network; loading succeeds at once and showing opens, rewards and closes at once.
+// Stand-in for GoogleMobileAds.Api.RewardBasedVideoAd (Google Mobile Ads SDK): no ad network; a requested video is loaded from the next frame on, and showing it opens, rewards and closes.
 using System;
+using UnityEngine;
 
 namespace GoogleMobileAds.Api
 {
     public class RewardBasedVideoAd
     {
         static RewardBasedVideoAd instance;
-        bool loaded;
+        bool requested;
+        int requestFrame;
 
         public static RewardBasedVideoAd Instance => instance ?? (instance = new RewardBasedVideoAd());
+
+        /// <summary>Host view: the request of the last LoadAd.</summary>
+        public AdRequest LastRequest { get; private set; }
 
         public event EventHandler<EventArgs> OnAdOpening;
         public event EventHandler<Reward> OnAdRewarded;
@@ -16,15 +21,20 @@ namespace GoogleMobileAds.Api
 
         RewardBasedVideoAd() { }
 
-        public void LoadAd(AdRequest request, string adUnitId) => loaded = true;
+        public void LoadAd(AdRequest request, string adUnitId)
+        {
+            LastRequest = request;
+            requested = true;
+            requestFrame = Time.frameCount;
+        }
 
-        public bool IsLoaded() => loaded;
+        public bool IsLoaded() => requested && Time.frameCount != requestFrame;
 
         // A loaded video is used up by showing it; it is watched to the end.
         public void Show()
         {
-            if (!loaded) return;
-            loaded = false;
+            if (!IsLoaded()) return;
+            requested = false;
             OnAdOpening?.Invoke(this, EventArgs.Empty);
             OnAdRewarded?.Invoke(this, new Reward());
             OnAdClosed?.Invoke(this, EventArgs.Empty);

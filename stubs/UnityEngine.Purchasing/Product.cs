@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Purchasing.Product and its parts (Unity IAP): a configured product; no store answers, so it has no price and no receipt.
+// Stand-in for UnityEngine.Purchasing.Product and its parts (Unity IAP): a configured product with the price the store reports; a receipt only once bought.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -16,7 +16,7 @@ namespace UnityEngine.Purchasing
         }
     }
 
-    // What the store says of a product; empty while no store has answered.
+    // What the store says of a product.
     public class ProductMetadata
     {
         public string localizedPriceString = string.Empty;
@@ -29,9 +29,10 @@ namespace UnityEngine.Purchasing
     public class Product
     {
         public ProductDefinition definition { get; }
-        public ProductMetadata metadata { get; } = new ProductMetadata();
+        // What the store says of it: its price in the ProductCatalog.
+        public ProductMetadata metadata => ProductCatalog.Metadata(definition.id);
         public bool availableToPurchase { get; } = true;
-        // Proof of purchase; null as nothing is ever bought here.
+        // Proof of purchase; null until bought.
         public string receipt { get; internal set; }
         public bool hasReceipt => !string.IsNullOrEmpty(receipt);
 
