@@ -79,7 +79,7 @@ public class AssetBundleLoader : MonoBehaviour
             mainBundle.LoadAllAssets();
 
             mainMaterial = mainBundle.LoadAsset<Material>("Colors_env");
-            arrowMaterial = mainBundle.LoadAsset<Material>("Colors_Specia;");
+            arrowMaterial = mainBundle.LoadAsset<Material>("Colors_Special");
             GetComponent<MoveMaterial>().material = arrowMaterial;
 
             parkingArea = mainBundle.LoadAsset<GameObject>("Parking");

@@ -32,7 +32,7 @@ public class DestructableB : MonoBehaviour, IDestructable {
 					}
 					SoundManager.Instance.Play(settings.sound);
 				}
-				Destruct(true);
+				Destruct(byPlayer);
 			}
 		}
 	}

@@ -54,8 +54,10 @@ public class BlockRandom
         if(cur < 0)
         {
             Reset();
-            // The fresh block starts at its first number after this decrement.
+            // The fresh block starts at its first number after this decrement; false tells that a
+            // block has ended.
             cur--; //Move to 0
+            return false;
         }
         return true;
     }

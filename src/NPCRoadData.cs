@@ -77,12 +77,12 @@ public class NPCRoadData : MonoBehaviour {
     /// <returns></returns>
     public int ChangeLaneDir()
     {
-        // The edge lanes 0 and 4 can only move inward.
+        // The edge lanes 0 and 3 can only move inward.
         if(laneIndex == 0)
         {
             return 1;   
         }
-        else if(laneIndex == 4)
+        else if(laneIndex == RoadManager.laneCount - 1)
         {
             return -1;
         }
@@ -103,9 +103,8 @@ public class NPCRoadData : MonoBehaviour {
         }
         else
         {
-            // Random.Range with ints excludes the upper bound, so Range(0, 1) always returns 0 and
-            // this branch always yields -1.
-            return new []{ -1, 1 }[Random.Range(0, 1)];
+            // Random.Range with ints excludes the upper bound, so Range(0, 2) picks -1 or 1.
+            return new []{ -1, 1 }[Random.Range(0, 2)];
         }        
     }
 

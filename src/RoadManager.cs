@@ -81,7 +81,7 @@ public class RoadManager : MonoBehaviour {
 		Debug.Log("Adding side road");
 		SetRoadDirection(roadFillerParams, curLane);
 
-		roadFiller = PartRoadFiller.MakeRoadFiller(roadFillerParams, makeTest);
+		IRoadFiller roadFiller = PartRoadFiller.MakeRoadFiller(roadFillerParams, makeTest);
 		Road3d newRoad = new Road3d(curLane, roadFiller, roadFillerParams.roadDirection, yoffset);
 		roadFiller.Init(newRoad, isGameStarted);
 

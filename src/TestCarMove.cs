@@ -31,7 +31,7 @@ public class TestCarMove : MonoBehaviour, IPlayerStart, ICarInit
         var index = GetNextIndex();
         lastIndex = index;
 
-        if (index != -1)
+        if (road.HasPoint(index))
         {
             var point = road.GetPoint(index);
             var angle = road.GetAngle(index);
