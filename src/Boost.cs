@@ -93,7 +93,7 @@ public class BoostEffect
         // Raising cruise speed first lets the jump in velocity hold, even when cruise speed is
         // already equal to max.
         controller.m_CruiseSpeed = controller.m_MaxSpeed * 0.9f; // In case if initial crusieSpeed is equal to maxSpeed.
-        rb.velocity = transform.forward * controller.m_MaxSpeed * 0.8f; // Instiant acceleration.
+        rb.velocity = transform.forward * controller.m_MaxSpeed * 0.8f / 3.6f; // Instiant acceleration.
         waitTime = 0.4f; // Wait when instant acceleration will complete.
 
         while (Wait()) { yield return null; }

@@ -29,6 +29,8 @@ public class ButtonSettings : MonoBehaviour
     {
         SavePosition(curControls);
         curControls = (GameControlls)controlsIndex;
+        Storage.Set(KeysInt.ControllType, controlsIndex);
+        CarCreator.Instance.GetComponent<CarUserControl>().LoadContolls();
         settingsLoader.LoadSettings(curControls);
     }
 
@@ -47,9 +49,10 @@ public class ButtonSettings : MonoBehaviour
     private void OnEnable()
     {
         FirebaseAnalytics.LogEvent("set_controls_position");
-        // Setting the dropdown fires OnControlsChange, which saves the previous type and loads the
-        // stored one.
+        // Setting the dropdown fires OnControlsChange, which loads the stored type; curControls is
+        // set first so the shown layout is saved under its own type.
         var controlType = Storage.Get(KeysInt.ControllType, 0);
+        curControls = (GameControlls)controlType;
         dropdown.value = controlType;
     }
 

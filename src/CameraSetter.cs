@@ -18,6 +18,7 @@ public class CameraSetter : MonoBehaviour
             // 0 or 1.
             bool isTopCamera = UnityEngine.Random.Range(0, 2) == 0;
             Storage.Set(KeysInt.CameraSettings, isTopCamera ? TOP_CAMERA_SETTING : THIRD_CAMERA_SETTING);
+            CameraSelector2.Instance.SetCameraOffet();
             // Sent only once, on the first pick.
             FirebaseAnalytics.SetUserProperty("starting_camera", isTopCamera ? "top_camera" : "3rdPerson_camera");
         }

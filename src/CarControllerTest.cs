@@ -94,7 +94,7 @@ public class CarControllerTest : MonoBehaviour
 
     public void ApplyCruiseSpeed()
     {
-        m_Rigidbody.velocity = transform.forward * cruise_speed * 3.6f;
+        m_Rigidbody.velocity = transform.forward * cruise_speed / 3.6f;
     }
 
     public void RotateWheels(float angle)

@@ -51,6 +51,8 @@ public class CarUserControl : MonoBehaviour, ICarInit, IPlayerStart
     /// </summary>
     public void SelectControlls(int controllSetting, float sensitivity)
     {
+        if (curControls != null)
+            curControls.Disable();
         var controllsArr = controllsObject.GetComponents<IPlayerControlls>();
         
         // The saved setting is an index into the IPlayerControlls components on controllsObject,

@@ -31,7 +31,7 @@ public class DangerousDrivingDetector : MonoBehaviour {
         ComboHit();
 
         GetComponent<Rigidbody>().AddForce(1f * collision.impulse, ForceMode.Impulse);
-        GetComponent<BasicLaneFollow>().enableMovement = false;
+        GetComponent<NPCLifeCycle>().enableMovement = false;
         hasHit = true;
     }
 

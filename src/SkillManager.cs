@@ -3,20 +3,14 @@ using UnityEngine;
 
 public enum SkillType
 {
-    Score = 0,
-    Time,
-    Box,
-    Enemy,
-    Rag,
-    Health,
-    BombTimer,
-    CoinsForCars,
-    ComboScore,
-    CoinsForCombo,
-    ComboTime,
-    RocketRadius,
     DistanceScore,
-    CoinsForDistance
+    ComboScore,
+    ComboTime,
+    BombTimer,
+    RocketRadius,
+    CoinsForDistance,
+    CoinsForCombo,
+    CoinsForCars
 }
 
 public enum SkillUnits

@@ -96,7 +96,7 @@ public class SoundManager : MonoBehaviour
 		{
 			if (!audioSourceMusic.isPlaying)
 			{
-				if (Storage.Get(KeysBool.SyvedorMusic, true))
+				if (Storage.Get(KeysBool.KaslMusic, true))
 				{
 
 					// Pre-increments the shared musicIndex, so the playlist advances across
@@ -222,6 +222,7 @@ public class SoundManager : MonoBehaviour
 	/// </summary>
 	public void OnSoundSlider(float value)
 	{
+		Storage.Set(KeysInt.SoundVol, Mathf.RoundToInt(value));
 		var volume = value / 100;
 		audioSource.volume = volume;
 		audioSource.mute = value < 0.01f;
@@ -235,6 +236,7 @@ public class SoundManager : MonoBehaviour
 
 	public void OnMusicSlider(float value)
 	{
+		Storage.Set(KeysInt.MusicVol, Mathf.RoundToInt(value));
 		var volume = value / 100;
 		audioSourceMusic.volume = volume;
 		audioSourceMusic.mute = value < 0.01f;

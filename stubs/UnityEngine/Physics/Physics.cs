@@ -40,6 +40,18 @@ namespace UnityEngine
             return false;
         }
 
+        /// <summary>Every collider whose box comes within radius of the position.</summary>
+        public static Collider[] OverlapSphere(Vector3 position, float radius)
+        {
+            var found = new List<Collider>();
+            foreach (Box b in Boxes())
+            {
+                var nearest = new Vector3(Mathf.Clamp(position.x, b.min.x, b.max.x), Mathf.Clamp(position.y, b.min.y, b.max.y), Mathf.Clamp(position.z, b.min.z, b.max.z));
+                if ((nearest - position).sqrMagnitude <= radius * radius) found.Add(b.collider);
+            }
+            return found.ToArray();
+        }
+
         /// <summary>Every collider the box meets while swept along direction for maxDistance; those it starts in have distance 0.
         /// The orientation is not used: the box stays axis-aligned.</summary>
         public static RaycastHit[] BoxCastAll(Vector3 center, Vector3 halfExtents, Vector3 direction, Quaternion orientation, float maxDistance)

@@ -72,6 +72,17 @@ namespace UnityEngine
             AddTorque(Vector3.Cross(position - transform.TransformPoint(centerOfMass), force), mode);
         }
 
+        /// <summary>As Unity's: a push away from the explosion (its point lowered by upwardsModifier), weaker with distance, none beyond radius.</summary>
+        public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius, float upwardsModifier = 0f, ForceMode mode = ForceMode.Force)
+        {
+            Vector3 from = explosionPosition - Vector3.up * upwardsModifier;
+            Vector3 away = transform.position - from;
+            float distance = (transform.position - explosionPosition).magnitude;
+            if (explosionRadius > 0f && distance > explosionRadius) return;
+            float falloff = explosionRadius > 0f ? 1f - distance / explosionRadius : 1f;
+            AddForce((away.sqrMagnitude > 1e-12f ? away.normalized : Vector3.up) * (explosionForce * falloff), mode);
+        }
+
         internal bool Frozen(RigidbodyConstraints c) => (constraints & c) != 0;
 
         /// <summary>Zeroes the components along frozen position axes.</summary>

@@ -62,7 +62,7 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>For grounded wheels: hold the body up, push along each wheel's forward (motorTorque / radius),
+        /// <summary>For grounded wheels: hold the body up and level, push along each wheel's forward (motorTorque / radius),
         /// brake the forward speed, damp the sideways speed, and yaw by speed and mean steer angle over the wheelbase.</summary>
         internal static void Drive(Rigidbody rb, List<WheelCollider> wheels, float dt)
         {
@@ -99,6 +99,7 @@ namespace UnityEngine
                 v = turn * v;
             }
             if (lift > 0f) body.position += rb.FreezeMove(Vector3.up * lift);
+            rb.angularVelocity = body.up * Vector3.Dot(rb.angularVelocity, body.up); // the wheels hold it level: only yaw is left
             if (v.y < 0f) v.y = 0f; // the wheels hold the body
             rb.velocity = v;
         }
