@@ -35,6 +35,9 @@ public class BoxPickUp : MonoBehaviour {
 	public void Select(int ind) {
 		meshFilter.mesh = meshArr[ind];
 		pickUpObject.Set(pickUpTypeArr[ind]);
+		// A letter box carries one of the daily word's letters still to find.
+		if (pickUpTypeArr[ind] == PickUpType.Letter)
+			GetComponent<LetterSelector>().Select(LetterQuestManager.Instance.GetLetter());
 	}
 
 	public int Choose() {

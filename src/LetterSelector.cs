@@ -14,6 +14,8 @@ public class LetterSelector : MonoBehaviour
         this.letterData = letterData;
         char letter = letterData.Item1;
         int wordIndex = letterData.Item2;
+        // Index -1: the word is found and no letter is left to show.
+        if (wordIndex < 0) return;
         int index = letter - 'a';
         meshFilter.mesh = letterArray.letters[index];
         this.wordIndex = wordIndex;

@@ -34,10 +34,9 @@ public class LevelManager : MonoBehaviour {
       levelUpsLeft = ups;
       if (ups > 0) {
          levelText.text = playerLevel.Level.ToString();
-         for (int i = 0; i < ups; i++) {
-            // The level has already advanced, so each pass rewards the new level; with several
-            // level-ups, each reward is for the final level.
-            GiveLevelUpReward();
+         // The level has already advanced: each pass rewards one of the levels gained, in order.
+         for (int i = ups - 1; i >= 0; i--) {
+            GiveLevelUpReward(playerLevel.Level - i);
          }
       }
       if (LevelRewardManager.Instance.OnlyLetterContainerReward()) {
@@ -58,8 +57,8 @@ public class LevelManager : MonoBehaviour {
       LevelRewardManager.Instance.ShowNextLevelRewards(playerLevel.Level + 1);
    }
 
-   void GiveLevelUpReward() {
-      LevelRewardManager.Instance.SetLevelReward(playerLevel.Level);
+   void GiveLevelUpReward(int level) {
+      LevelRewardManager.Instance.SetLevelReward(level);
       LevelRewardManager.Instance.GiveReward();
    }
    

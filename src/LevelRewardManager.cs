@@ -53,11 +53,10 @@ public class LevelRewardManager : MonoBehaviour {
    }
 
    /// <summary>
-   /// Levels 2, 3, 4 and 7 have fixed rewards; all others give a skill and a container. It clears
-   /// giveReward but adds to showReward.
+   /// Levels 2, 3, 4 and 7 have fixed rewards; all others give a skill and a container. It adds to
+   /// both showReward and giveReward.
    /// </summary>
    public void SetLevelReward(int newLevel) {
-      giveReward = LevelRewardType.None;
       switch (newLevel) {
          case 2:
             AddReward(LevelRewardType.Container);
@@ -92,25 +91,24 @@ public class LevelRewardManager : MonoBehaviour {
    
    bool ContainsReward(LevelRewardType reward)
    {
-      // Reads showReward, not giveReward, so GiveReward grants every reward accumulated for
-      // display.
       return (showReward & reward)==reward;
    }
 
    public void GiveReward() {
-      if (ContainsReward(LevelRewardType.Container))
+      if ((giveReward & LevelRewardType.Container) != 0)
       {
          // Road rewards are shown but not granted here.
          ContainerManager.Instance.Add(1, false);
       }
-      if (ContainsReward(LevelRewardType.Skill))
+      if ((giveReward & LevelRewardType.Skill) != 0)
       {
          SkillManager.Instance.Add(1, false);
       }
-      if (ContainsReward(LevelRewardType.LetterContainer))
+      if ((giveReward & LevelRewardType.LetterContainer) != 0)
       {
          ContainerManager.Instance.Add(1, false);
       }
+      giveReward = LevelRewardType.None;
    }
 
    public int CountRewards() {

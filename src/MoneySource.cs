@@ -10,5 +10,6 @@ public enum MoneySource
     Distance,
     Present,
     AdReward,
-    Conversion
+    Conversion,
+    Quest
 }

@@ -15,9 +15,9 @@ public class PersistTarget
         targetArr = targetArray;
         id = baseId + "_index";
         var savIndex = LoadKey(id);
-        // A saved index at or past the end is clamped to the last target, so reachMaxValue is
-        // false after a reload even if it was true before.
-        index = (savIndex < maxIndex) ? savIndex : maxIndex - 1;
+        // A saved index past the end is clamped to the end, so a sequence run out before a reload
+        // stays run out.
+        index = (savIndex < maxIndex) ? savIndex : maxIndex;
     }
 
     public int index { get; protected set; }

@@ -51,6 +51,7 @@ public class Rateus : MonoBehaviour {
 
         //container
         ContainerManager.Instance.Add(containerCount, false);
+        Storage.Set(KeysBool.GotReward, true);
         //zegato
         string zegato = "braketodie.zegato_money";
 
@@ -60,7 +61,6 @@ public class Rateus : MonoBehaviour {
         }
 
         GarageCarData.Instance.RegisterCarPurchase(zegatoInfo);
-        Storage.Set(KeysBool.GotReward, true);
     }
 
     void SetShown() {

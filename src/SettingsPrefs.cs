@@ -45,6 +45,7 @@ public static class SettingsPrefs
 
     public enum KeysStr
     {
+        DailyGiftDate,
         FirstOpenTime,
         LQGuess,
         Name

@@ -13,5 +13,11 @@ namespace UnityEngine
         {
             callback?.Invoke(localUser.authenticated);
         }
+
+        // Achievement progress, like a score, can only be posted by a signed-in player.
+        public static void ReportProgress(string achievementID, double progress, Action<bool> callback)
+        {
+            callback?.Invoke(localUser.authenticated);
+        }
     }
 }
