@@ -10,6 +10,7 @@ public static partial class Scenes
         Progression();
         Garage();
         Car();
+        Menus();
     }
 
     static partial void Services();

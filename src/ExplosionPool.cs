@@ -34,9 +34,9 @@ public class ExplosionPool:MonoBehaviour
     {
         Pool = this;
         poolDict = new Dictionary<ExplosionType, Queue<Explosion>>();
-        // Default and Smokeless share one queue, so a request for either can return an instance of
-        // either prefab.
-        poolDict[ExplosionType.Default] = poolDict[ExplosionType.Smokeless] = new Queue<Explosion>();
+        // Default, Regular and Smokeless share one queue, so a request for any can return an instance
+        // of either prefab.
+        poolDict[ExplosionType.Default] = poolDict[ExplosionType.Regular] = poolDict[ExplosionType.Smokeless] = new Queue<Explosion>();
         poolDict[ExplosionType.Gasoline] = new Queue<Explosion>();
     }
 

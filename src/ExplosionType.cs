@@ -1,11 +1,10 @@
 /// <summary>
-/// Explosion effects kept by ExplosionPool; each Explosion prefab names its own type. A regular
-/// explosion is the default one.
+/// Explosion effects kept by ExplosionPool; each Explosion prefab names its own type.
 /// </summary>
 public enum ExplosionType
 {
     Default,
-    Regular = Default,
+    Regular,
     Smokeless,
     Gasoline
 }

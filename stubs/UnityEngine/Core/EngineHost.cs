@@ -25,6 +25,8 @@ namespace UnityEngine
 
         /// <summary>Live active GameObjects (no prefabs), in creation order.</summary>
         public static IReadOnlyList<GameObject> ActiveObjects => objects.FindAll(g => g.activeInHierarchy);
+        /// <summary>Every live object of the loaded scenes, active or not (prefabs left out).</summary>
+        public static IReadOnlyList<GameObject> SceneObjects => objects.FindAll(g => !g.IsPrefab && !g.destroyed);
 
         public static void RegisterScene(int buildIndex, string name, Action build) => scenes[buildIndex] = (name, build);
 

@@ -1,0 +1,76 @@
+// Scene 1, the joints: GameManager and MenuManager with every panel and pop-up, the buttons the
+// menus show, and what each area's objects need of another area's.
+using System;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static partial class Scenes
+{
+    /// <summary>The scene's object of that name, active or not (each area names its panels after MenuManager's fields).</summary>
+    static GameObject Named(string name) => EngineHost.SceneObjects.FirstOrDefault(o => o.name == name);
+
+    /// <summary>The scene's component of that type, made on an object of its name when no area made one.</summary>
+    static T One<T>() where T : Component
+    {
+        var found = EngineHost.SceneObjects.Select(o => o.GetComponent<T>()).FirstOrDefault(c => c != null);
+        return found != null ? found : Add<T>(typeof(T).Name);
+    }
+
+    static void Menus()
+    {
+        var ui = Make("Menus").transform;
+        var buttons = One<ButtonManager>();
+        var menus = One<MenuManager>();
+        foreach (FieldInfo field in typeof(MenuManager).GetFields().Where(f => f.FieldType == typeof(GameObject)))
+        {
+            string name = char.ToUpper(field.Name[0]) + field.Name.Substring(1);
+            GameObject panel = Named(name) ?? Make(name, ui);
+            panel.SetActive(false);
+            field.SetValue(menus, panel);
+        }
+        menus.selectorMenu.SetActive(true);
+        menus.highlighter = Add<ButtonHighlighter>("MenuHighlighter", ui);
+        menus.garageHighlighter = Add<ButtonHighlighter>("GarageHighlighter", ui);
+        menus.highlighter.buttonMenus = menus.garageHighlighter.buttonMenus = new GameMenu[0];
+        menus.highlighter.toggleButtons = menus.garageHighlighter.toggleButtons = new Toggle[0];
+
+        Transform start = menus.startPanel.transform;
+        Button("Play", start, buttons.MenuPlayButtonPress);
+        Button("Garage", start, menus.GotoGarageMenu);
+        Button("Settings", start, menus.GotoSettingsMenu);
+        Button("Shop", start, menus.GotoMoneyShopMenu);
+        Button("Upgrades", start, menus.GotoUpgradeShopMenu);
+        Button("Places", start, menus.GotoPlacesPanel);
+        Button("Social", start, menus.GotoSocialPanel);
+        Button("Containers", start, menus.GotoBuyContainerPanel);
+        Button("Player", start, menus.GotoPlayerPanel);
+        Button("Pause", menus.HUD.transform, menus.GotoPauseMenu);
+        Transform pause = menus.pausePopUp.transform;
+        Button("Resume", pause, menus.GoBack);
+        Button("RestartFromPause", pause, buttons.RestartFromPause);
+        Button("HomeFromPause", pause, buttons.HomeFromPause);
+        Transform score = menus.losePanel_v2.transform;
+        Button("Restart", score, buttons.RestartFromScore);
+        Button("Home", score, buttons.HomeFromScore);
+        Button("GarageFromScore", score, buttons.GarageFromScore);
+        Button("ContainerFromScore", score, buttons.ContainerFromScore);
+        Button("RoadFromScore", score, buttons.RoadFromScore);
+        Button("CloseHowToPlay", menus.howToPlay.transform, menus.GoBack);
+        foreach (GameObject back in new[] { menus.settingsPanel, menus.shopPanel, menus.upgradePanel, menus.playerPanel,
+            menus.placesPanel, menus.socialPanel, menus.garagePanel, menus.buyContainerPanel, menus.dailyGiftPanel })
+            Button("Back", back.transform, menus.GoBack);
+
+        var game = Make("GameManager", null, typeof(GameManager), typeof(Rateus), typeof(FPSReporter),
+            typeof(HUDPopups), typeof(BackKeyPress)).GetComponent<GameManager>();
+        game.basePosition = Make("BasePosition").transform;
+        game.PlayerCar = Named("PlayerCar");
+        game.mainLight = Add<Light>("Directional Light");
+        game.dimScreen = Add<Image>("DimScreen", ui);
+        game.loadingPanel = Make("LoadingPanel", ui);
+        game.screenBgCapture = Camera.main.gameObject.GetComponent<ScoreScreenBgCapture>()
+            ?? Camera.main.gameObject.AddComponent<ScoreScreenBgCapture>();
+        game.screenBgCapture.bgImage = Add<Image>("ScoreBackground", score);
+    }
+}
