@@ -41,7 +41,7 @@ public static partial class Scenes
         containers.price = 500;
 
         // Cars: two in each price bracket and two special ones. The car area gives the play car its parts.
-        var playCar = Prefab(Make("PlayerCar"));
+        var playCar = PlayerCarPrefab;
         PlayerCarData Car(string id, PriceBracket bracket)
         {
             var model = Make(id + "Model");

@@ -62,9 +62,15 @@ public static partial class Scenes
             menus.placesPanel, menus.socialPanel, menus.garagePanel, menus.buyContainerPanel, menus.dailyGiftPanel })
             Button("Back", back.transform, menus.GoBack);
 
+        var cameras = One<CameraSelector2>();
+        var motion = cameras.gameObject.AddComponent<GarageAccelMotion>();
+        motion.garageCamera = cameras.garageCamera.transform;
+        motion.moveSpeed = 2;
+
         var game = Make("GameManager", null, typeof(GameManager), typeof(Rateus), typeof(FPSReporter),
             typeof(HUDPopups), typeof(BackKeyPress)).GetComponent<GameManager>();
         game.basePosition = Make("BasePosition").transform;
+        game.basePosition.position = new Vector3(0, 0, -40);   // the road starts behind the drive-in
         game.PlayerCar = Named("PlayerCar");
         game.mainLight = Add<Light>("Directional Light");
         game.dimScreen = Add<Image>("DimScreen", ui);

@@ -8,8 +8,8 @@ public static partial class Scenes
         Services();
         World();
         Progression();
-        Garage();
         Car();
+        Garage();
         Menus();
     }
 

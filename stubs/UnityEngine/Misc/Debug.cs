@@ -18,7 +18,8 @@ namespace UnityEngine
 
         public static void LogException(Exception exception)
         {
-            Write(LogType.Exception, exception.GetType().Name + ": " + exception.Message, exception.StackTrace ?? "");
+            string where = (exception.StackTrace ?? "").Split('\n')[0].Trim();
+            Write(LogType.Exception, exception.GetType().Name + ": " + exception.Message + " " + where, exception.StackTrace ?? "");
         }
 
         public static void DrawLine(Vector3 start, Vector3 end) { }
