@@ -18,6 +18,12 @@ public static partial class Scenes
         return found != null ? found : Add<T>(typeof(T).Name);
     }
 
+    /// <summary>Panels the areas named otherwise than MenuManager's fields.</summary>
+    static readonly (string field, string name)[] panelNames = {
+        ("losePanel_v2", "ScoreScreen"), ("playerPanel", "Skills"), ("dailyGiftPanel", "DailyGift"),
+        ("levelRewardPopUpBig", "GotLevelRewardBig"), ("levelRewardPopUpSmall", "GotLevelRewardSmall"),
+        ("moreGamesPopUp", "MoreGames"), ("nameInputPopUp", "NameInput") };
+
     static void Menus()
     {
         var ui = Make("Menus").transform;
@@ -25,7 +31,8 @@ public static partial class Scenes
         var menus = One<MenuManager>();
         foreach (FieldInfo field in typeof(MenuManager).GetFields().Where(f => f.FieldType == typeof(GameObject)))
         {
-            string name = char.ToUpper(field.Name[0]) + field.Name.Substring(1);
+            string name = panelNames.Where(p => p.field == field.Name).Select(p => p.name).FirstOrDefault()
+                ?? char.ToUpper(field.Name[0]) + field.Name.Substring(1);
             GameObject panel = Named(name) ?? Make(name, ui);
             panel.SetActive(false);
             field.SetValue(menus, panel);
@@ -57,7 +64,16 @@ public static partial class Scenes
         Button("GarageFromScore", score, buttons.GarageFromScore);
         Button("ContainerFromScore", score, buttons.ContainerFromScore);
         Button("RoadFromScore", score, buttons.RoadFromScore);
+        foreach (string part in new[] { "LevelDisplay", "PrizeOffer", "ScoreAdRewards", "Quest0", "Quest1", "Quest2",
+            "QuestProgress0", "QuestProgress1", "QuestProgress2" })
+            Named(part).transform.SetParent(score, false);
+        foreach (string part in new[] { "Language", "English", "Russian", "SoundSettings" })
+            Named(part).transform.SetParent(menus.settingsPanel.transform, false);
+        Named("HUDWord").transform.SetParent(menus.HUD.transform, false);
         Button("CloseHowToPlay", menus.howToPlay.transform, menus.GoBack);
+        foreach (GameObject popUp in new[] { menus.levelRewardPopUpBig, menus.levelRewardPopUpSmall, menus.gotConatainetPopUp,
+            menus.rewardPopUp, menus.noCrystalsPopUp, menus.noMoneyPopUp, menus.aboutPopUp, menus.containerProbPopUp })
+            Button("Close", popUp.transform, menus.GoBack);
         foreach (GameObject back in new[] { menus.settingsPanel, menus.shopPanel, menus.upgradePanel, menus.playerPanel,
             menus.placesPanel, menus.socialPanel, menus.garagePanel, menus.buyContainerPanel, menus.dailyGiftPanel })
             Button("Back", back.transform, menus.GoBack);
