@@ -237,9 +237,6 @@ public static partial class Scenes
         }
         skills.GetComponent<SkillLevelDisplay>().skillLevelText = Add<Text>("SkillPoints", skills.transform);
         skills.SetActive(false);
-
-        // ---- the car prefab the garage's PlayerCarData.car names ----
-        PlayerCarPrefab = CarPrefab();
     }
 
     /// <summary>The player's car as the last main scene built it, for the cars' data to name.</summary>

@@ -69,6 +69,8 @@ public static partial class Scenes
             Named(part).transform.SetParent(score, false);
         foreach (string part in new[] { "Language", "English", "Russian", "SoundSettings" })
             Named(part).transform.SetParent(menus.settingsPanel.transform, false);
+        Make("RunTest", menus.settingsPanel.transform, typeof(Button), typeof(RunTest));
+        Make("ResultContent", menus.testResultsPanel.transform);
         Named("HUDWord").transform.SetParent(menus.HUD.transform, false);
         Button("CloseHowToPlay", menus.howToPlay.transform, menus.GoBack);
         foreach (GameObject popUp in new[] { menus.levelRewardPopUpBig, menus.levelRewardPopUpSmall, menus.gotConatainetPopUp,
@@ -88,6 +90,10 @@ public static partial class Scenes
         game.basePosition = Make("BasePosition").transform;
         game.basePosition.position = new Vector3(0, 0, -40);   // the road starts behind the drive-in
         game.PlayerCar = Named("PlayerCar");
+        game.PlayerCar.AddComponent<TestOnPlayerStart>();
+        var testMove = game.PlayerCar.AddComponent<TestCarMove>();   // drives the benchmark's car
+        testMove.speed = 2;
+        testMove.enabled = false;
         game.mainLight = Add<Light>("Directional Light");
         game.dimScreen = Add<Image>("DimScreen", ui);
         game.loadingPanel = Make("LoadingPanel", ui);

@@ -8,8 +8,9 @@ public static partial class Scenes
         Services();
         World();
         Progression();
-        Car();
+        PlayerCarPrefab = CarPrefab();   // the car the garage's cars name
         Garage();
+        Car();
         Menus();
     }
 
