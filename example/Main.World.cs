@@ -73,7 +73,10 @@ public static partial class Scenes
         TestCase("Traffic", cases[1], true, 50, 6, 22);
         TestCase("Heavy traffic", cases[2], true, 90, 12, 33);
 
+        // The results table the menus show when the last case is done, and the hidden button that starts the benchmark.
+        Make("ResultContent", Make("TestResultsPanel").transform);
         var hud = Make("WorldOverlay", null, typeof(CarCounterEnabler));
+        Make("RunTest", hud.transform, typeof(Button), typeof(RunTest));
         var counter = Make("CarCounter", hud.transform, typeof(Text), typeof(CarCounter));
         counter.SetActive(false);
         hud.GetComponent<CarCounterEnabler>().carCounter = counter;

@@ -3,76 +3,39 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using Xunit;
 
 public class WorldTests
 {
-    /// <summary>Scene 1 with its world started as GameManager.InitGame starts it. What other areas
-    /// add to the scene (camera rig, player car host, tallies, coins, sound) is made here as a plain
-    /// stand-in while it is not there; the car is a stand-in driving straight on.</summary>
-    static GameObject StartWorld(int segments, float speed = 0, bool fill = true, int benchmark = -1)
+    /// <summary>Scene 1 as the game starts it: GameManager.InitGame lays the place's first 75 blocks
+    /// from the base position (z = -40, behind the drive-in) and fills them with traffic, unless
+    /// the road filler's inspector range says none.</summary>
+    static void StartWorld(bool fill = true)
     {
         Play.Start();
         // A fresh program: no bundle loaded yet and no error reported yet.
         typeof(AssetBundleLoader).GetField("firstTime", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, true);
         typeof(LogCallback).GetField("n", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0);
         SceneManager.LoadScene(1);
-        var others = new GameObject("Others");
-        others.SetActive(false);
-        var car = Scenes.Make("Car", others.transform, typeof(LoadCar));
-        car.GetComponent<LoadCar>().speed = speed;
-        if (CarCreator.Instance == null) others.AddComponent<CarCreator>();
-        if (TallyEvents.Instance == null) others.AddComponent<TallyEvents>();
-        if (CoinsManager.Instance == null)
-        {
-            others.AddComponent<CoinsManager>().pref = Scenes.Make("CoinEffect");
-            EngineHost.MakePrefab(others.GetComponent<CoinsManager>().pref);
-        }
-        if (SoundManager.Instance == null)
-            Scenes.Make("Sound", others.transform, typeof(AudioSource), typeof(AudioSource), typeof(SoundManager)).GetComponent<AudioSource>().enabled = false;
-        if (CameraSelector2.Instance == null)
-        {
-            var camera = Scenes.Make("Main Camera", others.transform, typeof(Camera));
-            camera.tag = "MainCamera";
-            var trigger = Scenes.Make("CreatorTrigger", others.transform, typeof(BoxCollider), typeof(Rigidbody), typeof(CameraTrigger));
-            trigger.transform.position = new Vector3(0, 0, 60);
-            trigger.GetComponent<BoxCollider>().isTrigger = true;
-            trigger.GetComponent<BoxCollider>().size = new Vector3(20, 20, 1);
-            trigger.GetComponent<Rigidbody>().isKinematic = true;
-            others.AddComponent<CameraFollow>().creatorTrigger = trigger.transform;
-            var selector = others.AddComponent<CameraSelector2>();
-            selector.mainCamera = selector.garageCamera = selector.buyRandomCamera = camera;
-            selector.startCameraOffset = selector.topdownCameraOffset = selector.thirdCameraOffset =
-                new CameraOffset { position = new Vector3(0, 5, -10), rotation = new Vector3(20, 0, 0), fov = 60, fogDistance = 100, clipingPlane = 150 };
-        }
-        others.SetActive(true);
-        CarCreator.Instance.car = car;
-        CameraFollow.Instance.SetCarToFollow(car.transform);
-
         if (!fill)
         {
             var p = RoadManager.Instance.GetComponent<RoadFillerParams>();
             p.blockFillMin = p.blockFillMax = 0;
         }
-        TestCase test = null;
-        for (int i = 0; i <= benchmark; i++)
-            TestManager.Instance.NextTestCase();
-        if (benchmark >= 0)
-        {
-            test = TestManager.Instance.GetCurTestCase();
-            UnityEngine.Random.InitState(test.seed);
-            TestManager.Instance.Init();
-            RoadManager.Instance.Init(true, test);
-        }
-        LaneStall.Instance.Init(test != null, test);
-        SideStall.Instance.Init(test != null, test);
-        PoolManager.Pool.ReleaseAll();
-        WorldCreator.Instance.Init(test != null, test);
-        WorldCreator.Instance.InitialCreateMultiple(segments, Vector3.zero);
-        PlacesManager.Instance.LoadCurrentPlace();
-        return car;
+        EngineHost.Frame();
     }
+
+    /// <summary>The run as the player starts it: Play, the drive-in, then the first game's how-to-play closed.</summary>
+    static void Drive()
+    {
+        PointerHost.Click(GameObject.Find("Play"));
+        for (int i = 0; i < 200 && GameObject.Find("CloseHowToPlay") == null; i++) EngineHost.Frame();
+        PointerHost.Click(GameObject.Find("CloseHowToPlay"));
+    }
+
+    static GameObject Car => CarCreator.Instance.car;
 
     static List<GameObject> Segments() =>
         WorldCreator.Instance.transform.Cast<Transform>().Select(t => t.gameObject).ToList();
@@ -85,8 +48,11 @@ public class WorldTests
     [Fact]
     public void RoadIsLaidAheadOfTheCarAsItDrives()
     {
-        var car = StartWorld(5, 40);
-        Assert.Equal(5, Segments().Count);
+        StartWorld();
+        Assert.Equal(75, Segments().Count);
+        Drive();
+        var arrows = GameObject.Find("Loaders").GetComponent<MoveMaterial>().material;
+        float offset = arrows.mainTextureOffset.y;
 
         EngineHost.Seconds(3);
 
@@ -95,22 +61,21 @@ public class WorldTests
         var segments = Segments();
         int passed = segments.Count(g => !g.GetComponentsInChildren<BoxCollider>().First(c => c.CompareTag("NextTrigger")).enabled);
         Assert.InRange(passed, 2, 4);
-        Assert.Equal(5 + passed, segments.Count);
+        Assert.Equal(75 + passed, segments.Count);
         for (int i = 0; i < segments.Count; i++)
-            Assert.Equal(new Vector3(0, 0, 40 * i), segments[i].transform.position);
+            Assert.Equal(new Vector3(0, 0, 40 * i - 40), segments[i].transform.position);
         Assert.Equal("OneWayStart", Block(segments[0]));
-        Road3d road = RoadManager.Instance.LastRoad();
-        Assert.True(road.LastPoint().z > car.transform.position.z + 150);
+        // The new blocks were registered: the road's path runs into them.
+        Assert.True(RoadManager.Instance.LastRoad().LastPoint().z > segments[segments.Count - 2].transform.position.z);
         // The road's arrows (the main bundle's arrow material) run along it.
-        var arrows = GameObject.Find("Loaders").GetComponent<MoveMaterial>().material;
         Assert.Equal("Colors_Special", arrows.name);
-        Assert.Equal(-1.5f, arrows.mainTextureOffset.y, 3);
+        Assert.Equal(offset - 1.5f, arrows.mainTextureOffset.y, 3);
     }
 
     [Fact]
     public void BlocksComeInPacksJoinedByTheirExits()
     {
-        StartWorld(60);
+        StartWorld();
         var blocks = Segments().Select(Block).ToList();
 
         // A place starts with its start exit; a pack's run of 3..6 (2..4) blocks, never two rare
@@ -158,15 +123,14 @@ public class WorldTests
     [Fact]
     public void TrafficFillsTheLanesAndDrivesOnceSeen()
     {
-        StartWorld(14);
+        StartWorld();
         var mainRoad = Traffic().Where(c => Mathf.Abs(c.transform.position.x) < 10).ToList();
-        Assert.True(mainRoad.Count > 20);
+        Assert.True(mainRoad.Count > 100);
         // A side road has traffic of its own, and the main road goes on filling past it.
         var blocks = Segments().Select(Block).ToList();
-        int side = blocks.IndexOf("SideRoad", 6);
-        Assert.Equal("Road", blocks[side + 1]);
+        int side = Enumerable.Range(0, blocks.Count - 1).First(i => blocks[i] == "SideRoad" && blocks[i + 1].StartsWith("Road"));
         Assert.Contains(Traffic(), c => c.transform.position.x > 10);
-        Assert.Contains(mainRoad, c => c.transform.position.z > 40 * side + 40 && c.transform.position.z < 40 * side + 80);
+        Assert.Contains(mainRoad, c => c.transform.position.z > 40 * side && c.transform.position.z < 40 * side + 40);
         var start = new Dictionary<GameObject, Vector3>();
         foreach (var car in mainRoad)
         {
@@ -197,9 +161,10 @@ public class WorldTests
     [Fact]
     public void CarsLeftBehindGoBackToThePoolForReuse()
     {
-        // The benchmark's traffic case: one road going on ahead, so no car drives off its end.
-        StartWorld(6, 30, benchmark: 1);
-        var seenEarly = Traffic().Where(c => c.transform.position.z > 0 && c.transform.position.z < 60 && c.transform.forward.z > 0).ToList();
+        StartWorld();
+        Drive();
+        float z = Car.transform.position.z;
+        var seenEarly = Traffic().Where(c => c.transform.position.z > z + 5 && c.transform.position.z < z + 35 && c.transform.forward.z > 0).ToList();
         EngineHost.Run(2);
         Assert.NotEmpty(seenEarly);
         Assert.All(seenEarly, c => Assert.True(Real(c)));
@@ -229,10 +194,8 @@ public class WorldTests
     [Fact]
     public void StallsSendCarsInFromRoadStartsAndSideRoads()
     {
-        StartWorld(6, 0, fill: false);
+        StartWorld(fill: false);
         Assert.Empty(Traffic());
-        var side = UnityEngine.Object.Instantiate(AssetBundleLoader.Instance.LoadRoadBundle(0).packDefs[0].rareBlocks[0], new Vector3(0, 0, 400), Quaternion.identity);
-        RoadManager.Instance.Register(side);
 
         EngineHost.Seconds(8);
 
@@ -243,7 +206,7 @@ public class WorldTests
     [Fact]
     public void LaneChangesGoEitherWayButNeverOffTheRoad()
     {
-        StartWorld(1, 0, fill: false);
+        StartWorld(fill: false);
         var data = PoolManager.Pool.Place(Vector3.zero, false, 0).GetComponent<NPCRoadData>();
         ILane lane = Segments()[0].GetComponent<CenterLane3d>();
         var oneWay = new Road3d(lane, null, RoadDirection.Forward, 0);
@@ -282,7 +245,7 @@ public class WorldTests
     [Fact]
     public void SpecialCarsDoTheirPartWhenHitOrBlasted()
     {
-        StartWorld(3, 0, fill: false);
+        StartWorld(fill: false);
         var tallies = new Dictionary<Tally, int>();
         foreach (Tally t in new[] { Tally.BlastNPC, Tally.BlastBus, Tally.CarHit })
             TallyEvents.Instance.Register(t, n => tallies[t] = tallies.GetValueOrDefault(t) + n);
@@ -290,12 +253,8 @@ public class WorldTests
         // The money car drops a box of its load when the player runs into it.
         var moneyCar = Spawn(c => c.GetComponent<MoneyCar>() != null);
         EngineHost.Run(2);
-        var player = Scenes.Make("Player", null, typeof(Rigidbody), typeof(BoxCollider));
-        player.tag = "Player";
-        player.GetComponent<Rigidbody>().useGravity = false;
-        player.GetComponent<BoxCollider>().size = new Vector3(2, 1.5f, 4.5f);
-        player.transform.position = moneyCar.transform.position + new Vector3(0, 1.05f, -6);
-        player.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 30);
+        Car.transform.position = moneyCar.transform.position + new Vector3(0, 0, -6);
+        Car.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 30);
         EngineHost.Seconds(0.5f);
         Assert.Equal(1, tallies[Tally.CarHit]);
         Assert.Single(Roots("PickUpBox(Clone)"));
@@ -323,7 +282,7 @@ public class WorldTests
     [Fact]
     public void PropsBreakAndPolesTakeTheirWiresAlong()
     {
-        StartWorld(40, 0, fill: false);
+        StartWorld(fill: false);
         var segments = Segments();
         DestructableWirepole pole = null;
         for (int k = 1; k < segments.Count; k++)
@@ -353,10 +312,7 @@ public class WorldTests
         Spawn(NPCType.Normal).transform.position = table.transform.position;
         var tree = UnityEngine.Object.Instantiate(place.packDefs[1].rareBlocks[0], new Vector3(0, 0, 3100), Quaternion.identity)
             .GetComponentInChildren<DestructableB>();
-        var player = Scenes.Make("Player", null, typeof(Rigidbody), typeof(BoxCollider));
-        player.tag = "Player";
-        player.GetComponent<Rigidbody>().isKinematic = true;
-        player.transform.position = tree.transform.position;
+        Car.transform.position = tree.transform.position;
         EngineHost.Frame();
         Assert.False(table.wholeObject.activeSelf);
         Assert.False(tree.wholeObject.activeSelf);
@@ -367,7 +323,7 @@ public class WorldTests
     [Fact]
     public void PlacesSetTextureSkyAndFogAndOpenWithTheLevel()
     {
-        StartWorld(1, 0, fill: false);
+        StartWorld(fill: false);
         var env = AssetBundleLoader.Instance.GetMainMaterial();
         var colors = PlacesManager.Instance.placesBgColors;
         Assert.Equal("Colors_texture_Grass", env.mainTexture.name);
@@ -387,12 +343,8 @@ public class WorldTests
         foreach (var (exp, winter, summer) in new[] { (1799, false, false), (1800, true, false), (4500, true, true) })
         {
             Storage.Set(KeysInt.Experience, exp);
-            var level = new GameObject("Level");
-            level.SetActive(false);
-            var levels = level.AddComponent<LevelManager>();
-            levels.LevelDisplay = level.AddComponent<LevelDisplay>();
-            levels.levelText = level.AddComponent<UnityEngine.UI.Text>();
-            level.SetActive(true);
+            SceneManager.LoadScene(1);
+            EngineHost.Frame();
             Assert.Equal(winter, ContentLockManager.Instance.GetLockOpenStatus(LockedContent.Places_Winter));
             Assert.Equal(summer, ContentLockManager.Instance.GetLockOpenStatus(LockedContent.Places_Summer));
         }
@@ -409,8 +361,18 @@ public class WorldTests
     [Fact]
     public void BenchmarkCasesRunInTurnWithTheirRoadAndFpsRows()
     {
+        // The hidden button starts the benchmark on its third click: the scene starts again in test mode.
+        StartWorld();
+        var button = GameObject.Find("RunTest");
+        PointerHost.Click(button);
+        PointerHost.Click(button);
+        Assert.False(Storage.Get(KeysBool.EnableTest, false));
+        var game = GameManager.Instance;
+        PointerHost.Click(button);
+        for (int i = 0; i < 200 && GameManager.Instance == game; i++) EngineHost.Frame();
+        EngineHost.Frame();
+
         // The first case: its seed, its own blocks, no traffic.
-        StartWorld(6, 30, benchmark: 0);
         Assert.Equal("Empty road", TestManager.Instance.GetCurTestCase().Name);
         Assert.Equal("TwoWayStart", Block(Segments()[0]));
         Assert.Equal(RoadDirection.TwoWay, RoadManager.Instance.LastRoad().GetRoadDirection());
@@ -436,11 +398,11 @@ public class WorldTests
     [Fact]
     public async System.Threading.Tasks.Task CarCountFpsAndErrorsAreReported()
     {
-        StartWorld(4);
+        StartWorld();
         var logs = Logs();
         var counter = GameObject.Find("WorldOverlay").GetComponent<CarCounterEnabler>().carCounter;
         counter.SetActive(true);
-        GameObject.Find("Others").AddComponent<FPSReporter>().Run(true);
+        Drive();
         EngineHost.Seconds(6.5f);
         // The counter follows the pool's active count, a poll (0.1 s) behind.
         Assert.Contains(Enumerable.Range(0, 20), _ =>
