@@ -69,8 +69,6 @@ public static partial class Scenes
             Named(part).transform.SetParent(score, false);
         foreach (string part in new[] { "Language", "English", "Russian", "SoundSettings" })
             Named(part).transform.SetParent(menus.settingsPanel.transform, false);
-        Make("RunTest", menus.settingsPanel.transform, typeof(Button), typeof(RunTest));
-        Make("ResultContent", menus.testResultsPanel.transform);
         Named("HUDWord").transform.SetParent(menus.HUD.transform, false);
         Button("CloseHowToPlay", menus.howToPlay.transform, menus.GoBack);
         foreach (GameObject popUp in new[] { menus.levelRewardPopUpBig, menus.levelRewardPopUpSmall, menus.gotConatainetPopUp,
@@ -92,9 +90,9 @@ public static partial class Scenes
         game.PlayerCar = Named("PlayerCar");
         game.PlayerCar.AddComponent<TestOnPlayerStart>();
         var testMove = game.PlayerCar.AddComponent<TestCarMove>();   // drives the benchmark's car
-        testMove.speed = 2;
+        testMove.speed = 20;
         testMove.enabled = false;
-        game.mainLight = Add<Light>("Directional Light");
+        game.mainLight = Named("Directional Light").GetComponent<Light>();
         game.dimScreen = Add<Image>("DimScreen", ui);
         game.loadingPanel = Make("LoadingPanel", ui);
         game.screenBgCapture = Camera.main.gameObject.GetComponent<ScoreScreenBgCapture>()

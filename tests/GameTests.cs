@@ -1,0 +1,115 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+/// <summary>The whole program, from the loader to the main scene and its menus, as a player drives it.</summary>
+public class GameTests
+{
+    static void Click(string name)
+    {
+        PointerHost.Click(EngineHost.ActiveObjects.Last(o => o.name == name));
+        EngineHost.Frame();
+    }
+
+    static GameMenu Menu => MenuManager.Instance.CurrentMenu;
+
+    /// <summary>First launch: the comic and the consent dialog, then the main scene's start menu.</summary>
+    static void Launch()
+    {
+        Play.Start();
+        EngineHost.Seconds(3);
+        Click("Agree");
+        Click("HideComic");
+        EngineHost.Seconds(3);
+    }
+
+    static void StartRun()
+    {
+        Click("Back");
+        Click("Play");
+        EngineHost.Seconds(5);
+        Click("CloseHowToPlay");
+    }
+
+    static void Crash()
+    {
+        Object.FindObjectsOfType<DamageSystem>().Single().OnCarCollision(1e6f);
+        EngineHost.Seconds(12);
+    }
+
+    [Fact]
+    public void StartUpBuildsTheWorldAndShowsTheStartMenuWithTheDailyGift()
+    {
+        Launch();
+        Assert.Equal(1, SceneManager.GetActiveScene().buildIndex);
+        Assert.Equal(GameMenu.DailyGift, Menu);
+        Assert.True(RoadManager.Instance.LastRoad() != null);
+        Click("Back");
+        Assert.Equal(GameMenu.Start, Menu);
+        Assert.True(CarCreator.Instance.car != null);
+    }
+
+    [Fact]
+    public void ARunDrivesUntilTheCrashThenTheScoreScreenRestartsIt()
+    {
+        Launch();
+        StartRun();
+        float start = CarCreator.Instance.car.transform.position.z;
+        EngineHost.Seconds(5);
+        Assert.Equal(GameMenu.HUD, Menu);
+        Assert.True(CarCreator.Instance.car.transform.position.z > start + 50);
+
+        Crash();
+        Assert.True(MenuManager.Instance.losePanel_v2.activeSelf);
+        while (Menu != GameMenu.Lose_v2) Click("Close");
+        Click("Restart");
+        EngineHost.Seconds(6);
+        Assert.Equal(GameMenu.HUD, Menu);
+        Assert.True(Storage.Get(KeysInt.GameIndex) == 2);
+    }
+
+    [Fact]
+    public void PauseStopsTimeAndTheBackKeyResumes()
+    {
+        Launch();
+        StartRun();
+        Click("Pause");
+        Assert.Equal(GameMenu.PausePopUp, Menu);
+        Assert.Equal(0, Time.timeScale);
+        Input.SetKey(KeyCode.Escape, true);
+        EngineHost.Frame();
+        Input.SetKey(KeyCode.Escape, false);
+        EngineHost.Frame();
+        Assert.Equal(GameMenu.HUD, Menu);
+        Assert.Equal(1, Time.timeScale);
+    }
+
+    [Theory]
+    [InlineData("Home", GameMenu.Start)]
+    [InlineData("GarageFromScore", GameMenu.GarageUpgrade)]
+    [InlineData("RoadFromScore", GameMenu.PlacesPanel)]
+    public void EachWayFromTheScoreScreenLandsWhereItSays(string button, GameMenu lands)
+    {
+        Launch();
+        StartRun();
+        Crash();
+        while (Menu != GameMenu.Lose_v2) Click(Menu == GameMenu.RateUs ? "Later" : "Close");
+        Click(button);
+        EngineHost.Seconds(3);
+        Assert.Equal(lands, Menu);
+    }
+
+    [Fact]
+    public void TheBenchmarkRunsEveryCaseToItsResultsTable()
+    {
+        Launch();
+        Click("Back");
+        for (int i = 0; i < 3; i++) Click("RunTest");
+        EngineHost.Seconds(40);
+        Assert.Equal(GameMenu.TestResults, Menu);
+        Assert.Equal(3, GameObject.Find("ResultContent").transform.childCount);
+        Assert.False(Storage.Get(KeysBool.EnableTest));
+    }
+}
