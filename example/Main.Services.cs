@@ -49,16 +49,16 @@ public static partial class Scenes
         var social = Panel("SocialPanel");
         Button("Achievements", social, buttons.GotoSocialAchivUI);
         Button("Leaderboard", social, buttons.GotoSocialLeaderboadrUI);
-        var moreGames = Panel("MoreGames");
+        var moreGames = Panel("MoreGamesPopUp");
         Button("CommuteAd", moreGames, buttons.GotoCommuteAd);
         Button("MinikAd", moreGames, buttons.GotoMinikAd);
         Button("TheDotAd", moreGames, buttons.GotoTheDotAd);
 
-        var consent = Panel("GDPRSettingsPopUp");
+        var consent = Panel("GdprSettingsPopUp");
         Button("GDPRAgree", consent, buttons.AgreeToGDPR);
         Button("GDPRDisagree", consent, buttons.DisagreeToGDPR);
 
-        var name = Panel("NameInput").gameObject.AddComponent<NameInput>();
+        var name = Panel("NameInputPopUp").gameObject.AddComponent<NameInput>();
         name.nameInput = Add<InputField>("Name", name.transform);
         name.okButton = Button("NameOk", name.transform, name.ChangeNameClick);
 

@@ -1,4 +1,3 @@
-using System;
 using System.Linq;
 using System.Reflection;
 using I2.Loc;
@@ -20,45 +19,11 @@ public class ServicesTests
         return prefs;
     }
 
-    /// <summary>The active T of the scene; else one made here, filled before its Awake (while other areas' objects are missing).</summary>
-    static T Need<T>(Action<T> fill = null, params Type[] before) where T : Component
+    /// <summary>The settings menu, entered by its button on the start menu: the services' pop-ups open over it.</summary>
+    static MenuManager Settings()
     {
-        var found = UnityEngine.Object.FindObjectsOfType<T>().FirstOrDefault();
-        if (found != null) return found;
-        var go = new GameObject(typeof(T).Name);
-        go.SetActive(false);
-        foreach (var type in before) go.AddComponent(type);
-        var made = go.AddComponent<T>();
-        fill?.Invoke(made);
-        go.SetActive(true);
-        return made;
-    }
-
-    static void NeedCurrencies()
-    {
-        var popUp = new GameObject("Gain");
-        EngineHost.MakePrefab(popUp);
-        Need<CoinsManager>(c => c.pref = popUp);
-        Need<CrystalManager>(c => c.pref = popUp);
-        Need<SoundManager>(s =>
-        {
-            var clips = (EnumSoundDictionary)typeof(SoundManager).GetField("soundsDictStore", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(s);
-            clips.dictionary[Sounds.coin] = AudioClip.Create("coin", 10, 1, 44100, false);
-        }, typeof(AudioSource), typeof(AudioSource));
-    }
-
-    /// <summary>The menus, in the settings menu: the services' pop-ups open over it.</summary>
-    static MenuManager Menus()
-    {
-        var menu = Need<MenuManager>(m =>
-        {
-            m.settingsPanel = new GameObject("Settings");
-            m.gdprSettingsPopUp = Panel("GDPRSettingsPopUp");
-            m.nameInputPopUp = Panel("NameInput");
-            m.rateUs = new GameObject("RateUs");
-        });
-        menu.menuNavigator.EnterMenu(GameMenu.Settings);
-        return menu;
+        Click("Settings");
+        return MenuManager.Instance;
     }
 
     static GameObject Panel(string name) => GameObject.Find("ServicesMenus").transform.Find(name).gameObject;
@@ -74,8 +39,7 @@ public class ServicesTests
     public void InterstitialComesAfterAGameAtTheRemoteFrequencyNotOnARestart()
     {
         MainScene();
-        RemoteConfigManager.Instance.Fetch();   // as the game's start does; the answer comes a frame later
-        EngineHost.Frame();
+        EngineHost.Frame();   // the remote config fetched at the start answers a frame later
 
         bool Shown(int gameIndex, bool afterGame)
         {
@@ -95,7 +59,6 @@ public class ServicesTests
     public void EveryRewardedVideoPaysItsRewardAFrameLater()
     {
         MainScene();
-        NeedCurrencies();
         EngineHost.Frame();
 
         foreach (var (type, amount, coins, crystals) in new[] {
@@ -116,8 +79,7 @@ public class ServicesTests
     public void ScoreScreenOffersOneVideoAndShowsWhatItPaid()
     {
         MainScene();
-        NeedCurrencies();
-        var score = Need<ScoreManager>(s => s.totalGold = new GameObject("TotalGold").AddComponent<Text>());
+        var score = ScoreManager.Instance;
         EngineHost.Frame();
         var offer = Panel("ScoreAdRewards");
         offer.SetActive(true);
@@ -141,27 +103,9 @@ public class ServicesTests
     public void ShopShowsStorePricesRefusesPurchasesAndNoAdsStopsInterstitials()
     {
         MainScene();
-        NeedCurrencies();
-        var shop = Need<ShopManager>(s =>
-        {
-            var panel = new GameObject("ShopPanel");
-            panel.SetActive(false);
-            s.shopUI = panel.AddComponent<ShopUI>();
-            s.shopUI.moneyContentRoot = panel.transform;
-            var pack = new GameObject("Pack", typeof(Button), typeof(ShopItemUI));
-            var item = pack.GetComponent<ShopItemUI>();
-            Text Label() { var t = new GameObject("PackText", typeof(Text)); t.transform.SetParent(pack.transform); return t.GetComponent<Text>(); }
-            item.titleText = item.nominalText = item.bonusText = item.valueText = Label();
-            item.priceText = Label();
-            EngineHost.MakePrefab(pack);
-            s.shopUI.packItemPref = pack;
-            s.shopUI.noAdsGameObject = new GameObject("NoAds");
-            s.shopUI.noAdsPrice = s.shopUI.noAdsGameObject.AddComponent<Text>();
-            s.shopUI.thankYouPanel = new GameObject("ThankYou");
-        });
-        RemoteConfigManager.Instance.Fetch();
-        EngineHost.Frame();   // the store and the config answer a frame later
-        shop.shopUI.gameObject.SetActive(true);
+        EngineHost.Frame();   // the store and the remote config answer a frame later
+        Click("Shop");
+        var shop = ShopManager.Instance;
 
         var items = shop.shopUI.moneyContentRoot.GetComponentsInChildren<ShopItemUI>();
         Assert.Equal(new[] { "$0.99", "$1.99", "$4.99", "$9.99", "$19.99" }, items.Select(i => i.priceText.text));
@@ -175,7 +119,7 @@ public class ServicesTests
         try
         {
             UnityPurchasing.ApproveNextPurchase("braketodie.no_ads");
-            shop.BuyNoAds();
+            Click("BuyNoAds");
             EngineHost.Frame();
             Storage.Set(KeysInt.GameIndex, 3);
             AdManager.Instance.ShowAdIfNeeded(true);
@@ -207,14 +151,13 @@ public class ServicesTests
     public void InGameConsentButtonsReachTheNextAdRequestAndAreKept()
     {
         string prefs = MainScene();
-        NeedCurrencies();
-        var menu = Menus();
+        var menu = Settings();
         EngineHost.Frame();
         Assert.True(GoogleMobileAds.Api.RewardBasedVideoAd.Instance.LastRequest.Extras.ContainsKey("npa"));
 
         menu.ShowGDPRPopUp();
         Click("GDPRAgree");
-        Assert.Null(GameObject.Find("GDPRSettingsPopUp"));
+        Assert.Null(GameObject.Find("GdprSettingsPopUp"));
         AdmobAd.Instance.TryShowVideo();   // the next video is asked for with the new consent
         Assert.False(GoogleMobileAds.Api.RewardBasedVideoAd.Instance.LastRequest.Extras.ContainsKey("npa"));
 
@@ -235,18 +178,13 @@ public class ServicesTests
         Click("English");
         Assert.Equal("Small pack", new IAPDefine().AllPacks()[0].Name);
 
-        Menus();
-        Need<GameManager>(g =>
-        {
-            g.screenBgCapture = new GameObject("Bg").AddComponent<ScoreScreenBgCapture>();
-            g.loadingPanel = new GameObject("Loading");
-        });
+        Settings();
         try
         {
             dropdown.value = 1;   // a change restarts the scene into the settings
             EngineHost.Seconds(1.5f);
             Assert.True(dropdown == null);
-            Assert.Equal(RestartFlag.Settings, RestartFlagHolder.restartFlag);
+            Assert.Equal(GameMenu.Settings, MenuManager.Instance.CurrentMenu);
         }
         finally { RestartFlagHolder.restartFlag = RestartFlag.None; }
         Assert.Equal(1, GameObject.Find("Language").GetComponent<Dropdown>().value);
@@ -260,13 +198,13 @@ public class ServicesTests
     public void SocialButtonsAndLinksOpenTheirScreens()
     {
         MainScene();
-        Panel("SocialPanel").SetActive(true);
+        Click("Social");
         Click("Achievements");
         Assert.Equal("achievements", Social.shownUI);
         Click("Leaderboard");
         Assert.Equal("leaderboard", Social.shownUI);
 
-        Panel("MoreGames").SetActive(true);
+        Panel("MoreGamesPopUp").SetActive(true);
         Click("CommuteAd");
         Assert.Contains("id=com.example.commute", Application.lastUrl);
         Click("Feedback");
@@ -277,7 +215,7 @@ public class ServicesTests
     public void NameNeedsTwoLettersAndRatingStopsTheRateUsPrompts()
     {
         MainScene();
-        var menu = Menus();
+        var menu = Settings();
         menu.ShowNameInput();
         EngineHost.Frame();
         var ok = GameObject.Find("NameOk").GetComponent<Button>();
@@ -287,10 +225,10 @@ public class ServicesTests
         Assert.True(ok.interactable);
         PointerHost.Click(ok.gameObject);
         Assert.Equal("Al", Storage.Get(KeysStr.Name));
-        Assert.Null(GameObject.Find("NameInput"));
+        Assert.Null(GameObject.Find("NameInputPopUp"));
 
         menu.ShowRateUsPopUp();
-        Need<Rateus>().RateUsClick();
+        GameManager.Instance.GetComponent<Rateus>().RateUsClick();
         Assert.Contains("details?id=com.kiarygames.braketodie", Application.lastUrl);
         Assert.True(Storage.Get(KeysBool.Rated));
         Assert.Null(GameObject.Find("RateUs"));
