@@ -21,8 +21,7 @@ public static partial class Scenes
     /// <summary>Panels the areas named otherwise than MenuManager's fields.</summary>
     static readonly (string field, string name)[] panelNames = {
         ("losePanel_v2", "ScoreScreen"), ("playerPanel", "Skills"), ("dailyGiftPanel", "DailyGift"),
-        ("levelRewardPopUpBig", "GotLevelRewardBig"), ("levelRewardPopUpSmall", "GotLevelRewardSmall"),
-        ("moreGamesPopUp", "MoreGames"), ("nameInputPopUp", "NameInput") };
+        ("levelRewardPopUpBig", "GotLevelRewardBig"), ("levelRewardPopUpSmall", "GotLevelRewardSmall") };
 
     static void Menus()
     {
