@@ -81,7 +81,8 @@ public class ServicesTests
         MainScene();
         var score = ScoreManager.Instance;
         EngineHost.Frame();
-        var offer = Panel("ScoreAdRewards");
+        var offer = MenuManager.Instance.losePanel_v2.transform.Find("ScoreAdRewards").gameObject;
+        MenuManager.Instance.losePanel_v2.SetActive(true);
         offer.SetActive(true);
         EngineHost.Frame();
         // No coins this game: the flat coin reward beats doubling them.
@@ -169,6 +170,7 @@ public class ServicesTests
     public void LanguageButtonsAndDropdownSwitchTheTextsAndTheLanguageIsKept()
     {
         string prefs = MainScene();
+        Settings();
         var dropdown = GameObject.Find("Language").GetComponent<Dropdown>();
         Assert.Equal(new[] { "English", "Russian" }, dropdown.options.Select(o => o.text));
         Assert.Equal("Small pack", new IAPDefine().AllPacks()[0].Name);
@@ -178,7 +180,6 @@ public class ServicesTests
         Click("English");
         Assert.Equal("Small pack", new IAPDefine().AllPacks()[0].Name);
 
-        Settings();
         try
         {
             dropdown.value = 1;   // a change restarts the scene into the settings
