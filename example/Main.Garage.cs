@@ -8,9 +8,6 @@ using UnityEngine.UI;
 
 public static partial class Scenes
 {
-    /// <summary>The container train area; each place's road bundle holds it as ResourceNames.CONTAINERAREA_PREF_ARR[place].</summary>
-    public static GameObject ContainerArea;
-
     static partial void Garage()
     {
         var menus = Make("GarageMenus").transform;
@@ -250,21 +247,6 @@ public static partial class Scenes
             Pack(ContainerContent.Car, ContainerContent.Color, ContainerContent.Coins),
             Pack(ContainerContent.Decal, ContainerContent.Wheels, ContainerContent.Crystals),
             Pack(ContainerContent.Coins, ContainerContent.Color, ContainerContent.SkillPoint) };
-
-        var carriage = Make("Carriage", null, typeof(CarrigeContainer), typeof(Animator)).GetComponent<CarrigeContainer>();
-        carriage.animator = carriage.GetComponent<Animator>();
-        carriage.placementBase = Make("Placement", carriage.transform).transform;
-        Prefab(carriage.gameObject);
-        var area = Make("ContainerTrainArea", null, typeof(ContainerTrain));
-        var train = area.GetComponent<ContainerTrain>();
-        train.train = Make("Train", area.transform).transform;
-        train.train.localPosition = new Vector3(-30, 0, 0);
-        train.tail = Make("Tail", train.train).transform;
-        train.endPos = Make("EndPos", area.transform).transform;
-        train.carragePref = carriage.gameObject;
-        train.moveSpeed = 30;
-        train.containerLength = 6;
-        ContainerArea = Prefab(area);
 
         var content = Add<ContainerContentManager>("ContainerContentManager");
         content.containerArr = packs;

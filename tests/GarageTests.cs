@@ -151,7 +151,7 @@ public class GarageTests
         Containers.Add(2);
         Coins.Add(300, false);
 
-        Click("OpenContainer");
+        UnityEngine.EventSystems.PointerHost.Click(Find("OpenContainer"));   // no frame yet: the train is coming
         Assert.Equal(GameMenu.BuyContainer, MenuManager.Instance.CurrentMenu);
         Assert.Equal(3, Items().Length);
         Assert.False(Get<Button>("OpenNext").interactable);
