@@ -1,5 +1,6 @@
 // Starts the program as the device would, on fresh PlayerPrefs, for each test.
 using System.IO;
+using System.Reflection;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -17,6 +18,9 @@ static class Play
     public static string Start(string prefs = null)
     {
         prefs = prefs ?? FreshPrefs();
+        // A launch starts the game's statics afresh, as a new process on the device does.
+        RestartFlagHolder.restartFlag = RestartFlag.None;
+        typeof(AssetBundleLoader).GetField("firstTime", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, true);
         Program.Start(prefs, 1);
         return prefs;
     }

@@ -14,29 +14,6 @@ public class ProgressionTests
         SceneManager.LoadScene(1);
         EngineHost.Frame();
 
-        T Make<T>(Action<T> fill = null, params Type[] before) where T : Component
-        {
-            var go = new GameObject(typeof(T).Name);
-            go.SetActive(false);
-            foreach (var type in before) go.AddComponent(type);
-            var c = go.AddComponent<T>();
-            fill?.Invoke(c);
-            go.SetActive(true);
-            return c;
-        }
-        var sound = Make<SoundManager>(null, typeof(AudioSource), typeof(AudioSource));
-        sound.enabled = false;   // silent: no music to start, no clip to play
-        sound.GetComponent<AudioSource>().enabled = false;
-        Make<CoinsManager>(c => { c.pref = Scenes.Make("CoinFx"); EngineHost.MakePrefab(c.pref); });
-        Make<ContainerManager>();
-        Make<SkillManager>();
-        Make<ContentLockManager>();
-        Make<MenuManager>(m =>
-        {
-            foreach (FieldInfo f in typeof(MenuManager).GetFields())
-                if (f.FieldType == typeof(GameObject)) f.SetValue(m, Scenes.Make(f.Name));
-        });
-        MenuManager.Instance.EnterStartMenu();
         return prefs;
     }
 
@@ -78,6 +55,9 @@ public class ProgressionTests
     public void SeveralLevelUpsGrantEachLevelsRewardOnceAndShowThemTogether()
     {
         LoadMain();
+        EngineHost.Seconds(1);
+        MenuManager.Instance.GoBack();   // past the day's gift
+        MenuManager.Instance.losePanel_v2.SetActive(true);   // the level bar lies on the score screen
         LevelManager.Instance.AddExpInc(1800);   // level 1 to 4: a container, a skill point, a road
         Assert.Equal(4, LevelManager.Instance.CurLevel);
         Assert.Equal(1, ContainerManager.Instance.GetCoinsCount());
