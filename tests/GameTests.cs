@@ -90,12 +90,14 @@ public class GameTests
     [InlineData("Home", GameMenu.Start)]
     [InlineData("GarageFromScore", GameMenu.GarageUpgrade)]
     [InlineData("RoadFromScore", GameMenu.PlacesPanel)]
+    [InlineData("ContainerFromScore", GameMenu.BuyContainer)]
     public void EachWayFromTheScoreScreenLandsWhereItSays(string button, GameMenu lands)
     {
         Launch();
         StartRun();
         Crash();
         while (Menu != GameMenu.Lose_v2) Click(Menu == GameMenu.RateUs ? "Later" : "Close");
+        ContainerManager.Instance.Add(2, false);
         Click(button);
         EngineHost.Seconds(3);
         Assert.Equal(lands, Menu);
