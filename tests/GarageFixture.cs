@@ -7,16 +7,7 @@ using UnityEngine.UI;
 static class GarageFixture
 {
     /// <summary>Scene 1 on these prefs (fresh when null), as a new launch; returns the prefs file.</summary>
-    public static string Open(string prefs = null)
-    {
-        // A new launch: the statics an earlier launch of this process left are as at start.
-        typeof(AssetBundleLoader).GetField("firstTime", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, true);
-        RestartFlagHolder.restartFlag = RestartFlag.None;
-        prefs = Play.Start(prefs);
-        SceneManager.LoadScene(1);
-        EngineHost.Frame();
-        return prefs;
-    }
+    public static string Open(string prefs = null) => Play.MainScene(prefs);
 
     /// <summary>After GameManager.RestartScene: frames until scene 1 is built again and started.</summary>
     public static void Reloaded()

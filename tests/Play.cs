@@ -1,6 +1,8 @@
 // Starts the program as the device would, on fresh PlayerPrefs, for each test.
 using System.IO;
 using System.Reflection;
+using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -22,6 +24,15 @@ static class Play
         RestartFlagHolder.restartFlag = RestartFlag.None;
         typeof(AssetBundleLoader).GetField("firstTime", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, true);
         Program.Start(prefs, 1);
+        return prefs;
+    }
+
+    /// <summary>A launch straight into the main scene, its first frame run; returns the prefs file.</summary>
+    public static string MainScene(string prefs = null)
+    {
+        prefs = Start(prefs);
+        SceneManager.LoadScene(1);
+        EngineHost.Frame();
         return prefs;
     }
 }

@@ -8,14 +8,7 @@ using Xunit;
 public class ProgressionTests
 {
     /// <summary>Scene 1 on these prefs, with the other areas' objects the progression pays into.</summary>
-    static string LoadMain(string prefs = null)
-    {
-        prefs = Play.Start(prefs);
-        SceneManager.LoadScene(1);
-        EngineHost.Frame();
-
-        return prefs;
-    }
+    static string LoadMain(string prefs = null) => Play.MainScene(prefs);
 
     [Fact]
     public void AchievementsReachTheirTargetsAndStayReachedAfterARestart()

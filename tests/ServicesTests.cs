@@ -11,13 +11,7 @@ using Xunit;
 public class ServicesTests
 {
     /// <summary>The main scene on these prefs (fresh when null), its ads loaded; returns the prefs file.</summary>
-    static string MainScene(string prefs = null)
-    {
-        prefs = Play.Start(prefs);
-        SceneManager.LoadScene(1);
-        EngineHost.Frame();
-        return prefs;
-    }
+    static string MainScene(string prefs = null) => Play.MainScene(prefs);
 
     /// <summary>The settings menu, entered by its button on the start menu: the services' pop-ups open over it.</summary>
     static MenuManager Settings()

@@ -15,8 +15,7 @@ public class WorldTests
     static void StartWorld(bool fill = true)
     {
         Play.Start();
-        // A fresh program: no bundle loaded yet and no error reported yet.
-        typeof(AssetBundleLoader).GetField("firstTime", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, true);
+        // A fresh program: no error reported yet.
         typeof(LogCallback).GetField("n", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0);
         SceneManager.LoadScene(1);
         if (!fill)
