@@ -44,7 +44,7 @@ public static partial class Scenes
         combo.comboTime = 2;
         Add<DistanceManager>("DistanceManager").distanceTextMP = Add<TextMeshProUGUI>("Distance", hud);
 
-        var scoreScreen = Make("ScoreScreen", panels).transform;
+        var scoreScreen = Make("LosePanel_v2", panels).transform;
         var score = Add<ScoreManager>("ScoreManager");
         score.scoreValueAnim = Add<CounterAnimator>("ScoreValue", scoreScreen);
         score.scoreValueAnim.animationCurve = CarCurve(0, 0, 1, 1);
@@ -101,7 +101,7 @@ public static partial class Scenes
         damage.carHealth = Add<Image>("HealthBar", dashBoard.transform);
         damage.minInpulse = 1000;
         damage.normInpulse = 5000;
-        damage.healthPickUp = 25;
+        damage.healthPickUp = 8;
         damage.damageColors = new[] { new Color(0, 1, 0), new Color(1, 1, 0), new Color(1, 0.5f, 0), Color.red, Color.black };
         damage.normalSmoke = new Gradient();
         damage.heavySmoke = new Gradient();

@@ -15,17 +15,20 @@ public class CarTests
     public void DriveInThenTheRunCruisesAlongTheLane()
     {
         CarRun.Start();
-        CarRun.Part<DriveStartMover>().MoveProcess();
-        EngineHost.Seconds(2.5f);
+        var controller = CarRun.Car.GetComponent<CarControllerTest>();
+        PointerHost.Click(GameObject.Find("Play"));
+        EngineHost.Seconds(1);
+        Assert.False(controller.enabled);
+        EngineHost.Seconds(1.1f);
         Assert.InRange(CarRun.Car.transform.position.z, -2, 5);
-        Assert.False(CarRun.Car.GetComponent<CarControllerTest>().enabled);
+        Assert.True(controller.enabled);   // the drive-in's end started the run
 
-        CarRun.Go();
+        PointerHost.Click(GameObject.Find("CloseHowToPlay"));
         EngineHost.Seconds(2);
-        Assert.InRange(CarRun.Speed, 88, 92);
-        Assert.InRange(CarRun.Car.transform.position.z, 45, 60);
+        Assert.InRange(CarRun.Speed, 73, 77);
+        Assert.InRange(CarRun.Car.transform.position.z, 38, 50);
         Assert.InRange(CarRun.Car.transform.position.x, -0.5f, 0.5f);
-        Assert.Equal("90", Text("Speed"));
+        Assert.Equal("75", Text("Speed"));
         Assert.Null(GameObject.Find("BombTimerPanel"));
     }
 
@@ -64,15 +67,15 @@ public class CarTests
     public void ButtonLayoutEditorChoosesTheSchemeAndKeepsDraggedPositions()
     {
         CarRun.Start(setup: () => Storage.Set(KeysInt.ControllType, (int)GameControlls.Classic));
-        Panel("ButtonSettings").SetActive(true);
+        MenuManager.Instance.ShowButtonSettings();
         PointerHost.Drag(GameObject.Find("EditFireButton"), new Vector2(-100, 50));
-        Panel("ButtonSettings").SetActive(false);
+        MenuManager.Instance.GoBack();
 
         // Next session: the Classic layout is kept, under Classic only.
         CarRun.Start(again: true);
         var classic = CarRun.Part<CarUserControl>().controllsObject.GetComponent<ClassicControlls>().buttonHolder;
         Assert.True(classic.activeSelf);
-        Panel("ButtonSettings").SetActive(true);
+        MenuManager.Instance.ShowButtonSettings();
         var fire = GameObject.Find("EditFireButton").GetComponent<RectTransform>();
         Assert.Equal(new Vector2(850, 350), fire.anchoredPosition);
         Assert.Equal(new Vector2(950, 300), HUDPositionManager.Instance.LoadPosition(GameControlls.Arrow, HUDElement.FireButton).Item2);
@@ -85,6 +88,7 @@ public class CarTests
         Assert.False(classic.activeSelf);
 
         // The car steers with the chosen scheme at once.
+        MenuManager.Instance.GoBack();
         CarRun.Go();
         EngineHost.Seconds(1);
         PointerHost.Down(GameObject.Find("RightArrow"));
@@ -95,7 +99,7 @@ public class CarTests
     [Fact]
     public void NitroSpeedsUpForItsDurationThenEasesBack()
     {
-        CarRun.Driving(setup: () => Storage.SetByKey("TestCar_Nitro_level", 2));
+        CarRun.Driving(setup: () => Storage.SetByKey("sedan_Nitro_level", 2));
         Assert.Equal("2", Text("BoostCount"));
         PointerHost.Click(GameObject.Find("BoostButton"));
         EngineHost.Run(2);
@@ -109,13 +113,13 @@ public class CarTests
         EngineHost.Frame();
         Assert.Equal("1", Text("BoostCount"));
         EngineHost.Seconds(3);
-        Assert.InRange(CarRun.Speed, 88, 92);
+        Assert.InRange(CarRun.Speed, 73, 77);
     }
 
     [Fact]
     public void RocketFlyingAheadBlastsWhatItHits()
     {
-        CarRun.Driving(setup: () => Storage.SetByKey("TestCar_Rocket_level", 2));
+        CarRun.Driving(setup: () => Storage.SetByKey("sedan_Rocket_level", 2));
         var crate = CarRun.Block("Crate", At(40), Vector3.one);
         crate.AddComponent<Rigidbody>().mass = 50;
         PointerHost.Click(GameObject.Find("FireButton"));
@@ -150,50 +154,50 @@ public class CarTests
         Assert.Equal("1", Text("BoostCount"));
         for (int i = 0; i < 4; i++) Assert.False(pickUps[i].activeSelf);
         Assert.True(pickUps[4].activeSelf);   // health is full: left on the road
-        Assert.InRange(CarRun.Speed, 85, 95);
+        Assert.InRange(CarRun.Speed, 73, 77);
     }
 
     [Fact]
     public void MineThenCrashDamageTheCar()
     {
-        CarRun.Driving();
+        CarRun.Driving(setup: () => Storage.SetByKey("sedan_Health_level", 5));   // 80
         var mine = CarRun.Block("Mine", At(5), Vector3.one);
         mine.tag = "Mine";
         mine.GetComponent<BoxCollider>().isTrigger = true;
-        CarRun.Block("Wall", At(50), new Vector3(6, 4, 1));
+        CarRun.Block("Wall", At(35), new Vector3(6, 4, 1));
         EngineHost.Seconds(0.5f);
         Assert.False(mine.activeSelf);
-        Assert.Equal("90", Text("Health"));
+        Assert.Equal("70", Text("Health"));
         EngineHost.Seconds(1.5f);
 
-        // 10 x impulse / normInpulse: 1000 kg stopped from 25 m/s is 50.
-        Assert.InRange(CarRun.Part<DamageSystem>().health, 38, 41);
+        // 10 x impulse / normInpulse: 1000 kg stopped from 75 km/h is about 42.
+        Assert.InRange(CarRun.Part<DamageSystem>().health, 26, 31);
         Assert.True(CarRun.Car.GetComponent<CarUI>().smokePart.isPlaying);
     }
 
     [Fact]
     public void DamageStatesFollowHealthThresholds()
     {
-        CarRun.Driving(setup: () => Storage.SetByKey("TestCar_Nitro_level", 1));
+        CarRun.Driving(setup: () => Storage.SetByKey("sedan_Nitro_level", 1));
         var damage = CarRun.Part<DamageSystem>();
         var car = CarRun.Car;
         var controller = car.GetComponent<CarControllerTest>();
         damage.OnCarCollision(999);
-        Assert.Equal(100, damage.health);
+        Assert.Equal(30, damage.health);
 
-        damage.OnCarCollision(10000);   // 80: minor
+        damage.OnCarCollision(5000);   // 20: minor
         Assert.True(car.transform.Find("CrashModel").gameObject.activeSelf);
         Assert.False(car.transform.Find("Model").gameObject.activeSelf);
-        damage.OnCarCollision(12500);   // 55: severe
+        damage.OnCarCollision(5000);   // 10: severe
         Assert.True(car.GetComponent<CarUI>().smokePart.isPlaying);
-        damage.OnCarCollision(15000);   // 25: broken
-        damage.OnCarCollision(20000);   // 0: destroyed
+        damage.OnCarCollision(2500);   // 5: broken
+        damage.OnCarCollision(5000);   // 0: destroyed
         Assert.Equal(0, controller.m_FullTorqueOverAllWheels);
         PointerHost.Click(GameObject.Find("BoostButton"));
         EngineHost.Frame();
         Assert.Equal("1", Text("BoostCount"));
 
-        Assert.True(damage.AddHealth());   // 25: broken again, torque and boost back
+        Assert.True(damage.AddHealth());   // 8: broken again, torque and boost back
         Assert.Equal(4000, controller.m_FullTorqueOverAllWheels);
         EngineHost.Frame();
         PointerHost.Click(GameObject.Find("BoostButton"));
@@ -217,6 +221,8 @@ public class CarTests
         Assert.True(CarRun.Car.GetComponent<Rigidbody>().isKinematic);
         Assert.Null(GameObject.Find("DashBoard"));
         Assert.Contains(ExplosionPool.Pool.GetComponentsInChildren<Explosion>(), e => e.gameObject.activeSelf && e.explosionType == ExplosionType.Gasoline);
+        EngineHost.Seconds(2.1f);
+        Assert.True(Panel("LosePanel_v2").activeSelf);
     }
 
     [Fact]
@@ -242,7 +248,9 @@ public class CarTests
     [Fact]
     public void FallingWhereTheRoadEndsBlowsTheCarUp()
     {
-        CarRun.Driving(roadEnd: 40);
+        CarRun.Driving();
+        foreach (var road in Object.FindObjectsOfType<CenterLane3d>())
+            if (road.transform.position.z > CarRun.Car.transform.position.z + 10) road.gameObject.SetActive(false);
         EngineHost.Seconds(1);
         Assert.False(Wrecked);
         EngineHost.Seconds(1.5f);
@@ -262,17 +270,15 @@ public class CarTests
         Assert.Equal(3, ComboManager.Instance.MoneyBonus);
 
         int distance = DistanceManager.Instance.GetDistance();
-        Assert.InRange(distance, 20, 30);   // about 75 m in 3 s, shown in units of 3 m
+        Assert.InRange(distance, 20, 30);   // about 65 m in 3 s, shown in units of 3 m
         Assert.Equal(distance.ToString(), Text("Distance"));
         int endScore = -1;
         TallyEvents.Instance.Register(Tally.EndScore, s => endScore = s);
-        ScoreManager.Instance.OnPlayerDeath();
+        int coins = CoinsManager.Instance.GetCoinsCount();
+        GameManager.Instance.ReportPlayerDeath();   // as the car's explosion ends the run
         Assert.Equal(distance + 30, endScore);
 
-        Panel("ScoreScreen").SetActive(true);
-        int coins = CoinsManager.Instance.GetCoinsCount();
-        ScoreManager.Instance.Invoke("PresentScore", 0);
-        EngineHost.Frame();
+        EngineHost.Seconds(2.1f);   // the score screen
         int distanceGold = Mathf.RoundToInt(distance * 0.1f);
         Assert.Equal("30", GameObject.Find("ScoreCombo").GetComponent<Text>().text);
         Assert.Equal(distanceGold.ToString(), GameObject.Find("GoldForDistance").GetComponent<Text>().text);
@@ -299,7 +305,6 @@ public class CarTests
         CarRun.Start(setup: () => Storage.Set(KeysInt.CameraSettings, 0));
         var camera = Camera.main;
         Assert.Equal(200, camera.farClipPlane);
-        CameraSelector2.Instance.SelectGameOffset();
         CarRun.Go();
         EngineHost.Seconds(1.5f);
         Vector3 offset = camera.transform.position - CarRun.Car.transform.position;
