@@ -20,7 +20,7 @@ public static partial class Scenes
 
     /// <summary>Panels the areas named otherwise than MenuManager's fields.</summary>
     static readonly (string field, string name)[] panelNames = {
-        ("losePanel_v2", "ScoreScreen"), ("playerPanel", "Skills"), ("dailyGiftPanel", "DailyGift"),
+        ("playerPanel", "Skills"), ("dailyGiftPanel", "DailyGift"),
         ("levelRewardPopUpBig", "GotLevelRewardBig"), ("levelRewardPopUpSmall", "GotLevelRewardSmall") };
 
     static void Menus()
@@ -52,6 +52,7 @@ public static partial class Scenes
         Button("Social", start, menus.GotoSocialPanel);
         Button("Containers", start, menus.GotoBuyContainerPanel);
         Button("Player", start, menus.GotoPlayerPanel);
+        Button("Controls", menus.settingsPanel.transform, menus.ShowButtonSettings);
         Button("Pause", menus.HUD.transform, menus.GotoPauseMenu);
         Transform pause = menus.pausePopUp.transform;
         Button("Resume", pause, menus.GoBack);
@@ -74,7 +75,7 @@ public static partial class Scenes
             menus.rewardPopUp, menus.noCrystalsPopUp, menus.noMoneyPopUp, menus.aboutPopUp, menus.containerProbPopUp })
             Button("Close", popUp.transform, menus.GoBack);
         foreach (GameObject back in new[] { menus.settingsPanel, menus.shopPanel, menus.upgradePanel, menus.playerPanel,
-            menus.placesPanel, menus.socialPanel, menus.garagePanel, menus.buyContainerPanel, menus.dailyGiftPanel })
+            menus.placesPanel, menus.socialPanel, menus.garagePanel, menus.buyContainerPanel, menus.dailyGiftPanel, menus.buttonSettings })
             Button("Back", back.transform, menus.GoBack);
 
         var cameras = One<CameraSelector2>();
