@@ -322,6 +322,7 @@ public class CarTests
     {
         CarRun.Start();
         EngineHost.Frame();
+        MenuManager.Instance.GotoSettingsMenu();
         SoundManager.Instance.OnSoundSlider(30);
         SoundManager.Instance.OnMusicSlider(0);
         var music = MusicPlayback.Instance.GetComponent<AudioSource>();
@@ -333,6 +334,8 @@ public class CarTests
         Assert.Equal("OldMusic", music.clip.name);
 
         CarRun.Start(again: true);
+        EngineHost.Frame();
+        MenuManager.Instance.GotoSettingsMenu();
         EngineHost.Frame();
         Assert.Equal(0.3f, SoundManager.Instance.GetComponents<AudioSource>()[0].volume, 3);
         Assert.True(MusicPlayback.Instance.GetComponent<AudioSource>().mute);
