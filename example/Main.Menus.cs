@@ -50,7 +50,6 @@ public static partial class Scenes
         Button("Upgrades", start, menus.GotoUpgradeShopMenu);
         Button("Places", start, menus.GotoPlacesPanel);
         Button("Social", start, menus.GotoSocialPanel);
-        Button("Containers", start, menus.GotoBuyContainerPanel);
         Button("Player", start, menus.GotoPlayerPanel);
         Button("Controls", menus.settingsPanel.transform, menus.ShowButtonSettings);
         Button("Pause", menus.HUD.transform, menus.GotoPauseMenu);
