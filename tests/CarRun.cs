@@ -29,20 +29,11 @@ static class CarRun
         EngineHost.Frame();
     }
 
-    /// <summary>The Play button: the drive-in, whose end starts the run; the first run's how-to-play is closed.</summary>
-    public static void Go()
-    {
-        PointerHost.Click(GameObject.Find("Play"));
-        EngineHost.Seconds(2.1f);
-        var close = GameObject.Find("CloseHowToPlay");
-        if (close != null) PointerHost.Click(close);
-    }
-
     /// <summary>Start and Go, then a second at the cruise speed.</summary>
     public static void Driving(Action setup = null, bool again = false)
     {
         Start(setup, again);
-        Go();
+        Play.Drive();
         EngineHost.Seconds(1);
     }
 

@@ -89,7 +89,7 @@ public class CarTests
 
         // The car steers with the chosen scheme at once.
         MenuManager.Instance.GoBack();
-        CarRun.Go();
+        Play.Drive();
         EngineHost.Seconds(1);
         PointerHost.Down(GameObject.Find("RightArrow"));
         EngineHost.Seconds(0.5f);
@@ -305,7 +305,7 @@ public class CarTests
         CarRun.Start(setup: () => Storage.Set(KeysInt.CameraSettings, 0));
         var camera = Camera.main;
         Assert.Equal(200, camera.farClipPlane);
-        CarRun.Go();
+        Play.Drive();
         EngineHost.Seconds(1.5f);
         Vector3 offset = camera.transform.position - CarRun.Car.transform.position;
         Assert.InRange(offset.y, 24.9f, 25.1f);

@@ -28,9 +28,7 @@ public class GameTests
     static void StartRun()
     {
         Click("Back");
-        Click("Play");
-        EngineHost.Seconds(5);
-        Click("CloseHowToPlay");
+        Play.Drive();
     }
 
     static void Crash()

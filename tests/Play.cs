@@ -2,6 +2,7 @@
 using System.IO;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using Xunit;
 
@@ -34,5 +35,14 @@ static class Play
         SceneManager.LoadScene(1);
         EngineHost.Frame();
         return prefs;
+    }
+
+    /// <summary>The run as the player starts it: Play, the drive-in, then the first game's how-to-play closed.</summary>
+    public static void Drive()
+    {
+        PointerHost.Click(GameObject.Find("Play"));
+        EngineHost.Seconds(2.1f);
+        var close = GameObject.Find("CloseHowToPlay");
+        if (close != null) PointerHost.Click(close);
     }
 }

@@ -26,14 +26,6 @@ public class WorldTests
         EngineHost.Frame();
     }
 
-    /// <summary>The run as the player starts it: Play, the drive-in, then the first game's how-to-play closed.</summary>
-    static void Drive()
-    {
-        PointerHost.Click(GameObject.Find("Play"));
-        for (int i = 0; i < 200 && GameObject.Find("CloseHowToPlay") == null; i++) EngineHost.Frame();
-        PointerHost.Click(GameObject.Find("CloseHowToPlay"));
-    }
-
     static GameObject Car => CarCreator.Instance.car;
 
     static List<GameObject> Segments() =>
@@ -49,7 +41,7 @@ public class WorldTests
     {
         StartWorld();
         Assert.Equal(75, Segments().Count);
-        Drive();
+        Play.Drive();
         var arrows = GameObject.Find("Loaders").GetComponent<MoveMaterial>().material;
         float offset = arrows.mainTextureOffset.y;
 
@@ -161,7 +153,7 @@ public class WorldTests
     public void CarsLeftBehindGoBackToThePoolForReuse()
     {
         StartWorld();
-        Drive();
+        Play.Drive();
         float z = Car.transform.position.z;
         var seenEarly = Traffic().Where(c => c.transform.position.z > z + 5 && c.transform.position.z < z + 35 && c.transform.forward.z > 0).ToList();
         EngineHost.Run(2);
@@ -401,7 +393,7 @@ public class WorldTests
         var logs = Logs();
         var counter = GameObject.Find("WorldOverlay").GetComponent<CarCounterEnabler>().carCounter;
         counter.SetActive(true);
-        Drive();
+        Play.Drive();
         EngineHost.Seconds(6.5f);
         // The counter follows the pool's active count, a poll (0.1 s) behind.
         Assert.Contains(Enumerable.Range(0, 20), _ =>
