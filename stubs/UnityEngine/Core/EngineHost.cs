@@ -1,6 +1,8 @@
 // Stand-in for the Unity player loop (Unity engine): scenes, the frame loop, life-cycle messages and destruction; the host's API.
 using System;
 using System.Collections.Generic;
+using System.Runtime.ExceptionServices;
+using System.Threading.Tasks;
 using UnityEngine.SceneManagement;
 
 namespace UnityEngine
@@ -48,6 +50,13 @@ namespace UnityEngine
         /// <summary>One frame: Start, FixedUpdate, physics, Update, coroutines, Invoke, LateUpdate, render, destruction, scene loads, input.</summary>
         public static void Frame()
         {
+            var frame = new Task(FrameBody);
+            frame.RunSynchronously(FrameScheduler.Instance);
+            if (frame.IsFaulted) ExceptionDispatchInfo.Capture(frame.Exception.InnerException).Throw();
+        }
+
+        static void FrameBody()
+        {
             inFrame = true;
             try
             {
@@ -61,6 +70,7 @@ namespace UnityEngine
                     Starts();
                 }
                 Each("Update");
+                FrameScheduler.Instance.RunQueued();
                 foreach (Coroutine co in coroutines.ToArray()) co.Tick();
                 coroutines.RemoveAll(c => c.Finished);
                 Invokes();
