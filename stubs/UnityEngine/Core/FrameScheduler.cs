@@ -1,4 +1,4 @@
-// Stand-in for Unity's main-thread task context (Unity engine): a frame runs as a task on this
+// Part of the Unity player loop stand-in (Unity engine): a frame runs as a task on this
 // scheduler, so a continuation the game adds to a task during a frame (ContinueWith without a
 // scheduler) runs on the frame loop, once the frame's Update is over, instead of on a pool thread.
 using System.Collections.Generic;
