@@ -213,8 +213,8 @@ public static partial class Scenes
 
         // ---- settings: music choice and sound switches (the volumes are slider callbacks) ----
         var settings = Add<MisicSettings>("SoundSettings");
-        settings.selectKasl = CarToggle("KaslMusic", settings.transform, settings.OnMusicSelect);
-        settings.selectOld = CarToggle("OldMusic", settings.transform, null);
+        settings.selectKasl = CarToggle("KaslMusic", settings.transform, on => { settings.selectOld.isOn = !on; settings.OnMusicSelect(on); });
+        settings.selectOld = CarToggle("OldMusic", settings.transform, on => settings.selectKasl.isOn = !on);   // the two are one choice
         CarToggle("SoundOn", settings.transform, on => SoundManager.Instance.SetOnSound(on));
         CarToggle("MusicOn", settings.transform, on => SoundManager.Instance.SetOnMusic(on));
         settings.selectOld.isOn = false;

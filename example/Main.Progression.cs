@@ -17,8 +17,8 @@ public static partial class Scenes
 
         Add<TallyEvents>("TallyEvents");
         Add<SimpleTallyManager>("SimpleTallyManager");
-        // The garage's special cars won by achievements are named by the main scene's join.
-        Make("AchvManager", null, typeof(AchvManager), typeof(TallyDefinition)).GetComponent<TallyDefinition>().specialCarIds = new string[0];
+        // The garage's special cars (example/Main.Garage.cs), won by blasting red, then blue cars in one game.
+        Make("AchvManager", null, typeof(AchvManager), typeof(TallyDefinition)).GetComponent<TallyDefinition>().specialCarIds = new[] { "braketodie.zegato_money", "tank" };
 
         // Quests: three slots on the score screen.
         var quests = Add<QuestManager>("QuestManager", menus);
@@ -52,6 +52,17 @@ public static partial class Scenes
         rewards.nextIconContainer = Hidden("NextContainer", display.transform);
         rewards.nextIconSkill = Hidden("NextSkill", display.transform);
         rewards.nextIconRoad = Hidden("NextRoad", display.transform);
+
+        // The reward cheat: a level's rewards, or single ones, shown in the level-reward pop-up.
+        var cheat = Add<RewardCheat>("RewardCheat", menus);
+        cheat.levelText = Add<InputField>("CheatLevel", cheat.transform);
+        Button("ClearReward", cheat.transform, cheat.ClearReward);
+        Button("AddLevelReward", cheat.transform, cheat.AddLevelReward);
+        Button("AddContainer", cheat.transform, cheat.AddContainer);
+        Button("AddSkill", cheat.transform, cheat.AddSkill);
+        Button("AddRoad", cheat.transform, cheat.AddRoad);
+        Button("AddLetterContainer", cheat.transform, cheat.AddLetterContainer);
+        Button("ShowRewards", cheat.transform, cheat.ShowRewards);
 
         // Letter quest: the day's word, and its letters shown on the HUD as they are found.
         var words = ScriptableObject.CreateInstance<WordArray>();

@@ -328,7 +328,8 @@ public class CarTests
         var music = MusicPlayback.Instance.GetComponent<AudioSource>();
         Assert.True(music.mute);
 
-        PointerHost.Click(GameObject.Find("KaslMusic"));
+        PointerHost.Click(GameObject.Find("OldMusic"));   // the two toggles are one choice
+        Assert.False(GameObject.Find("KaslMusic").GetComponent<Toggle>().isOn);
         Assert.False(Storage.Get(KeysBool.KaslMusic, true));
         EngineHost.Seconds(0.7f);
         Assert.Equal("OldMusic", music.clip.name);
@@ -340,6 +341,7 @@ public class CarTests
         Assert.Equal(0.3f, SoundManager.Instance.GetComponents<AudioSource>()[0].volume, 3);
         Assert.True(MusicPlayback.Instance.GetComponent<AudioSource>().mute);
         Assert.False(GameObject.Find("KaslMusic").GetComponent<Toggle>().isOn);
+        Assert.True(GameObject.Find("OldMusic").GetComponent<Toggle>().isOn);
     }
 
     [Fact]

@@ -1,6 +1,7 @@
 using System;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
@@ -169,5 +170,32 @@ public class ProgressionTests
             }
         }
         Assert.Equal(3, shown);
+    }
+
+    [Fact]
+    public void ASpecialCarShowsItsAchievementsProgressAndIsWonWhenItIsDone()
+    {
+        LoadMain();
+        for (int i = 0; i < 4; i++) TallyEvents.Instance.Run(Tally.BlastNPC_Red, 1);   // as NPCExplosion tallies a red car
+        MenuManager.Instance.GotoGarageMenu();
+        for (int i = 0; i < 8; i++) PointerHost.Click(GameObject.Find("NextCar"));   // past the common cars
+        Assert.Equal("4 / 5", GameObject.Find("AchvProgress").GetComponent<Text>().text);
+        TallyEvents.Instance.Run(Tally.BlastNPC_Red, 1);
+        Assert.True(Storage.GetCar("braketodie.zegato_money"));
+        Assert.Equal("1 / 2", GameObject.Find("CarCount4").GetComponent<Text>().text);
+    }
+
+    [Fact]
+    public void TheRewardCheatPreviewsALevelsRewardsInThePopUp()
+    {
+        LoadMain();
+        GameObject.Find("CheatLevel").GetComponent<InputField>().text = "5";
+        foreach (string button in new[] { "ClearReward", "AddLevelReward", "ShowRewards" })
+            PointerHost.Click(GameObject.Find(button));
+        Assert.Equal(GameMenu.GotLevelRewardSmall, MenuManager.Instance.CurrentMenu);   // two rewards: a skill point and a container
+        Assert.True(LevelRewardManager.Instance.containerReward[1].activeSelf);
+        Assert.True(LevelRewardManager.Instance.skillReward[1].activeSelf);
+        Assert.False(LevelRewardManager.Instance.roadReward[1].activeSelf);
+        Assert.Equal(0, ContainerManager.Instance.GetCoinsCount());
     }
 }
