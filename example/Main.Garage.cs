@@ -78,7 +78,7 @@ public static partial class Scenes
         var garage = Make("Garage", null, typeof(MaterialDefaultsSetter), typeof(CarCustomManager), typeof(GarageCarData),
             typeof(GarageSelector), typeof(GarageSelectorButton), typeof(GarageBuy), typeof(GarageBuyRandom),
             typeof(GarageCarPlacement), typeof(GarageCarPosition), typeof(GarageCarCounter), typeof(CustomisationNewBadge),
-            typeof(OneTimeCarIndexReset));
+            typeof(OneTimeCarIndexReset), typeof(GarageData), typeof(GarageUI), typeof(GarageManager), typeof(CarDemonstration));
         var carData = garage.GetComponent<GarageCarData>();
         carData.carSizeSettings = sizes;
         Hidden(carData, "carArray", carArray);
@@ -259,9 +259,51 @@ public static partial class Scenes
         content.posDelta = 2;
         var opened = Panel("BuyContainerPanel").transform;
         content.rerollButton = Button("Reroll", opened, content.Reroll);
-        content.rerollForAd = Add<Button>("RerollForAd", opened);
+        content.rerollForAd = Button("RerollForAd", opened, One<AdManager>().ShowRewardedAdForContainerReroll);
         content.openNextButton = Button("OpenNext", opened, () => content.OpenAnother());
         Button("ContainerOk", opened, content.OkButtonClick);
+
+        // The random car for coins: GarageManager buys a common car not owned yet (its ownership in
+        // GarageData, GarageUI the shown one) and CarDemonstration drops it in a crate in the BuyRandom panel.
+        garage.GetComponent<GarageData>().cars = carArray.commonCars;
+        var garageUI = garage.GetComponent<GarageUI>();
+        garageUI.enabled = false;   // GarageSelector browses; its Start would ask GarageCarData before GameManager loads it
+        garageUI.buyCurButton = Make("BuyCurrent", garage.transform, typeof(Image));
+        garageUI.buyCurButtonText = Label("BuyCurrentPrice", garageUI.buyCurButton.transform);
+        garageUI.buyCurButton.SetActive(false);   // the shown car, the first, is owned
+        garageUI.selectCurButton = Make("SelectCurrent", garage.transform);
+        var buyRandom = Make("BuyRandomCar", garagePanel, typeof(Image), typeof(Button), typeof(BuyRandomCarButtonManager))
+            .GetComponent<BuyRandomCarButtonManager>();
+        buyRandom.buyRandomButton = buyRandom.GetComponent<Button>();
+        buyRandom.buyRandomButton.onClick.AddListener(buyRandom.OnBuyRandomCarClick);
+        buyRandom.bgImage = buyRandom.GetComponent<Image>();
+        buyRandom.canBuyColor = new Color(0, 1, 0, 1);
+        buyRandom.notBuyColor = Color.black;
+        var crate = Add<Container>("RandomCrate");
+        crate.carPosition = crate.transform;
+        crate.dustEffect = Make("CrateDust", crate.transform);
+        crate.doorExplosion = Make("CrateDoorsBlast", crate.transform);
+        crate.dustEffect.SetActive(false);
+        crate.doorExplosion.SetActive(false);
+        crate.leftDoor = Add<Rigidbody>("LeftDoor", crate.transform);
+        crate.rightDoor = Add<Rigidbody>("RightDoor", crate.transform);
+        crate.leftDoor.isKinematic = crate.rightDoor.isKinematic = true;
+        crate.v1 = new Vector3(-3, 2, 0);
+        crate.v2 = new Vector3(3, 2, 0);
+        crate.dustLevel = 2;
+        crate.dropSpeed = 10;
+        crate.doorsDelay = 0.3f;
+        var demo = garage.GetComponent<GarageManager>().carDemonstration = garage.GetComponent<CarDemonstration>();
+        demo.containerPref = Prefab(crate.gameObject);
+        demo.containerPosition = demo.carPosition = Make("RandomCrateDrop").transform;
+        demo.containerPosition.position = new Vector3(0, 15, -300);
+        demo.explosion = content.expsosionPrefab;
+        demo.accelCurve = new AnimationCurve(new Keyframe(0, 0), new Keyframe(1, 8));
+        demo.directionPath = new AnimationCurve(new Keyframe(0, 0), new Keyframe(2, 30));
+        demo.speed = 1;
+        demo.carDelay = 0.5f;
+        demo.buttonsPanel = Make("RandomCarButtons", Panel("BuyRandomPanel").transform);
+        Button("Back", demo.buttonsPanel.transform, () => MenuManager.Instance.GoBack());
 
         // The shop: crystal packs from the store, no ads, crystals to coins.
         var shopPanel = Panel("ShopPanel");
@@ -304,13 +346,17 @@ public static partial class Scenes
         refund.crystalRefund = Label("RefundCrystals", refund.refundNotice.transform);
         Button("CloseRefund", refund.refundNotice.transform, refund.CloseNotice);
 
-        // Places locked by level, and the new-place badge.
+        // Places: a toggle each (-1 a random one) restarts into it; those locked by level stay inert. The new-place badge.
         var places = Panel("PlacesPanel").transform;
-        foreach (var locked in new[] { LockedContent.Places_Winter, LockedContent.Places_Summer })
+        var placeButtons = One<ButtonManager>();
+        foreach (var (name, index) in new[] { ("Places_Random", -1), ("Places_Grass", 0), ("Places_Winter", 1), ("Places_Summer", 2) })
         {
-            var lockUI = Add<LockContentUI>(locked.ToString(), places);
+            var toggle = Add<Toggle>(name, places);
+            toggle.onValueChanged.AddListener(on => { if (on) placeButtons.SelectPlacePress(index); });
+            if (!Enum.TryParse(name, out LockedContent locked)) continue;
+            var lockUI = toggle.gameObject.AddComponent<LockContentUI>();
             lockUI.content = locked;
-            lockUI.toggle = lockUI.gameObject.AddComponent<Toggle>();
+            lockUI.toggle = toggle;
             lockUI.lockImage = Make(locked + "Lock", lockUI.transform);
         }
         Make("WinterBadge", Make("PlacesButton", start).transform, typeof(NewBadge));

@@ -312,51 +312,56 @@ public class GarageTests
     }
 
     [Fact]
-    public void RandomCarIsRefusedWithoutCoinsElseBoughtAndShownUntilThePanelIsLeft()
+    public void RandomCarIsBoughtForCoinsShownUntilThePanelIsLeftAndASecondRefused()
     {
         Open();
-        var go = new GameObject("LegacyGarage");
-        go.SetActive(false);
-        var position = go.AddComponent<GarageCarPosition>();
-        position.carBaseTransform = position.specialCarBaseTransform = go.transform;
-        var cars = go.AddComponent<GarageData>().cars = CarArray().commonCars;
-        var ui = go.AddComponent<GarageUI>();
-        ui.buyCurButton = new GameObject("BuyCurrent", typeof(Image));
-        ui.selectCurButton = new GameObject("SelectCurrent");
-        ui.buyCurButtonText = ui.buyCurButton.AddComponent<Text>();
-        var demo = go.AddComponent<CarDemonstration>();
-        demo.containerPosition = demo.carPosition = go.transform;
-        var crate = new GameObject("DemoContainer", typeof(Container)).GetComponent<Container>();
-        crate.carPosition = crate.transform;
-        crate.dustEffect = crate.doorExplosion = new GameObject("Dust");
-        crate.dustEffect.transform.SetParent(crate.transform);
-        crate.leftDoor = crate.rightDoor = crate.gameObject.AddComponent<Rigidbody>();
-        EngineHost.MakePrefab(crate.gameObject);
-        demo.containerPref = crate.gameObject;
-        demo.buttonsPanel = new GameObject("BuyRandomButtons");
-        demo.accelCurve = demo.directionPath = new AnimationCurve();
-        go.AddComponent<GarageManager>().carDemonstration = demo;
-        var buyRandom = go.AddComponent<BuyRandomCarButtonManager>();
-        buyRandom.buyRandomButton = go.AddComponent<Button>();
-        buyRandom.bgImage = go.AddComponent<Image>();
-        go.SetActive(true);
+        Coins.Add(1000, false);   // one car's price
+        MenuManager.Instance.GotoGarageMenu();
         EngineHost.Frame();
-
-        buyRandom.OnBuyRandomCarClick();
-        Assert.Equal(GameMenu.NoMoneyPopUp, MenuManager.Instance.CurrentMenu);
-        MenuManager.Instance.GoBack();
-
-        Coins.Add(1000, false);
-        buyRandom.OnBuyRandomCarClick();
+        Click("BuyRandomCar");
         Assert.Equal(0, Coins.GetCoinsCount());
-        Assert.Equal(2, cars.Count(c => Storage.GetCar(c.id)));
+        Assert.Equal(2, CarArray().commonCars.Count(c => Storage.GetCar(c.id)));
         Assert.Equal(GameMenu.BuyRandom, MenuManager.Instance.CurrentMenu);
-        Assert.NotNull(Find("DemoContainer(Clone)"));
-        EngineHost.Seconds(1);   // the crate drops
+        Assert.NotNull(Find("RandomCrate(Clone)"));
 
-        MenuManager.Instance.GoBack();
-        EngineHost.Frame();
-        Assert.Null(Find("DemoContainer(Clone)"));
+        EngineHost.Seconds(5);   // the crate drops, the car drives out, then the buttons show
+        Click("Back");
+        Assert.Null(Find("RandomCrate(Clone)"));
+        Click("BuyRandomCar");
+        Assert.Equal(GameMenu.NoMoneyPopUp, MenuManager.Instance.CurrentMenu);
+        Assert.Equal(2, CarArray().commonCars.Count(c => Storage.GetCar(c.id)));
+    }
+
+    [Fact]
+    public void PickedPlaceRestartsIntoItAndALockedOneIsRefused()
+    {
+        string prefs = Play.Start();
+        Storage.Set(KeysInt.Experience, 3000);   // level 5: winter open, summer not
+        Open(prefs);
+        MenuManager.Instance.GotoPlacesPanel();
+        Click("Places_Summer");
+        Assert.Equal(GameMenu.PlacesPanel, MenuManager.Instance.CurrentMenu);
+
+        Click("Places_Winter");
+        Reloaded();
+        Assert.Equal(1, PlacesManager.Instance.placeIndex);
+        Assert.Equal(1, Storage.Get(KeysInt.PlacesIndex, 0));
+    }
+
+    [Fact]
+    public void VideoRerollRerollsTheOpenedContainerOnce()
+    {
+        Open();
+        Containers.Add(1);
+        Click("OpenContainer");
+        EngineHost.Seconds(2);   // the train arrives
+        Transform[] Shown() => Object.FindObjectsOfType<Transform>().Where(t => t.name.EndsWith("Item(Clone)")).ToArray();
+        var first = Shown();
+        Click("RerollForAd");
+        EngineHost.Seconds(1);
+        Assert.Equal(3, Shown().Except(first).Count());
+        Assert.All(first, item => Assert.True(item == null));
+        Assert.False(Get<Button>("RerollForAd").interactable);
     }
 
     static PlayerCarArray CarArray() => (PlayerCarArray)typeof(GarageCarData)
