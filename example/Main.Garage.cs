@@ -349,7 +349,7 @@ public static partial class Scenes
         // Places: a toggle each (-1 a random one) restarts into it; those locked by level stay inert. The new-place badge.
         var places = Panel("PlacesPanel").transform;
         var placeButtons = One<ButtonManager>();
-        foreach (var (name, index) in new[] { ("Places_Random", -1), ("Places_Grass", 0), ("Places_Winter", 1), ("Places_Summer", 2) })
+        foreach (var (name, index) in new[] { ("Places_Random", -1), ("Places_Grass", 0), ("Places_Winter", 1), ("Places_Summer", 2), ("Places_Retro", 3) })
         {
             var toggle = Add<Toggle>(name, places);
             toggle.onValueChanged.AddListener(on => { if (on) placeButtons.SelectPlacePress(index); });
