@@ -52,6 +52,9 @@ public static partial class Scenes
         Button("Social", start, menus.GotoSocialPanel);
         Button("Player", start, menus.GotoPlayerPanel);
         Button("Controls", menus.settingsPanel.transform, menus.ShowButtonSettings);
+        Button("ChangeName", menus.settingsPanel.transform, menus.ShowNameInput);
+        Button("GDPRSettings", menus.settingsPanel.transform, menus.ShowGDPRPopUp);
+        Named("MoreGamesLink").GetComponent<Button>().onClick.AddListener(menus.GotoMoreGames);
         Button("Pause", menus.HUD.transform, menus.GotoPauseMenu);
         Transform pause = menus.pausePopUp.transform;
         Button("Resume", pause, menus.GoBack);
@@ -61,17 +64,22 @@ public static partial class Scenes
         Button("Restart", score, buttons.RestartFromScore);
         Button("Home", score, buttons.HomeFromScore);
         Button("GarageFromScore", score, buttons.GarageFromScore);
-        Button("ContainerFromScore", score, buttons.ContainerFromScore);
         Button("RoadFromScore", score, buttons.RoadFromScore);
-        foreach (string part in new[] { "LevelDisplay", "PrizeOffer", "ScoreAdRewards", "Quest0", "Quest1", "Quest2",
+        foreach (string part in new[] { "LevelDisplay", "PrizeOffer", "ScoreAdRewards", "SkipQuest", "Quest0", "Quest1", "Quest2",
             "QuestProgress0", "QuestProgress1", "QuestProgress2" })
             Named(part).transform.SetParent(score, false);
         foreach (string part in new[] { "Language", "English", "Russian", "SoundSettings" })
             Named(part).transform.SetParent(menus.settingsPanel.transform, false);
         Named("HUDWord").transform.SetParent(menus.HUD.transform, false);
         Button("CloseHowToPlay", menus.howToPlay.transform, menus.GoBack);
+        // The container a level-up hands out opens from its pop-up, over the score screen.
+        var rewards = One<LevelRewardManager>();
+        foreach (GameObject reward in rewards.containerReward.Concat(rewards.letterContainerReward))
+            Button("ContainerFromScore", reward.transform, buttons.ContainerFromScore);
+        Button("Exit", menus.exitPopUp.transform, buttons.ExitButtonPress);
         foreach (GameObject popUp in new[] { menus.levelRewardPopUpBig, menus.levelRewardPopUpSmall, menus.gotConatainetPopUp,
-            menus.rewardPopUp, menus.noCrystalsPopUp, menus.noMoneyPopUp, menus.aboutPopUp, menus.containerProbPopUp })
+            menus.rewardPopUp, menus.noCrystalsPopUp, menus.noMoneyPopUp, menus.aboutPopUp, menus.containerProbPopUp,
+            menus.exitPopUp, menus.moreGamesPopUp })
             Button("Close", popUp.transform, menus.GoBack);
         foreach (GameObject back in new[] { menus.settingsPanel, menus.shopPanel, menus.upgradePanel, menus.playerPanel,
             menus.placesPanel, menus.socialPanel, menus.garagePanel, menus.buyContainerPanel, menus.dailyGiftPanel, menus.buttonSettings })
@@ -97,5 +105,10 @@ public static partial class Scenes
         game.screenBgCapture = Camera.main.gameObject.GetComponent<ScoreScreenBgCapture>()
             ?? Camera.main.gameObject.AddComponent<ScoreScreenBgCapture>();
         game.screenBgCapture.bgImage = Add<Image>("ScoreBackground", score);
+        foreach (GameObject popUp in new[] { menus.rateUs, menus.rateUsTesters })
+        {
+            Button("Rate", popUp.transform, game.GetComponent<Rateus>().RateUsClick);
+            Button("Later", popUp.transform, menus.GoBack);
+        }
     }
 }

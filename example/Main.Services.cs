@@ -62,8 +62,8 @@ public static partial class Scenes
         name.nameInput = Add<InputField>("Name", name.transform);
         name.okButton = Button("NameOk", name.transform, name.ChangeNameClick);
 
-        // Rewarded ads of the score screen and of the quests.
-        var score = Panel("ScoreAdRewards").gameObject.AddComponent<ScoreScreenAdRewards>();
+        // Rewarded ads of the score screen and of its quests, placed on it by the menus.
+        var score = Make("ScoreAdRewards", ui).AddComponent<ScoreScreenAdRewards>();
         score.coinReward = 50;
         score.crystalReward = 5;
         score.doubleCoinsButton = Button("DoubleForAd", score.transform, score.DoubleForAd).gameObject;
@@ -73,7 +73,7 @@ public static partial class Scenes
         score.rewardAmountText = Add<Text>("AdReward", score.transform);
         score.coinIcon = Make("AdRewardCoin", score.transform);
         score.crystalIcon = Make("AdRewardCrystal", score.transform);
-        var skip = Panel("SkipQuest").gameObject.AddComponent<SkipQuestButton>();
+        var skip = Make("SkipQuest", ui).AddComponent<SkipQuestButton>();
         skip.skipQuest = Button("SkipQuestForAd", skip.transform, skip.SkipButtonPress).gameObject;
     }
 }

@@ -16,9 +16,10 @@ public class GameTests
     static GameMenu Menu => MenuManager.Instance.CurrentMenu;
 
     /// <summary>First launch: the comic and the consent dialog, then the main scene's start menu.</summary>
-    static void Launch()
+    static void Launch(int experience = 0)
     {
         Play.Start();
+        Storage.Set(KeysInt.Experience, experience);
         EngineHost.Seconds(3);
         Click("Agree");
         Click("HideComic");
@@ -88,7 +89,6 @@ public class GameTests
     [InlineData("Home", GameMenu.Start)]
     [InlineData("GarageFromScore", GameMenu.GarageUpgrade)]
     [InlineData("RoadFromScore", GameMenu.PlacesPanel)]
-    [InlineData("ContainerFromScore", GameMenu.BuyContainer)]
     public void EachWayFromTheScoreScreenLandsWhereItSays(string button, GameMenu lands)
     {
         Launch();
@@ -99,6 +99,38 @@ public class GameTests
         Click(button);
         EngineHost.Seconds(3);
         Assert.Equal(lands, Menu);
+    }
+
+    [Fact]
+    public void AContainerOpensFromTheLevelRewardPopUpAndTheNextRunDrives()
+    {
+        Launch(499);   // a point short of level 2, whose reward is a container
+        StartRun();
+        Crash();
+        EngineHost.Seconds(2);   // the level bar fills to level 2
+        Assert.Equal(GameMenu.GotLevelRewardBig, Menu);
+        Click("ContainerFromScore");
+        EngineHost.Seconds(3);
+        Assert.Equal(GameMenu.BuyContainer, Menu);
+        Click("Back");
+        Play.Drive();
+        float start = CarCreator.Instance.car.transform.position.z;
+        EngineHost.Seconds(3);
+        Assert.Equal(GameMenu.HUD, Menu);
+        Assert.True(CarCreator.Instance.car.transform.position.z > start + 30);
+    }
+
+    [Fact]
+    public void TheBackKeyOnTheStartMenuAsksAndTheExitPopUpQuits()
+    {
+        Launch();
+        Click("Back");
+        Input.SetKey(KeyCode.Escape, true);
+        EngineHost.Frame();
+        Input.SetKey(KeyCode.Escape, false);
+        Assert.Equal(GameMenu.ExitPopUp, Menu);
+        Click("Exit");
+        Assert.True(Application.quitRequested);
     }
 
     [Fact]

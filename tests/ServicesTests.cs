@@ -20,8 +20,6 @@ public class ServicesTests
         return MenuManager.Instance;
     }
 
-    static GameObject Panel(string name) => GameObject.Find("ServicesMenus").transform.Find(name).gameObject;
-
     static void Click(string name) => PointerHost.Click(GameObject.Find(name));
 
     static int Coins => Storage.Get(KeysInt.CoinsCount);
@@ -70,28 +68,29 @@ public class ServicesTests
     }
 
     [Fact]
-    public void ScoreScreenOffersOneVideoAndShowsWhatItPaid()
+    public void TheScoreScreensVideosPayAndSkipTheQuests()
     {
         MainScene();
+        Play.Drive();
+        Object.FindObjectsOfType<DamageSystem>().Single().OnCarCollision(1e6f);
+        EngineHost.Seconds(14);
+        Assert.Equal(GameMenu.Lose_v2, MenuManager.Instance.CurrentMenu);
         var score = ScoreManager.Instance;
-        EngineHost.Frame();
-        var offer = MenuManager.Instance.losePanel_v2.transform.Find("ScoreAdRewards").gameObject;
-        MenuManager.Instance.losePanel_v2.SetActive(true);
-        offer.SetActive(true);
-        EngineHost.Frame();
-        // No coins this game: the flat coin reward beats doubling them.
+        int gold = int.Parse(score.totalGold.text), coins = Coins;
+        // A short run's gold: the flat coin reward beats doubling it.
         Assert.Null(GameObject.Find("DoubleForAd"));
-        Assert.NotNull(GameObject.Find("CoinsForScoreAd"));
 
         Click("CoinsForScoreAd");
         EngineHost.Frame();
-
-        Assert.Equal(50, Coins);
-        Assert.Equal("50", score.totalGold.text);
+        Assert.Equal(coins + 50, Coins);
+        Assert.Equal((gold + 50).ToString(), score.totalGold.text);
         Assert.Equal("50", GameObject.Find("AdReward").GetComponent<Text>().text);
-        Assert.NotNull(GameObject.Find("AdRewardCoin"));
-        Assert.Null(GameObject.Find("AdRewardCrystal"));
         Assert.Null(GameObject.Find("CrystalsForScoreAd"));
+
+        string quest = GameObject.Find("Quest0").GetComponent<Text>().text;
+        Click("SkipQuestForAd");
+        EngineHost.Frame();
+        Assert.NotEqual(quest, GameObject.Find("Quest0").GetComponent<Text>().text);
     }
 
     [Fact]
@@ -146,11 +145,11 @@ public class ServicesTests
     public void InGameConsentButtonsReachTheNextAdRequestAndAreKept()
     {
         string prefs = MainScene();
-        var menu = Settings();
+        Settings();
         EngineHost.Frame();
         Assert.True(GoogleMobileAds.Api.RewardBasedVideoAd.Instance.LastRequest.Extras.ContainsKey("npa"));
 
-        menu.ShowGDPRPopUp();
+        Click("GDPRSettings");
         Click("GDPRAgree");
         Assert.Null(GameObject.Find("GdprSettingsPopUp"));
         AdmobAd.Instance.TryShowVideo();   // the next video is asked for with the new consent
@@ -199,9 +198,12 @@ public class ServicesTests
         Click("Leaderboard");
         Assert.Equal("leaderboard", Social.shownUI);
 
-        Panel("MoreGamesPopUp").SetActive(true);
+        Click("MoreGamesLink");
+        Assert.Equal(GameMenu.MoreGames, MenuManager.Instance.CurrentMenu);
         Click("CommuteAd");
         Assert.Contains("id=com.example.commute", Application.lastUrl);
+        Click("Close");
+        Assert.Equal(GameMenu.Start, MenuManager.Instance.CurrentMenu);
         Click("Feedback");
         Assert.Contains("utm_medium%3Dfeedback", Application.lastUrl);
     }
@@ -211,7 +213,7 @@ public class ServicesTests
     {
         MainScene();
         var menu = Settings();
-        menu.ShowNameInput();
+        Click("ChangeName");
         EngineHost.Frame();
         var ok = GameObject.Find("NameOk").GetComponent<Button>();
         Assert.False(ok.interactable);
@@ -223,7 +225,7 @@ public class ServicesTests
         Assert.Null(GameObject.Find("NameInputPopUp"));
 
         menu.ShowRateUsPopUp();
-        GameManager.Instance.GetComponent<Rateus>().RateUsClick();
+        Click("Rate");
         Assert.Contains("details?id=com.kiarygames.braketodie", Application.lastUrl);
         Assert.True(Storage.Get(KeysBool.Rated));
         Assert.Null(GameObject.Find("RateUs"));
