@@ -57,8 +57,9 @@ public static partial class Scenes
         psycho.animSpeed = 0.2f;
         psycho.psychoTime = 5;
 
-        var light = Add<Light>("Directional Light");
+        // The light goes under TestManager, which keeps it across loads to switch it back on after the benchmark.
         var tests = Make("TestManager", null, typeof(FPSRecorder), typeof(TestManager));
+        var light = Add<Light>("Directional Light", tests.transform);
         var recorder = tests.GetComponent<FPSRecorder>();
         recorder.window = 1;
         recorder.testDuration = 5;
@@ -73,14 +74,19 @@ public static partial class Scenes
         TestCase("Traffic", cases[1], true, 50, 6, 22);
         TestCase("Heavy traffic", cases[2], true, 90, 12, 33);
 
-        // The results table the menus show when the last case is done, and the hidden button that starts the benchmark.
+        // The results table the menus show when the last case is done.
         Make("ResultContent", Make("TestResultsPanel").transform);
+        Make("Telemetry", null, typeof(InitialQualitySetter), typeof(LogCallback));
+    }
+
+    /// <summary>The world's overlay, made after GameManager: CarCounterEnabler's Start reads the test mode that GameManager's Start sets.</summary>
+    static void WorldOverlay()
+    {
         var hud = Make("WorldOverlay", null, typeof(CarCounterEnabler));
         Make("RunTest", hud.transform, typeof(Button), typeof(RunTest));
         var counter = Make("CarCounter", hud.transform, typeof(Text), typeof(CarCounter));
         counter.SetActive(false);
         hud.GetComponent<CarCounterEnabler>().carCounter = counter;
-        Make("Telemetry", null, typeof(InitialQualitySetter), typeof(LogCallback));
     }
 
     static void Stall(LaneStall stall)

@@ -12,6 +12,7 @@ public static partial class Scenes
         Garage();
         Car();
         Menus();
+        WorldOverlay();   // after GameManager, whose Start sets the test mode the overlay reads
     }
 
     static partial void Services();

@@ -50,13 +50,15 @@ public class CarCreator : MonoBehaviour
     }
 
     /// <summary>
-    /// A test case without player controls leaves the driving to TestCarMove.
+    /// A test case without player controls leaves the driving to TestCarMove: no steering, and no bomb
+    /// (nor its beep), which would blow up a car that has no rigidbody speed.
     /// </summary>
     public void PlayerStartInit(TestCase testCase)
     {
         foreach (IPlayerStart playerStart in GetComponents<IPlayerStart>())
         {
-            if (testCase != null && !testCase.enablePlayerControls && playerStart is CarUserControl)
+            if (testCase != null && !testCase.enablePlayerControls
+                && (playerStart is CarUserControl || playerStart is BombTimer || playerStart is BombBeepEffect))
                 continue;
             playerStart.OnPlayerStart();
         }

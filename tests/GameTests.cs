@@ -100,16 +100,4 @@ public class GameTests
         EngineHost.Seconds(3);
         Assert.Equal(lands, Menu);
     }
-
-    [Fact]
-    public void TheBenchmarkRunsEveryCaseToItsResultsTable()
-    {
-        Launch();
-        Click("Back");
-        for (int i = 0; i < 3; i++) Click("RunTest");
-        EngineHost.Seconds(40);
-        Assert.Equal(GameMenu.TestResults, Menu);
-        Assert.Equal(3, GameObject.Find("ResultContent").transform.childCount);
-        Assert.False(Storage.Get(KeysBool.EnableTest));
-    }
 }

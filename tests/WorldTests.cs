@@ -454,4 +454,36 @@ public class WorldTests
         string names = string.Concat(go.transform.Cast<Transform>().Select(t => t.name[0] == 't' ? t.name.Substring(0, 3) : t.name.Substring(0, 1)));
         Assert.Matches("^a{3,4}(t12b{3,4}|t13c{3,4})", names);
     }
+
+    [Fact]
+    public void TheBenchmarkDrivesEachCaseWholeShowsTheCarCountAndLeavesTheLightOn()
+    {
+        StartWorld();
+        var logs = Logs();
+        for (int i = 0; i < 3; i++) PointerHost.Click(GameObject.Find("RunTest"));
+        EngineHost.Seconds(1);
+        // Test mode shows the car count.
+        Assert.True(GameObject.Find("CarCounter") != null);
+
+        // Each case drives its 5 s with no bomb; the light, off for the cases, is on again after.
+        for (int i = 0; i < 2000 && MenuManager.Instance.CurrentMenu != GameMenu.TestResults; i++) EngineHost.Frame();
+        Assert.Equal(3, GameObject.Find("ResultContent").transform.childCount);
+        Assert.DoesNotContain("Explode fun in BombTimer", logs);
+        Assert.True(GameManager.Instance.mainLight.gameObject.activeInHierarchy);
+        Assert.False(Storage.Get(KeysBool.EnableTest));
+    }
+
+    [Fact]
+    public async System.Threading.Tasks.Task AButtonHandlersExceptionIsReportedAndTheGameGoesOn()
+    {
+        StartWorld();
+        var play = GameObject.Find("Play");
+        play.GetComponent<UnityEngine.UI.Button>().onClick.AddListener(() => throw new InvalidOperationException("Handler failed"));
+        Play.Drive();
+        Assert.Equal(GameMenu.HUD, MenuManager.Instance.CurrentMenu);
+        var devices = (Dictionary<string, object>)(await Firebase.Database.FirebaseDatabase.DefaultInstance.RootReference
+            .Child("ErrorByVer").Child(Application.version.Replace(".", "-")).GetValueAsync()).Value;
+        Assert.Contains(devices.Values.Cast<Dictionary<string, object>>().SelectMany(d => d.Values),
+            r => ((string)((Dictionary<string, object>)r)["condition"]).StartsWith("InvalidOperationException: Handler failed"));
+    }
 }

@@ -6,13 +6,16 @@ namespace UnityEngine.EventSystems
 {
     public static class PointerHost
     {
-        /// <summary>Presses the Button on go (or flips its Toggle), if the object is active and the control interactable.</summary>
+        /// <summary>Presses the Button on go (or flips its Toggle), if the object is active and the control interactable.
+        /// As Unity's EventSystem, a handler's exception is logged (Debug.LogException) and the game goes on.</summary>
         public static void Click(GameObject go)
         {
             var button = go.GetComponent<Button>();
-            if (button != null && button.isActiveAndEnabled && button.interactable) button.onClick.Invoke();
+            if (button != null && button.isActiveAndEnabled && button.interactable)
+                try { button.onClick.Invoke(); } catch (System.Exception e) { Debug.LogException(e); }
             var toggle = go.GetComponent<Toggle>();
-            if (toggle != null && toggle.isActiveAndEnabled && toggle.interactable) toggle.isOn = !toggle.isOn;
+            if (toggle != null && toggle.isActiveAndEnabled && toggle.interactable)
+                try { toggle.isOn = !toggle.isOn; } catch (System.Exception e) { Debug.LogException(e); }
         }
 
         /// <summary>Pointer goes down on go: OnPointerDown on each of its handlers.</summary>
