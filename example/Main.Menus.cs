@@ -85,7 +85,7 @@ public static partial class Scenes
         var game = Make("GameManager", null, typeof(GameManager), typeof(Rateus), typeof(FPSReporter),
             typeof(HUDPopups), typeof(BackKeyPress)).GetComponent<GameManager>();
         game.basePosition = Make("BasePosition").transform;
-        game.basePosition.position = new Vector3(0, 0, -40);   // the road starts behind the drive-in
+        game.basePosition.position = new Vector3(0, 0, -25.1f);   // the road starts under the parked car, its first cars' start just passed
         game.PlayerCar = Named("PlayerCar");
         game.PlayerCar.AddComponent<TestOnPlayerStart>();
         var testMove = game.PlayerCar.AddComponent<TestCarMove>();   // drives the benchmark's car

@@ -173,13 +173,28 @@ public static partial class Scenes
 
         var pickUp = PickUp("PickUpBox", PickUpType.Coin);
         var box = pickUp.AddComponent<BoxPickUp>();
-        box.meshArr = new[] { new Mesh(), new Mesh(), new Mesh() };
-        box.pickUpTypeArr = new[] { PickUpType.Coin, PickUpType.Nitro, PickUpType.Rocket };
-        box.pickUpProb = new[] { 6, 2, 2 };
+        box.meshArr = new[] { new Mesh(), new Mesh(), new Mesh(), new Mesh(), new Mesh() };
+        box.pickUpTypeArr = new[] { PickUpType.Coin, PickUpType.Nitro, PickUpType.Rocket, PickUpType.Health, PickUpType.Letter };
+        box.pickUpProb = new[] { 6, 2, 2, 1, 2 };
+        var letter = pickUp.AddComponent<LetterSelector>();
+        letter.letterArray = Letters;
+        letter.meshFilter = pickUp.GetComponent<MeshFilter>();
+        // The car takes a letter on a trigger, a coin on touching the box: a trigger wider than the box.
+        var reach = pickUp.AddComponent<BoxCollider>();
+        reach.isTrigger = true;
+        reach.size = new Vector3(2, 1, 2);
+        // Heavy enough that MoneyCar's random eject impulse (up to 10) and a blast's push (800) throw it a few m/s, not hundreds.
+        pickUp.GetComponent<Rigidbody>().mass = 100;
         commonCars = new[] { Npc("Sedan", NPCType.Normal, true), Npc("Truck", NPCType.Big) };
         var moneyCar = Npc("MoneyCar", NPCType.MoneyVan, false, typeof(MoneyCar)).GetComponent<MoneyCar>();
         moneyCar.pickUpPref = pickUp;
-        moneyCar.ejectForce = new Vector3(0, 8, 6);
+        moneyCar.ejectForce = new Vector3(0, 200, 600);
+        moneyCar.rocketPref = Prefab(Make("MoneyCarRocket", null, typeof(Rocket), typeof(ExplosionPhysics), typeof(BoxCollider), typeof(Rigidbody)));
+        moneyCar.rocketPref.tag = "Rocket";
+        moneyCar.rocketPref.GetComponent<Rocket>().speed = 60;
+        moneyCar.rocketPref.GetComponent<Rocket>().lifeTime = 2;
+        moneyCar.rocketPref.GetComponent<BoxCollider>().isTrigger = true;
+        moneyCar.rocketPref.GetComponent<Rigidbody>().isKinematic = true;
         moneyCar.pickUpPlacement = new Transform[3];
         for (int i = 0; i < 3; i++)
         {

@@ -6,8 +6,8 @@ public static partial class Scenes
     static void MainScene()
     {
         Services();
+        Progression();   // the letters the world's pick-up boxes show
         World();
-        Progression();
         PlayerCarPrefab = CarPrefab();   // the car the garage's cars name
         Garage();
         Car();

@@ -421,4 +421,58 @@ public class CarTests
         Assert.True(first == null);
         Assert.NotNull(GameObject.Find("Blast(Clone)"));
     }
+
+    [Fact]
+    public void BoxesOfTheMoneyCarsLoadArePickedUpInTheCarsWay()
+    {
+        CarRun.Driving();
+        CarRun.Part<DamageSystem>().OnCarCollision(5000);   // 20 of 30
+        var prefab = PoolManager.Pool.GetComponentsInChildren<MoneyCar>(true)[0].pickUpPref;
+        var boxes = new GameObject[5];   // coin, nitro, rocket, health, letter
+        for (int i = 0; i < 5; i++)
+        {
+            boxes[i] = Object.Instantiate(prefab, At(10 + 8 * i), Quaternion.identity);
+            boxes[i].GetComponent<BoxPickUp>().Select(i);
+        }
+        var letter = boxes[4].GetComponent<LetterSelector>().GetLetterData();
+        EngineHost.Seconds(2);
+
+        Assert.All(boxes, b => Assert.False(b.activeSelf));
+        Assert.Equal(5, CoinsManager.Instance.GetCoinsCount());
+        Assert.Equal("1", Text("BoostCount"));
+        Assert.Equal("1", Text("RocketCount"));
+        Assert.Equal(28, CarRun.Part<DamageSystem>().health);
+        var word = LetterQuestManager.Instance.hudWordDisplay.transform;   // shown a moment as the letter comes
+        Assert.Equal(char.ToUpper(letter.Item1).ToString(), word.GetChild(letter.Item2).GetComponent<UnityEngine.UI.Text>().text);
+    }
+
+    [Fact]
+    public void TrafficPassesTheParkedCarUntilPlay()
+    {
+        Play.Start();
+        Random.InitState(2);   // a seed whose first cars came from behind the car
+        UnityEngine.SceneManagement.SceneManager.LoadScene(1);
+        EngineHost.Seconds(5);   // the start menu, the traffic under way
+        Assert.Equal(30, CarRun.Part<DamageSystem>().health);
+    }
+
+    [Fact]
+    public void AMoneyCarsRocketsBlownUpWithTheCarStillEndTheRunAtTheScoreScreen()
+    {
+        CarRun.Driving();
+        CarRun.Block("Wall", At(30), new Vector3(6, 2, 1));
+        EngineHost.Seconds(1.4f);   // stopped by the wall: the bomb counts down
+
+        // A money car loaded with rockets comes by in the next lane as the bomb goes off.
+        float z = CarRun.Car.transform.position.z - 6;
+        GameObject npc;
+        while ((npc = PoolManager.Pool.Place(new Vector3(5.325f, 0, z), false, 0)).GetComponent<MoneyCar>() == null) { }
+        npc.GetComponent<NPCLifeCycle>().Init(RoadManager.Instance.Roads[0], (int)((z + 25) / 10), 3, false);
+        while (npc.GetComponentInChildren<PickUpObject>().pickUp != PickUpType.Rocket) npc.GetComponent<MoneyCar>().Init();
+        EngineHost.Seconds(0.7f);
+        Assert.True(Wrecked);
+        Assert.False(npc.activeSelf);
+        EngineHost.Seconds(2.1f);
+        Assert.True(Panel("LosePanel_v2").activeSelf);
+    }
 }

@@ -10,7 +10,7 @@ using Xunit;
 public class WorldTests
 {
     /// <summary>Scene 1 as the game starts it: GameManager.InitGame lays the place's first 75 blocks
-    /// from the base position (z = -40, behind the drive-in) and fills them with traffic, unless
+    /// from the base position (z = -25.1, under the parked car) and fills them with traffic, unless
     /// the road filler's inspector range says none.</summary>
     static void StartWorld(bool fill = true)
     {
@@ -54,7 +54,7 @@ public class WorldTests
         Assert.InRange(passed, 2, 4);
         Assert.Equal(75 + passed, segments.Count);
         for (int i = 0; i < segments.Count; i++)
-            Assert.Equal(new Vector3(0, 0, 40 * i - 40), segments[i].transform.position);
+            Assert.Equal(new Vector3(0, 0, 40 * i - 25.1f), segments[i].transform.position);
         Assert.Equal("OneWayStart", Block(segments[0]));
         // The new blocks were registered: the road's path runs into them.
         Assert.True(RoadManager.Instance.LastRoad().LastPoint().z > segments[segments.Count - 2].transform.position.z);
