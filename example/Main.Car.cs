@@ -112,14 +112,7 @@ public static partial class Scenes
         mine.explosionPref = Prefab(Make("MineBlast"));
 
         var rockets = host.GetComponent<RocketFire>();
-        var rocket = Prefab(Make("Rocket", null, typeof(Rocket), typeof(ExplosionPhysics), typeof(BoxCollider), typeof(Rigidbody)));
-        rocket.tag = "Rocket";
-        rocket.GetComponent<Rocket>().speed = 60;
-        rocket.GetComponent<Rocket>().lifeTime = 2;
-        rocket.GetComponent<BoxCollider>().isTrigger = true;
-        rocket.GetComponent<BoxCollider>().size = new Vector3(0.3f, 0.3f, 2);
-        rocket.GetComponent<Rigidbody>().isKinematic = true;
-        rockets.rockets = new[] { rocket };
+        rockets.rockets = new[] { RocketPrefab() };
         rockets.fireButton = fire.gameObject.AddComponent<Button>();
         rockets.fireButton.onClick.AddListener(rockets.Fire);
         rockets.rocketCountText = Add<TextMeshProUGUI>("RocketCount", fire);
@@ -330,8 +323,21 @@ public static partial class Scenes
     {
         var toggle = Add<Toggle>(name, parent);
         toggle.isOn = true;
-        if (onChange != null) toggle.onValueChanged.AddListener(onChange);
+        toggle.onValueChanged.AddListener(onChange);
         return toggle;
+    }
+
+    /// <summary>The rocket the player's car fires, and a money car's load when it is blown up.</summary>
+    static GameObject RocketPrefab()
+    {
+        var rocket = Prefab(Make("Rocket", null, typeof(Rocket), typeof(ExplosionPhysics), typeof(BoxCollider), typeof(Rigidbody)));
+        rocket.tag = "Rocket";
+        rocket.GetComponent<Rocket>().speed = 60;
+        rocket.GetComponent<Rocket>().lifeTime = 2;
+        rocket.GetComponent<BoxCollider>().isTrigger = true;
+        rocket.GetComponent<BoxCollider>().size = new Vector3(0.3f, 0.3f, 2);
+        rocket.GetComponent<Rigidbody>().isKinematic = true;
+        return rocket;
     }
 
     static AnimationCurve CarCurve(float t0, float v0, float t1, float v1) => new AnimationCurve(new Keyframe(t0, v0), new Keyframe(t1, v1));

@@ -195,12 +195,7 @@ public static partial class Scenes
         var moneyCar = Npc("MoneyCar", NPCType.MoneyVan, false, typeof(MoneyCar)).GetComponent<MoneyCar>();
         moneyCar.pickUpPref = pickUp;
         moneyCar.ejectForce = new Vector3(0, 200, 600);
-        moneyCar.rocketPref = Prefab(Make("MoneyCarRocket", null, typeof(Rocket), typeof(ExplosionPhysics), typeof(BoxCollider), typeof(Rigidbody)));
-        moneyCar.rocketPref.tag = "Rocket";
-        moneyCar.rocketPref.GetComponent<Rocket>().speed = 60;
-        moneyCar.rocketPref.GetComponent<Rocket>().lifeTime = 2;
-        moneyCar.rocketPref.GetComponent<BoxCollider>().isTrigger = true;
-        moneyCar.rocketPref.GetComponent<Rigidbody>().isKinematic = true;
+        moneyCar.rocketPref = RocketPrefab();
         moneyCar.pickUpPlacement = new Transform[3];
         for (int i = 0; i < 3; i++)
         {
