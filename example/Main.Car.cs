@@ -80,7 +80,8 @@ public static partial class Scenes
             typeof(CarFiniteBoost), typeof(DamageSystem), typeof(MineDamage), typeof(NoDamageTally), typeof(RocketFire),
             typeof(SpeedDisplay), typeof(Speedomtr), typeof(DriveStartMover), typeof(FallDetector), typeof(ExplosionPhysics),
             typeof(BombControll));
-        host.transform.position = new Vector3(0, 0, -25);
+        // Parked on the right shoulder: traffic keeps within 6.7 m of the road's centre (lanes 3.55 apart, offsets, 2 m wide cars).
+        host.transform.position = new Vector3(8, 0, -25);
 
         var bomb = host.GetComponent<BombTimer>();
         bomb.minSpeed = 40;
@@ -128,7 +129,7 @@ public static partial class Scenes
         speedometer.speedLine = Add<Image>("SpeedLine", dashBoard.transform);
         speedometer.maxValue = 200;
 
-        // The drive-in: straight up the lane, speeding up to about the cruise speed.
+        // The drive-in: straight up the shoulder, speeding up to about the cruise speed; the player steers into the lanes.
         var driveIn = host.GetComponent<DriveStartMover>();
         driveIn.accelCurve = new AnimationCurve(new Keyframe(0, 2), new Keyframe(1, 24));
         driveIn.directionPath = CarCurve(0, 0, 1, 0);

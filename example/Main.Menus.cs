@@ -93,7 +93,7 @@ public static partial class Scenes
         var game = Make("GameManager", null, typeof(GameManager), typeof(Rateus), typeof(FPSReporter),
             typeof(HUDPopups), typeof(BackKeyPress)).GetComponent<GameManager>();
         game.basePosition = Make("BasePosition").transform;
-        game.basePosition.position = new Vector3(0, 0, -25.1f);   // the road starts under the parked car, its first cars' start just passed
+        game.basePosition.position = new Vector3(0, 0, -25);   // the road starts at the parked car
         game.PlayerCar = Named("PlayerCar");
         game.PlayerCar.AddComponent<TestOnPlayerStart>();
         var testMove = game.PlayerCar.AddComponent<TestCarMove>();   // drives the benchmark's car

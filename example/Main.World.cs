@@ -43,8 +43,9 @@ public static partial class Scenes
         settings.maxVelocityBcw = 12;
         settings.billboardRoad = new[] { Blank("BillboardRoad1"), Blank("BillboardRoad2") };
         settings.billboardTown = new[] { Blank("BillboardTown1"), Blank("BillboardTown2") };
-        settings.explosionSettings = new ExplosionSettings { force = 800, radius = 8, radiusBig = 12, radiusCar = 6, upForce = 2 };
-        settings.gasolineExplosionSettings = new ExplosionSettings { force = 1500, radius = 15, radiusBig = 20, radiusCar = 12, upForce = 3 };
+        // A blast's push (an impulse) throws a 1 kg pick-up or loose part at up to 10 m/s; a 1000 kg car hardly moves.
+        settings.explosionSettings = new ExplosionSettings { force = 10, radius = 8, radiusBig = 12, radiusCar = 6, upForce = 2 };
+        settings.gasolineExplosionSettings = new ExplosionSettings { force = 20, radius = 15, radiusBig = 20, radiusCar = 12, upForce = 3 };
         settings.counterAnimateTime = 1;
         settings.gasolineExplosionRadius = 15;
         var destructables = ((EnumDestrSettingsDictionary)Serialized(settings, "destrSettingsStore")).dictionary;
@@ -189,18 +190,16 @@ public static partial class Scenes
         var reach = pickUp.AddComponent<BoxCollider>();
         reach.isTrigger = true;
         reach.size = new Vector3(2, 1, 2);
-        // Heavy enough that MoneyCar's random eject impulse (up to 10) and a blast's push (800) throw it a few m/s, not hundreds.
-        pickUp.GetComponent<Rigidbody>().mass = 100;
         commonCars = new[] { Npc("Sedan", NPCType.Normal, true), Npc("Truck", NPCType.Big) };
         var moneyCar = Npc("MoneyCar", NPCType.MoneyVan, false, typeof(MoneyCar)).GetComponent<MoneyCar>();
         moneyCar.pickUpPref = pickUp;
-        moneyCar.ejectForce = new Vector3(0, 200, 600);
+        moneyCar.ejectForce = new Vector3(0, 3, 36);   // up 1 m/s and on at 12 m/s: it falls back off the van onto the car that hit it, or beside it
         moneyCar.rocketPref = RocketPrefab();
         moneyCar.pickUpPlacement = new Transform[3];
         for (int i = 0; i < 3; i++)
         {
             moneyCar.pickUpPlacement[i] = Make("PickUpPlace", moneyCar.transform).transform;
-            moneyCar.pickUpPlacement[i].localPosition = new Vector3(0, 2, i - 1);
+            moneyCar.pickUpPlacement[i].localPosition = new Vector3(0, 2.3f, i - 2);   // on the roof (1.8 m), toward the back
         }
         var moneyVan = Npc("MoneyVan", NPCType.MoneyVan, false, typeof(MoneyVanExplode)).GetComponent<MoneyVanExplode>();
         moneyVan.coin = Make("Coins", moneyVan.transform);
@@ -312,6 +311,10 @@ public static partial class Scenes
         var pickUp = Prefab(Make(name, null, typeof(Rigidbody), typeof(BoxCollider), typeof(PickUpObject), typeof(MeshFilter), typeof(MeshRenderer)));
         pickUp.tag = "PickUp";
         pickUp.GetComponent<PickUpObject>().pickUp = type;
+        // 3 kg: MoneyCar's random eject impulse (up to 10 each way) spreads a crate up to 3 m/s, into the next lane at most;
+        // the drag stands in for the road's friction, so a pick-up that lands waits for the car.
+        pickUp.GetComponent<Rigidbody>().mass = 3;
+        pickUp.GetComponent<Rigidbody>().drag = 0.5f;
         return pickUp;
     }
 

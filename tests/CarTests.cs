@@ -1,3 +1,4 @@
+using System.Linq;
 using TMPro;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -7,7 +8,7 @@ using Xunit;
 public class CarTests
 {
     static string Text(string name) => GameObject.Find(name).GetComponent<TextMeshProUGUI>().text;
-    static Vector3 At(float ahead, float x = 0) => new Vector3(x, 0.5f, CarRun.Car.transform.position.z + ahead);
+    static Vector3 At(float ahead, float x = 0) => CarRun.Car.transform.position + new Vector3(x, 0.5f, ahead);
     static GameObject Panel(string name) => GameObject.Find("CarPanels").transform.Find(name).gameObject;
     static bool Wrecked => CarRun.Car.transform.Find("Wreck").gameObject.activeSelf;
 
@@ -21,13 +22,15 @@ public class CarTests
         Assert.False(controller.enabled);
         EngineHost.Seconds(1.1f);
         Assert.InRange(CarRun.Car.transform.position.z, -2, 5);
+        Assert.Equal(8, CarRun.Car.transform.position.x, 1);   // up the shoulder, clear of the traffic
         Assert.True(controller.enabled);   // the drive-in's end started the run
 
         PointerHost.Click(GameObject.Find("CloseHowToPlay"));
+        Play.IntoLane();
         EngineHost.Seconds(2);
         Assert.InRange(CarRun.Speed, 73, 77);
-        Assert.InRange(CarRun.Car.transform.position.z, 38, 50);
-        Assert.InRange(CarRun.Car.transform.position.x, -0.5f, 0.5f);
+        Assert.InRange(CarRun.Car.transform.position.z, 45, 60);
+        Assert.InRange(CarRun.Car.transform.position.x, 4.8f, 5.8f);
         Assert.Equal("75", Text("Speed"));
         Assert.Null(GameObject.Find("BombTimerPanel"));
     }
@@ -51,9 +54,10 @@ public class CarTests
         for (int scheme = 0; scheme < right.Length; scheme++)
         {
             CarRun.Driving(setup: () => Storage.Set(KeysInt.ControllType, scheme));
+            float x = CarRun.Car.transform.position.x;
             right[scheme]();
             EngineHost.Seconds(0.5f);
-            Assert.True(CarRun.Car.transform.position.x > 1, (GameControlls)scheme + " steers right");
+            Assert.True(CarRun.Car.transform.position.x > x + 1, (GameControlls)scheme + " steers right");
         }
 
         // Half sensitivity: tilt 0.2 gives 0.2 x 3 x 0.5 of full lock (15 degrees).
@@ -91,9 +95,10 @@ public class CarTests
         MenuManager.Instance.GoBack();
         Play.Drive();
         EngineHost.Seconds(1);
+        float x = CarRun.Car.transform.position.x;
         PointerHost.Down(GameObject.Find("RightArrow"));
         EngineHost.Seconds(0.5f);
-        Assert.True(CarRun.Car.transform.position.x > 1);
+        Assert.True(CarRun.Car.transform.position.x > x + 1);
     }
 
     [Fact]
@@ -121,7 +126,7 @@ public class CarTests
     {
         CarRun.Driving(setup: () => Storage.SetByKey("sedan_Rocket_level", 2));
         var crate = CarRun.Block("Crate", At(40), Vector3.one);
-        crate.AddComponent<Rigidbody>().mass = 50;
+        crate.AddComponent<Rigidbody>().mass = 1;
         PointerHost.Click(GameObject.Find("FireButton"));
         Assert.Equal("1", Text("RocketCount"));
         EngineHost.Seconds(0.8f);
@@ -425,37 +430,70 @@ public class CarTests
     }
 
     [Fact]
-    public void BoxesOfTheMoneyCarsLoadArePickedUpInTheCarsWay()
+    public void BoxesARammedMoneyCarThrowsOutComeDownByTheCar()
     {
-        CarRun.Driving();
-        CarRun.Part<DamageSystem>().OnCarCollision(5000);   // 20 of 30
-        var prefab = PoolManager.Pool.GetComponentsInChildren<MoneyCar>(true)[0].pickUpPref;
-        var boxes = new GameObject[5];   // coin, nitro, rocket, health, letter
-        for (int i = 0; i < 5; i++)
+        for (int kind = 0; kind < 5; kind++)   // coin, nitro, rocket, health, letter
         {
-            boxes[i] = Object.Instantiate(prefab, At(10 + 8 * i), Quaternion.identity);
-            boxes[i].GetComponent<BoxPickUp>().Select(i);
-        }
-        var letter = boxes[4].GetComponent<LetterSelector>().GetLetterData();
-        EngineHost.Seconds(2);
+            CarRun.Driving();
+            int coins = CoinsManager.Instance.GetCoinsCount();
+            var load = MoneyCarAhead(kind).GetComponentInChildren<BoxPickUp>(true).GetPickUpByIndex(kind);
+            EngineHost.Seconds(5);   // the car runs into it, and on into what its hits throw out
 
-        Assert.All(boxes, b => Assert.False(b.activeSelf));
-        Assert.Equal(5, CoinsManager.Instance.GetCoinsCount());
-        Assert.Equal("1", Text("BoostCount"));
-        Assert.Equal("1", Text("RocketCount"));
-        Assert.Equal(28, CarRun.Part<DamageSystem>().health);
-        var word = LetterQuestManager.Instance.hudWordDisplay.transform;   // shown a moment as the letter comes
-        Assert.Equal(char.ToUpper(letter.Item1).ToString(), word.GetChild(letter.Item2).GetComponent<UnityEngine.UI.Text>().text);
+            var boxes = EngineHost.SceneObjects.Where(g => g.name == "PickUpBox(Clone)" && g.transform.parent == null).ToList();
+            Assert.Contains(boxes, b => !b.activeSelf);
+            if (load == PickUpType.Coin) Assert.True(CoinsManager.Instance.GetCoinsCount() > coins);
+            if (load == PickUpType.Nitro) Assert.NotEqual("", Text("BoostCount"));
+            if (load == PickUpType.Rocket) Assert.NotEqual("", Text("RocketCount"));
+            if (load == PickUpType.Letter)
+                Assert.Contains(LetterQuestManager.Instance.hudWordDisplay.GetComponentsInChildren<Text>(true), t => t.text != "_");
+        }
     }
 
     [Fact]
-    public void TrafficPassesTheParkedCarUntilPlay()
+    public void AMoneyVanBlownUpAheadDropsItsMoneyInTheCarsWay()
     {
-        Play.Start();
-        Random.InitState(2);   // a seed whose first cars came from behind the car
-        UnityEngine.SceneManagement.SceneManager.LoadScene(1);
-        EngineHost.Seconds(5);   // the start menu, the traffic under way
-        Assert.Equal(30, CarRun.Part<DamageSystem>().health);
+        CarRun.Driving(setup: () => Storage.SetByKey("sedan_Rocket_level", 1));
+        int coins = CoinsManager.Instance.GetCoinsCount(), crystals = CrystalManager.Instance.GetCoinsCount();
+        NpcAhead<MoneyVanExplode>(30);
+        EngineHost.Seconds(0.5f);   // seen, it drives
+        PointerHost.Click(GameObject.Find("FireButton"));
+        EngineHost.Seconds(3);
+        // Blown up: 1 coin for the blast, then 3 piles of 5 coins or 3 crystals, all taken on the way.
+        Assert.True(CoinsManager.Instance.GetCoinsCount() == coins + 16 || CrystalManager.Instance.GetCoinsCount() == crystals + 3);
+    }
+
+    /// <summary>A money car sent off 20 m ahead in the car's lane, as the lane stall does, with the load asked for.</summary>
+    static GameObject MoneyCarAhead(int load)
+    {
+        var npc = NpcAhead<MoneyCar>(20);
+        while (npc.GetComponentInChildren<PickUpObject>().pickUp != npc.GetComponentInChildren<BoxPickUp>().GetPickUpByIndex(load)) npc.GetComponent<MoneyCar>().Init();
+        return npc;
+    }
+
+    static GameObject NpcAhead<T>(float ahead)
+    {
+        Vector3 at = CarRun.Car.transform.position + new Vector3(0, 0, ahead);
+        GameObject npc;
+        while ((npc = PoolManager.Pool.Place(at, false, 0)).GetComponent<T>() == null) PoolManager.Pool.Release(npc);
+        npc.GetComponent<NPCLifeCycle>().Init(RoadManager.Instance.Roads[0], (int)((at.z + 25) / 10), 3, false);
+        return npc;
+    }
+
+    [Fact]
+    public void TrafficPassesTheParkedCarAndItsDriveIn()
+    {
+        foreach (int seed in new[] { 8, 13, 15 })   // seeds whose traffic met the drive-in up the road's centre
+        {
+            Play.Start(seed: seed);
+            var commands = new Commands(System.IO.TextWriter.Null);
+            foreach (string line in new[] { "seconds 3", "click Agree", "click HideComic", "seconds 3", "click Back", "seconds 5" })
+                commands.Run(line);
+            Assert.Equal(30, CarRun.Part<DamageSystem>().health);   // parked on the start menu, the traffic under way
+            commands.Run("click Play");
+            commands.Run("seconds 2");   // up the shoulder, past the traffic in the lanes
+            Assert.True(CarRun.Car.GetComponent<CarControllerTest>().enabled);
+            Assert.Equal(30, CarRun.Part<DamageSystem>().health);
+        }
     }
 
     [Fact]

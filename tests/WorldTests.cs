@@ -54,7 +54,7 @@ public class WorldTests
         Assert.InRange(passed, 2, 4);
         Assert.Equal(75 + passed, segments.Count);
         for (int i = 0; i < segments.Count; i++)
-            Assert.Equal(new Vector3(0, 0, 40 * i - 25.1f), segments[i].transform.position);
+            Assert.Equal(new Vector3(0, 0, 40 * i - 25), segments[i].transform.position);
         Assert.Equal("OneWayStart", Block(segments[0]));
         // The new blocks were registered: the road's path runs into them.
         Assert.True(RoadManager.Instance.LastRoad().LastPoint().z > segments[segments.Count - 2].transform.position.z);
