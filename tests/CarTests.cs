@@ -506,8 +506,8 @@ public class CarTests
         // A money car loaded with rockets comes by in the next lane as the bomb goes off.
         float z = CarRun.Car.transform.position.z - 6;
         GameObject npc;
-        while ((npc = PoolManager.Pool.Place(new Vector3(5.325f, 0, z), false, 0)).GetComponent<MoneyCar>() == null) { }
-        npc.GetComponent<NPCLifeCycle>().Init(RoadManager.Instance.Roads[0], (int)((z + 25) / 10), 3, false);
+        while ((npc = PoolManager.Pool.Place(new Vector3(1.775f, 0, z), false, 0)).GetComponent<MoneyCar>() == null) { }
+        npc.GetComponent<NPCLifeCycle>().Init(RoadManager.Instance.Roads[0], (int)((z + 25) / 10), 2, false);
         while (npc.GetComponentInChildren<PickUpObject>().pickUp != PickUpType.Rocket) npc.GetComponent<MoneyCar>().Init();
         EngineHost.Seconds(0.7f);
         Assert.True(Wrecked);
