@@ -454,7 +454,7 @@ public class CarTests
     {
         CarRun.Driving(setup: () => Storage.SetByKey("sedan_Rocket_level", 1));
         int coins = CoinsManager.Instance.GetCoinsCount(), crystals = CrystalManager.Instance.GetCoinsCount();
-        NpcAhead<MoneyVanExplode>(30);
+        NpcAt<MoneyVanExplode>(CarRun.Car.transform.position + new Vector3(0, 0, 30), 3);
         EngineHost.Seconds(0.5f);   // seen, it drives
         PointerHost.Click(GameObject.Find("FireButton"));
         EngineHost.Seconds(3);
@@ -465,17 +465,17 @@ public class CarTests
     /// <summary>A money car sent off 20 m ahead in the car's lane, as the lane stall does, with the load asked for.</summary>
     static GameObject MoneyCarAhead(int load)
     {
-        var npc = NpcAhead<MoneyCar>(20);
+        var npc = NpcAt<MoneyCar>(CarRun.Car.transform.position + new Vector3(0, 0, 20), 3);
         while (npc.GetComponentInChildren<PickUpObject>().pickUp != npc.GetComponentInChildren<BoxPickUp>().GetPickUpByIndex(load)) npc.GetComponent<MoneyCar>().Init();
         return npc;
     }
 
-    static GameObject NpcAhead<T>(float ahead)
+    /// <summary>A traffic car of the pool that has a T, sent off forward in the lane from there.</summary>
+    static GameObject NpcAt<T>(Vector3 at, int lane)
     {
-        Vector3 at = CarRun.Car.transform.position + new Vector3(0, 0, ahead);
         GameObject npc;
         while ((npc = PoolManager.Pool.Place(at, false, 0)).GetComponent<T>() == null) PoolManager.Pool.Release(npc);
-        npc.GetComponent<NPCLifeCycle>().Init(RoadManager.Instance.Roads[0], (int)((at.z + 25) / 10), 3, false);
+        npc.GetComponent<NPCLifeCycle>().Init(RoadManager.Instance.Roads[0], (int)((at.z + 25) / 10), lane, false);
         return npc;
     }
 
@@ -504,10 +504,7 @@ public class CarTests
         EngineHost.Seconds(1.4f);   // stopped by the wall: the bomb counts down
 
         // A money car loaded with rockets comes by in the next lane as the bomb goes off.
-        float z = CarRun.Car.transform.position.z - 6;
-        GameObject npc;
-        while ((npc = PoolManager.Pool.Place(new Vector3(1.775f, 0, z), false, 0)).GetComponent<MoneyCar>() == null) { }
-        npc.GetComponent<NPCLifeCycle>().Init(RoadManager.Instance.Roads[0], (int)((z + 25) / 10), 2, false);
+        var npc = NpcAt<MoneyCar>(new Vector3(1.775f, 0, CarRun.Car.transform.position.z - 6), 2);
         while (npc.GetComponentInChildren<PickUpObject>().pickUp != PickUpType.Rocket) npc.GetComponent<MoneyCar>().Init();
         EngineHost.Seconds(0.7f);
         Assert.True(Wrecked);

@@ -10,7 +10,7 @@ using Xunit;
 public class WorldTests
 {
     /// <summary>Scene 1 as the game starts it: GameManager.InitGame lays the place's first 75 blocks
-    /// from the base position (z = -25.1, under the parked car) and fills them with traffic, unless
+    /// from the base position (z = -25, at the parked car) and fills them with traffic, unless
     /// the road filler's inspector range says none.</summary>
     static void StartWorld(bool fill = true)
     {
