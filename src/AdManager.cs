@@ -54,10 +54,11 @@ public class AdManager : MonoBehaviour
             placement = placementConfig.StringValue;
             interstitialAfterGame = placement == "after_game";
 
-            // A remote value of 0 leads to a divide by zero in shouldShowInterstitialAd.
+            // A remote value of 0 or none keeps every 6 games, as a failed read does.
             showAdEveryNdeaths =
                 (int) FirebaseRemoteConfig
                     .GetValue("intertitial_freq").LongValue;
+            if (showAdEveryNdeaths <= 0) showAdEveryNdeaths = 6;
 
             Debug.LogFormat("Ad config n = {0}, placement = {1} / {2}", showAdEveryNdeaths, placement, interstitialAfterGame);
         }

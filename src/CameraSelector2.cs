@@ -116,9 +116,9 @@ public class CameraSelector2 : MonoBehaviour
             tcurveR = cameraRotateCurve.Evaluate(t);
             tfov = cameraFovCurve.Evaluate(t);
 
-            CameraFollow.Instance.SetOffets(Vector3.Lerp(oldOffset.position, newOffset.position, tcurveR));
+            CameraFollow.Instance.SetOffets(Vector3.Lerp(oldOffset.position, newOffset.position, tcurve));
 
-            mainCamera.transform.rotation = Quaternion.Slerp(oldRotation, newRotation, tcurve);
+            mainCamera.transform.rotation = Quaternion.Slerp(oldRotation, newRotation, tcurveR);
 
             mCamera.fieldOfView = Mathf.Lerp(startCameraOffset.fov, playCameraOffset.fov, tfov);
             t += cameraLerpSpeed * Time.deltaTime;

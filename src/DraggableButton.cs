@@ -7,9 +7,9 @@ public class DraggableButton : MonoBehaviour, IDragHandler, IEndDragHandler
     private RectTransform rect;
     private Image outline;
     /// <summary>
-    /// Screen size is captured when the component is created and not updated on resize.
+    /// Screen size is captured by Init and not updated on resize.
     /// </summary>
-    private Vector2 maxScreen = new Vector2(Screen.width, Screen.height);
+    private Vector2 maxScreen;
 
     public void Init()
     {
@@ -17,6 +17,7 @@ public class DraggableButton : MonoBehaviour, IDragHandler, IEndDragHandler
         hightlight.SetActive(true);
         outline = hightlight.GetComponent<Image>();
         rect = GetComponent<RectTransform>();
+        maxScreen = new Vector2(Screen.width, Screen.height);
     }
     public void OnDrag(PointerEventData eventData)
     {

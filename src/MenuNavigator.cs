@@ -80,11 +80,12 @@ public class MenuNavigator<M> where M : IComparable {
             menuDic[currentMenu].SetActive(false);
         }
 
-        // With nothing below the current entry, current menu falls back to the default value,
-        // which ShowMenu treats as no menu.
-        if (!menuStack.canPop()) {
-            currentMenu = default(M);
+        // The entries below go with it, and current menu falls back to the default value, which
+        // ShowMenu treats as no menu.
+        while (menuStack.canPop()) {
+            menuStack.Pop();
         }
+        currentMenu = default(M);
     }
 
     public void ShowCurrentMenu() {
@@ -156,8 +157,8 @@ public class MenuNavigator<M> where M : IComparable {
     }
 
     public void HideCurrentPopUp() {
-        isPopUpOpen = false;
         HideCurrentAndSetPrivious();
+        isPopUpOpen = false;
     }
 
     /// <summary>

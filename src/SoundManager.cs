@@ -17,6 +17,7 @@ public class SoundManager : MonoBehaviour
 
 	
 	private float maxEnginVol;
+	private Coroutine engineRamp;
 
 	private static SoundManager _instance;
 	public static SoundManager Instance
@@ -94,7 +95,7 @@ public class SoundManager : MonoBehaviour
 		yield return new WaitForSeconds(0.5f);
 		while (true)
 		{
-			if (!audioSourceMusic.isPlaying)
+			if (enableMusic && !audioSourceMusic.isPlaying)
 			{
 				if (Storage.Get(KeysBool.KaslMusic, true))
 				{
@@ -157,14 +158,16 @@ public class SoundManager : MonoBehaviour
 
 	public void EngineSoundEnableSet(bool isEnabled)
 	{
+		// A new ramp replaces one still running.
+		if (engineRamp != null) StopCoroutine(engineRamp);
 		if (isEnabled)
 		{
 			// Engine starts at a quarter of the slider volume and ramps up to full.
-			StartCoroutine(EngineRamp(maxEnginVol / 4.0f, maxEnginVol, false));
+			engineRamp = StartCoroutine(EngineRamp(maxEnginVol / 4.0f, maxEnginVol, false));
 		}
 		else
 		{
-			StartCoroutine(EngineRamp(maxEnginVol, 0.0f, true));
+			engineRamp = StartCoroutine(EngineRamp(maxEnginVol, 0.0f, true));
 		}
 	}
 

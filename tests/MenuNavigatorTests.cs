@@ -51,5 +51,12 @@ public class MenuNavigatorTests
         nav.EnterMenu(GameMenu.Shop);
         Assert.False(nav.GoBack());
         Assert.Contains("PausePopUp pop-up", shown);
+
+        // Leaving menus for the run leaves none current, whatever lay below.
+        nav.ShowMenu(GameMenu.Garage);
+        nav.ExitCurrentMenu();
+        Assert.False(panels[GameMenu.Garage].activeSelf);
+        Assert.Equal(GameMenu.None, nav.CurrentMenu());
+        Assert.False(nav.GoBack());
     }
 }

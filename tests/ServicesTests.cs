@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using System.Linq;
+using Firebase.RemoteConfig;
 using System.Reflection;
 using I2.Loc;
 using UnityEngine;
@@ -45,6 +47,13 @@ public class ServicesTests
         Assert.False(Shown(3, false));   // placement "after_game"
         Assert.True(Shown(3, true));     // every 3rd game, the scene's default
         Assert.True(Shown(6, true));     // the next one loaded a frame later
+
+        // A remote frequency of 0 keeps every 6th game.
+        FirebaseRemoteConfig.SetDefaults(new Dictionary<string, object> {
+            [RemoteConfigManager.INTERST_PLACEMENT] = "after_game", [RemoteConfigManager.INTERST_FREQ] = 0 });
+        AdManager.Instance.UpdateConfig();
+        Assert.False(Shown(3, true));
+        Assert.True(Shown(12, true));
     }
 
     [Fact]

@@ -76,8 +76,11 @@ public class GDPRAdmobDemo : MonoBehaviour
         UpdateISEU(false, true);
 		if (consentInputText != null) {
 			if (!String.IsNullOrEmpty (consentInputText.text)) {
-				// int.Parse throws on non-numeric text such as "abc".
-				int myInt = int.Parse (consentInputText.text);
+				int myInt;
+				if (!int.TryParse (consentInputText.text, out myInt)) {
+					UpdateStatus ("please input consentStatus 0,1 or 2");
+					return;
+				}
 				if (myInt > 2) {
 					myInt = 2;
 				}

@@ -69,12 +69,14 @@ public class ShowCustomConsentDemo : MonoBehaviour
 			Debug.Log ("[ShowCustomConsentDemo]: in OnPopulateGetAdProviders");
 			Debug.Log (" adProviders: " + adProviders);
 			
-			// The payload is a JSON array of provider objects; an empty array makes index 0 throw
-			// and the next page never opens.
+			// The payload is a JSON array of provider objects; index 0 is logged as a sample when
+			// there is one.
 			AdProvider[] myAdProvider = JsonConvert.DeserializeObject<AdProvider[]>(adProviders);
-			Debug.Log ("[ShowCustomConsentDemo]:  myAdProvider sample index 0 company_id " + myAdProvider[0].company_id);
-			Debug.Log ("[ShowCustomConsentDemo]:  myAdProvider sample index 0 company_name " + myAdProvider[0].company_name);
-			Debug.Log ("[ShowCustomConsentDemo]:  myAdProvider sample index 0 policy_url " + myAdProvider[0].policy_url);
+			if (myAdProvider != null && myAdProvider.Length > 0) {
+				Debug.Log ("[ShowCustomConsentDemo]:  myAdProvider sample index 0 company_id " + myAdProvider[0].company_id);
+				Debug.Log ("[ShowCustomConsentDemo]:  myAdProvider sample index 0 company_name " + myAdProvider[0].company_name);
+				Debug.Log ("[ShowCustomConsentDemo]:  myAdProvider sample index 0 policy_url " + myAdProvider[0].policy_url);
+			}
 			
 			ShowHideCustomConsentForm ();
 		});
