@@ -34,9 +34,13 @@ public class AssetBundleLoader : MonoBehaviour
             return;
         }
 
-        // One slot per road, in the order of assetRoadNames and textureNames (4 entries).
-        mainTextureArr = new Texture[4];
-        containerAreaArr = new GameObject[4];
+        // One slot per road, in the order of assetRoadNames and textureNames (4 entries); made with
+        // the first load, as a later loader finds the bundles already loaded.
+        if (firstTime)
+        {
+            mainTextureArr = new Texture[4];
+            containerAreaArr = new GameObject[4];
+        }
 
         Instance = this;
     }

@@ -45,6 +45,7 @@ public class BombTimer : MonoBehaviour, ICarInit, IPlayerStart
         timeElapsed = 0;
         enabled = true;
         countDownIsOn = false;
+        deathCountDown = false;
         haveExploded = false;
     }
 
@@ -59,7 +60,7 @@ public class BombTimer : MonoBehaviour, ICarInit, IPlayerStart
                 OnStartCountdown();
             }
             // On the first drop below instaDeathSpeed, elapsed jumps to 80% of the delay, so only
-            // 20% remains; deathCountDown is never cleared here.
+            // 20% remains; deathCountDown is cleared only by the next player start.
             if (carController.CurrentSpeed < instaDeathSpeed && !deathCountDown)
             {
                 deathCountDown = true;

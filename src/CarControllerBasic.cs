@@ -60,13 +60,12 @@ public class CarControllerBasic : MonoBehaviour, ICarController {
 
     /// <summary>
     /// Above borderVelocity the torque fades linearly toward zero as speed nears maxVelocity. For
-    /// example, with a cap of 20, torque is full up to 12 and half at 10... but at 12 it is already
-    /// Lerp(t, 0, 0.6), which is 40% of t.
+    /// example, with a cap of 20, torque is full up to 12, half at 16 and zero at 20.
     /// </summary>
     void MotorPower(float motorTorque) {
         float velocity = rb.velocity.magnitude;
         if (velocity > borderVelocity) {
-            motorTorque = Mathf.Lerp(motorTorque, 0, velocity / maxVelocity);
+            motorTorque = Mathf.Lerp(motorTorque, 0, (velocity - borderVelocity) / (maxVelocity - borderVelocity));
         }
 
         foreach (WheelCollider wheel in wheelColliders) {
@@ -78,7 +77,7 @@ public class CarControllerBasic : MonoBehaviour, ICarController {
     void ApplyPower(float motorTorque, float brakeTorque) {
         float velocity = rb.velocity.magnitude;
         if (velocity > borderVelocity) {
-            motorTorque = Mathf.Lerp(motorTorque, 0, velocity / maxVelocity);
+            motorTorque = Mathf.Lerp(motorTorque, 0, (velocity - borderVelocity) / (maxVelocity - borderVelocity));
         }
 
         foreach (WheelCollider wheel in wheelColliders) {

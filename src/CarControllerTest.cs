@@ -101,7 +101,7 @@ public class CarControllerTest : MonoBehaviour
     {
         for (int i = 0 ; i < m_WheelMeshes.Length; i++)
         {
-            m_WheelMeshes[i].transform.rotation = Quaternion.Euler(angle, 0, 0) ;
+            m_WheelMeshes[i].transform.rotation = transform.rotation * Quaternion.Euler(angle, 0, 0) ;
         }
     }
 

@@ -21,6 +21,7 @@ public class ContainerTrain : MonoBehaviour {
 
     public void Init() {
         containerList = new List<CarrigeContainer>();
+        containerIndex = 0;
 
         // Three carriages are spawned behind the tail at containerLength spacing.
         for (int i = 0; i < 3; i++) {
@@ -39,7 +40,7 @@ public class ContainerTrain : MonoBehaviour {
     }
 
     public void Arrive(Action onArival) {
-        // Rebuilds the carriage list each arrival; index is not reset here.
+        // Rebuilds the carriage list each arrival; Init puts the index back to its first carriage.
         Init();
 
         float dx = Mathf.Abs(endPos.position.x - train.position.x);

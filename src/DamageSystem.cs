@@ -154,6 +154,9 @@ public class DamageSystem : MonoBehaviour, ICarInit {
 
 	void UpdateState (DamageState state) {
 		Debug.Log ("Setting damage state: " + state.ToString ());
+		// Torque and boost come back whenever health climbs out of Destroyed, e.g. after a pickup.
+		if (fromDestroyedState && state != DamageState.Destroyed)
+			RevertDestroyedState ();
 		switch (state) {
 
 		case DamageState.No:
@@ -177,10 +180,6 @@ public class DamageSystem : MonoBehaviour, ICarInit {
 			carHealthLeft.color = damageColors [((int)state)];
 			carHealth.color = damageColors [((int)state)];
 			modelSwithcer.SetSmokeColor (heavySmoke);
-			// Torque and boost come back only when health climbs from Destroyed into Broken, e.g.
-			// after a pickup.
-			if (fromDestroyedState)
-				RevertDestroyedState ();
 			break;
 		case DamageState.Destroyed:
 			carHealthLeft.color = damageColors [((int)state)];

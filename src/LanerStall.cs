@@ -146,10 +146,10 @@ public class BlockRoadFiller : IRoadFiller
             canMoving = false;
             for (int i = 0; i < 4; i++)
             {
-                // Once any lane has advanced, canMoving stays true for the rest of the pass, so
-                // spot also advances for lanes that had no room left.
-                canMoving |= laneFiller[i].FillSpot(spot == nextSpot);
-                if(canMoving) //if something was filled! move to next position!
+                // Spot advances only for a lane that had room; the pass goes on while any lane has.
+                bool moved = laneFiller[i].FillSpot(spot == nextSpot);
+                canMoving |= moved;
+                if(moved) //if something was filled! move to next position!
                 {
                     if (spot == nextSpot)
                         nextSpot = NextSpotToFill();

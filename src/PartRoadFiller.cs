@@ -98,6 +98,8 @@ public class PartRoadFiller: IRoadFiller
             else
             {
                 spawnLastTime = false;
+                // No car: curPos is still the window's start, so the whole window is passed.
+                spawnInnerPos = 0;
             }
 
             // The next window starts right after this one, whether or not a car was placed.

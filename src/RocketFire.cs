@@ -46,9 +46,8 @@ public class RocketFire : MonoBehaviour, ICarInit, IPlayerStart {
 
 	void CreateRocket () {
 		var carRot = car.transform.rotation.eulerAngles;
-		// eulerAngles is 0..360, so downward pitch arrives as values near 360, which pass the
-		// check.
-		var x = (carRot.x > 2f || carRot.x < -2f) ? carRot.x : 0;
+		// eulerAngles is 0..360, so downward pitch arrives as values near 360.
+		var x = (carRot.x > 2f && carRot.x < 358f) ? carRot.x : 0;
 
 		var rot = new Vector3 (x, carRot.y, 0);
 
@@ -66,7 +65,7 @@ public class RocketFire : MonoBehaviour, ICarInit, IPlayerStart {
 	}
 
 	bool CanFire () {
-		return rocketCount > 0;
+		return rocketCount > 0 && enableFire;
     }
 
     public bool AddRocket()
