@@ -37,9 +37,11 @@ public class CarDemonstration : MonoBehaviour
     {
         CameraSelector2.Instance.RandomCameraMoveToStart();
         StopAllCoroutines();
-        // Assumes ShowCar ran at least once, otherwise container is null here.
-        Destroy(container.gameObject);
-        container = null;
+        if (container)
+        {
+            Destroy(container.gameObject);
+            container = null;
+        }
         if (oldContainer)
         {
             Destroy(oldContainer.gameObject);
@@ -66,7 +68,9 @@ public class CarDemonstration : MonoBehaviour
             // y.
             Vector3 transition = pos - old;
             demoCar.EnableContactExlosion();
-            // The previous crate is kept so CleanUp can destroy it later.
+            // The previous crate is kept so CleanUp can destroy it later; the one before it goes now.
+            if (oldContainer)
+                Destroy(oldContainer.gameObject);
             oldContainer = container;
             CameraSelector2.Instance.RandomCameraMove(transition);
         }

@@ -53,16 +53,16 @@ public class GarageCarData : MonoBehaviour
     }
 
     /// <summary>
-    /// Order matters: lists must exist before loading, and counts are taken before the first car is
-    /// forced owned, so that first car is not counted unless it was already saved as owned.
+    /// Order matters: lists must exist before loading, and counts are taken after the first car is
+    /// forced owned, so that first car is counted from the first launch on.
     /// </summary>
     void LoadCarData()
     {
         InitDataCointainers();
         LoadCarList(carArray.commonCars, true);
         LoadCarList(carArray.specialCars, false);
-        InitCarCounter();
         SetUpFirstCar();
+        InitCarCounter();
     }
 
     void InitCarCounter()

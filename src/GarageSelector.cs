@@ -83,8 +83,8 @@ public class Generator2 {
 
     private void CreateElement() {
         currentElement = pack.NextElement();
-        // The spawned clone is not kept; augmentation below runs on the object the pack returned.
-        GameObject.Instantiate(currentElement, nextPosition, Quaternion.identity);
+        // Augmentation below runs on the spawned clone, not on the object the pack returned.
+        currentElement = GameObject.Instantiate(currentElement, nextPosition, Quaternion.identity);
     }
 
     private void ConfigureElement() {

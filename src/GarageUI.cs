@@ -27,6 +27,11 @@ public class GarageUI : MonoBehaviour {
         FocusOnCar(currentIndex);
     }
 
+    private void OnDestroy()
+    {
+        CrystalManager.Instance.DeregisterOnBalanceChange(OnBalanceChange);
+    }
+
     public void SelectCommonLine()
     {
         GarageAccelMotion.Instance.GoToFirstLine();

@@ -135,7 +135,7 @@ public class LetterQuestManager : MonoBehaviour
             dayIndex = Today();
             finishedForToday = Storage.Get(KeysBool.LQFinished, false);
             wasFinishedOnRunStart = finishedForToday;
-            todayWord = wordArray.words[dayIndex];
+            todayWord = wordArray.words[dayIndex % wordArray.words.Length];
             var saved = Storage.Get(KeysStr.LQGuess, string.Empty);
             // The saved guess string must be at least as long as today's word, or indexing it
             // throws.
@@ -174,7 +174,7 @@ public class LetterQuestManager : MonoBehaviour
         dayIndex = Today();
         finishedForToday = false;
 
-        todayWord = wordArray.words[dayIndex];
+        todayWord = wordArray.words[dayIndex % wordArray.words.Length];
         gueses = new char[todayWord.Length];
         // '_' marks an unfound letter; found slots hold the word's own character.
         for (int i = 0; i < gueses.Length; i++)
@@ -271,9 +271,9 @@ public class LetterQuestManager : MonoBehaviour
 
     private int Today()
     {
-        // Days since the start date cycle through the word list, so with 30 words day 31 maps to
-        // index 1.
-        return (DateTime.Now - startDate).Days % wordArray.words.Length;
+        // Days since the start date; they cycle through the word list, so with 30 words day 31
+        // shows word 1.
+        return (DateTime.Now - startDate).Days;
     }
 
     public TimeSpan TillEndOfDay()

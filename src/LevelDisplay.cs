@@ -35,7 +35,7 @@ public class LevelDisplay : MonoBehaviour {
 		UpdateLevel (level);
 	}
 
-	int lastExp;
+	int lastExp = -1;
 	float scoreTimeMax = 1f;
 
 	public void DisplayScore (int[] nexpArr, int score) {

@@ -47,6 +47,7 @@ public class MaterialDefaultsSetter : MonoBehaviour
     /// </summary>
     private void OnApplicationQuit()
     {
+        if (Instance != this) return;
         Debug.Log("Resetting Material Defaults");
         foreach (var material in matDict.Values)
         {

@@ -52,7 +52,7 @@ public class NonRepeatingRareRandom : BaseNumberProvider {
             int curRare = Random.Range(n, n + m);
             if (curRare == lastNumberRare) {
                 // Wraps within the rare block, e.g. n 8, m 2, repeated 9 gives 8.
-                lastNumberRare = (curRare + 1) % m + n;
+                lastNumberRare = (curRare - n + 1) % m + n;
             }
             else {
                 lastNumberRare = curRare;

@@ -42,6 +42,8 @@ public class ShopUI : MonoBehaviour
     public void GotData()
     {
         gotData = true;
+        // A panel already open fills now; a closed one fills in its OnEnable.
+        if (isActiveAndEnabled) InitShop();
     }
 
     public void InitShop()

@@ -58,7 +58,7 @@ public class GarageTests
         Assert.True(Storage.GetCar("hatchback"));
         Assert.Equal(10, Crystals.GetCoinsCount());
         Assert.NotNull(Find("SelectCar"));
-        Assert.Equal("1 / 2", Text("CarCount0"));   // the given first car counts once saved
+        Assert.Equal("2 / 2", Text("CarCount0"));   // the given first car and this one
     }
 
     [Fact]

@@ -34,6 +34,12 @@ public class NumberProviderTests
         var numbers = Take(new NonRepeatingRandom(2), 50);
         for (int i = 1; i < numbers.Count; i++)
             Assert.NotEqual(numbers[i - 1], numbers[i]);
+
+        // Rare values (7 and 8 after 7 common ones) don't repeat among themselves either.
+        var rare = Take(new NonRepeatingRareRandom(7, 2, 1f), 200).Where(n => n >= 7).ToList();
+        Assert.Contains(8, rare);
+        for (int i = 1; i < rare.Count; i++)
+            Assert.NotEqual(rare[i - 1], rare[i]);
     }
 
     [Fact]

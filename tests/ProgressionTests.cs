@@ -53,6 +53,7 @@ public class ProgressionTests
         MenuManager.Instance.GoBack();   // past the day's gift
         MenuManager.Instance.losePanel_v2.SetActive(true);   // the level bar lies on the score screen
         LevelManager.Instance.AddExpInc(1800);   // level 1 to 4: a container, a skill point, a road
+        Assert.Equal("0 / 500", GameObject.Find("ExpText").GetComponent<Text>().text);   // the bar starts from none
         Assert.Equal(4, LevelManager.Instance.CurLevel);
         Assert.Equal(1, ContainerManager.Instance.GetCoinsCount());
         Assert.Equal(1, SkillManager.Instance.GetCoinsCount());
