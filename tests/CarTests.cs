@@ -432,11 +432,11 @@ public class CarTests
     [Fact]
     public void BoxesARammedMoneyCarThrowsOutComeDownByTheCar()
     {
-        for (int kind = 0; kind < 5; kind++)   // coin, nitro, rocket, health, letter
+        foreach (var load in new[] { PickUpType.Coin, PickUpType.Nitro, PickUpType.Rocket, PickUpType.Health, PickUpType.Letter })
         {
             CarRun.Driving();
             int coins = CoinsManager.Instance.GetCoinsCount();
-            var load = MoneyCarAhead(kind).GetComponentInChildren<BoxPickUp>(true).GetPickUpByIndex(kind);
+            MoneyCarAt(CarRun.Car.transform.position + new Vector3(0, 0, 20), 3, load);   // 20 m ahead in the car's lane
             EngineHost.Seconds(5);   // the car runs into it, and on into what its hits throw out
 
             var boxes = EngineHost.SceneObjects.Where(g => g.name == "PickUpBox(Clone)" && g.transform.parent == null).ToList();
@@ -462,11 +462,11 @@ public class CarTests
         Assert.True(CoinsManager.Instance.GetCoinsCount() == coins + 16 || CrystalManager.Instance.GetCoinsCount() == crystals + 3);
     }
 
-    /// <summary>A money car sent off 20 m ahead in the car's lane, as the lane stall does, with the load asked for.</summary>
-    static GameObject MoneyCarAhead(int load)
+    /// <summary>A money car sent off in the lane from there, as the lane stall does, with the load asked for.</summary>
+    static GameObject MoneyCarAt(Vector3 at, int lane, PickUpType load)
     {
-        var npc = NpcAt<MoneyCar>(CarRun.Car.transform.position + new Vector3(0, 0, 20), 3);
-        while (npc.GetComponentInChildren<PickUpObject>().pickUp != npc.GetComponentInChildren<BoxPickUp>().GetPickUpByIndex(load)) npc.GetComponent<MoneyCar>().Init();
+        var npc = NpcAt<MoneyCar>(at, lane);
+        while (npc.GetComponentInChildren<PickUpObject>().pickUp != load) npc.GetComponent<MoneyCar>().Init();
         return npc;
     }
 
@@ -504,8 +504,7 @@ public class CarTests
         EngineHost.Seconds(1.4f);   // stopped by the wall: the bomb counts down
 
         // A money car loaded with rockets comes by in the next lane as the bomb goes off.
-        var npc = NpcAt<MoneyCar>(new Vector3(1.775f, 0, CarRun.Car.transform.position.z - 6), 2);
-        while (npc.GetComponentInChildren<PickUpObject>().pickUp != PickUpType.Rocket) npc.GetComponent<MoneyCar>().Init();
+        var npc = MoneyCarAt(new Vector3(1.775f, 0, CarRun.Car.transform.position.z - 6), 2, PickUpType.Rocket);
         EngineHost.Seconds(0.7f);
         Assert.True(Wrecked);
         Assert.False(npc.activeSelf);
