@@ -174,13 +174,14 @@ public class MenuManager : MonoBehaviour
         // begins a new run.
         menuNavigator.AddOnHideEvent(GameMenu.Lose_v2, () => { GameManager.Instance.RestartScene(true, false); });
         
-        // When a skill change set SkillManager.restartFlag, leaving the garage restarts the scene;
-        // otherwise the car customisation is only re-checked.
+        // When a skill change set SkillManager.restartFlag, leaving the garage restarts the scene,
+        // with no menu exit as the navigator is already leaving it; otherwise the car
+        // customisation is only re-checked.
         menuNavigator.AddOnHideEvent(GameMenu.Garage, () =>
         {
             if (SkillManager.restartFlag)
             {
-                GameManager.Instance.RestartScene(false, true);
+                GameManager.Instance.RestartScene(false, false);
             }
             else
             {

@@ -95,6 +95,12 @@ public class GarageTests
         Assert.Equal(100, Coins.GetCoinsCount());
         Assert.Equal(1, Storage.GetByKey("sedan_Nitro_level", 0));
         Assert.False(Get<Button>("HealthUpgrade").interactable);
+
+        // Back after an upgrade restarts the scene, the garage hidden and Start shown.
+        Click("Back");
+        Assert.Equal(GameMenu.Start, MenuManager.Instance.CurrentMenu);
+        Reloaded();
+        Assert.Equal(GameMenu.Start, MenuManager.Instance.CurrentMenu);
     }
 
     [Fact]
