@@ -244,12 +244,10 @@ public class CarFiniteBoost : MonoBehaviour, ICarInit, IPlayerStart
     {
         // A new BoostEffect is made on every player start, so charges reset to the bought Nitro
         // count.
-        int count = baseCount;
-
         CarUI carUI = car.GetComponent<CarUI>();
         BoostUI ui = new BoostUI(boostButton, boostButtonImage, boostCountText, carUI.boostPart);
 
-        boost = new BoostEffect(count, maxBoostCount, this.duration, this.cooldownDiff, ui, carController, car.GetComponent<Rigidbody>(), car.transform);
+        boost = new BoostEffect(baseCount, maxBoostCount, this.duration, this.cooldownDiff, ui, carController, car.GetComponent<Rigidbody>(), car.transform);
         enabled = true;
     }
 

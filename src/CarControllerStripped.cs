@@ -168,19 +168,18 @@ public class CarControllerStripped : MonoBehaviour
     }
 
     private void SetEnginePitch(float speed){
-        float k = max_speed;
         // Pitch factor lies in 0..2 and is 1 at cruise. E.g. cruise 200, max 200, speed 100:
         // -100/200 + 1 = 0.5.
-        float f = Mathf.Clamp((speed-cruise_speed)/k,-1,1)+1;
-        SoundManager.Instance.ChangeEnginePitch(f);
+        float pitch = Mathf.Clamp((speed-cruise_speed)/max_speed,-1,1)+1;
+        SoundManager.Instance.ChangeEnginePitch(pitch);
     }
 
     private void SetCameraOffset(float speed){
-        // The result is positive below cruise. E.g. max 300, cruise 200 gives k = 200; speed 100
-        // gives 0.5.
-        float k = 2*(max_speed-cruise_speed);
-        float f = Mathf.Clamp((cruise_speed-speed)/k,-1,1);
-        CameraFollow.Instance.SetOffset(f);
+        // The result is positive below cruise. E.g. max 300, cruise 200 gives denom = 200; speed
+        // 100 gives 0.5.
+        float denom = 2*(max_speed-cruise_speed);
+        float offset = Mathf.Clamp((cruise_speed-speed)/denom,-1,1);
+        CameraFollow.Instance.SetOffset(offset);
     }
 
     private void ApplyDrive(float accel, float footbrake)

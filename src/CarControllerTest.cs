@@ -205,10 +205,9 @@ public class CarControllerTest : MonoBehaviour
 
     private void SetEnginePitch(float speed)
     {
-        var denom = max_speed;
         // The result is in 0..2 and equals 1 at cruise speed. For example, with cruise 150, max
         // 200 and speed 250, it is (100/200)+1 = 1.5.
-        var pitch = Mathf.Clamp((speed - cruise_speed) / denom, -1, 1) + 1;
+        var pitch = Mathf.Clamp((speed - cruise_speed) / max_speed, -1, 1) + 1;
         SoundManager.Instance.ChangeEnginePitch(pitch);
     }
 

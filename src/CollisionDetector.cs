@@ -41,8 +41,7 @@ public class CollisionDetector : MonoBehaviour
 
         SoundManager.Instance.Play(Sounds.carCollision);
 
-        var magnitude = collision.impulse.magnitude;
-        OnCollistion.Invoke(magnitude);
+        OnCollistion.Invoke(collision.impulse.magnitude);
     }
 
     private void ReturnAngularDrag()
