@@ -130,7 +130,6 @@ public class CarModelSwitcher : MonoBehaviour
 	/// </summary>
 	private Vector3 CalcFoce()
 	{
-		var result = new Vector3 (Random.Range (explosionForceMin.x, explosionForceMax.x), Random.Range (explosionForceMin.y, explosionForceMax.y), Random.Range (explosionForceMin.z, explosionForceMax.z));
-		return result;
+		return new Vector3 (Random.Range (explosionForceMin.x, explosionForceMax.x), Random.Range (explosionForceMin.y, explosionForceMax.y), Random.Range (explosionForceMin.z, explosionForceMax.z));
 	}
 }

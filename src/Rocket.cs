@@ -87,7 +87,6 @@ public class Rocket : MonoBehaviour {
 	}
 
 	NPCExplosion.ExplosionData ExplodeNPC (Collider other) {
-		NPCExplosion.ExplosionData exploded = other.attachedRigidbody.GetComponent<NPCExplosion>().ExplodeNPC(false);
-		return exploded;
+		return other.attachedRigidbody.GetComponent<NPCExplosion>().ExplodeNPC(false);
 	}
 }
