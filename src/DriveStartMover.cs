@@ -29,13 +29,13 @@ public class DriveStartMover : MonoBehaviour, ICarInit {
 	}
 
 	public void MoveProcess () {
-		StartCoroutine (InitialMove3 ());
+		StartCoroutine (InitialMove ());
 	}
 
 
 
 
-	IEnumerator InitialMove3 () {
+	IEnumerator InitialMove () {
 		// The drive-in lasts until the last key time of the direction curve, scaled by speed.
 		var maxT = directionPath.keys [directionPath.length - 1].time;
 		// Wheel angle is accumulated from distance travelled as if wheel radius were 1, converted
