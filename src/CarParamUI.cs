@@ -22,12 +22,12 @@ public class CarParamUI : MonoBehaviour
         int numberOfLines = levelLine.Length;
         // Fraction of the range times bar count, rounded: value 5 in 0..10 with 4 bars lights 2.
         // Equal min and max divides by zero.
-        int Level = Mathf.RoundToInt( (float)(carParam.Value - carParam.MinValue) / (float)(carParam.MaxValue - carParam.MinValue) * numberOfLines);
+        int litBars = Mathf.RoundToInt( (float)(carParam.Value - carParam.MinValue) / (float)(carParam.MaxValue - carParam.MinValue) * numberOfLines);
 
         for (int i = 0; i < numberOfLines; i++)
         {
-            // Bars below Level light up; the rest use offColor.
-            levelLine[i].color = (i >= Level) ? offColor : onColor;
+            // Bars below litBars light up; the rest use offColor.
+            levelLine[i].color = (i >= litBars) ? offColor : onColor;
         }
     }
 

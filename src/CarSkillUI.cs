@@ -39,7 +39,7 @@ public class CarSkillUI : MonoBehaviour
     /// <summary>
     /// The unused int lets this match the balance-change callback.
     /// </summary>
-    void UpdateButton(int ii = 0)
+    void UpdateButton(int balance = 0)
     {
         // Needs room to upgrade, enough coins and car ownership.
         upgradeButton.interactable = carSkill.CanUpgrade && carSkill.CanAfford && carInfo.isOwned;

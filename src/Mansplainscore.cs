@@ -64,9 +64,9 @@ public class Mansplainscore : MonoBehaviour
 	/// <summary>
 	/// An empty term list would make the index out of range.
 	/// </summary>
-	private string SelectFrom(List<string> arr)
+	private string SelectFrom(List<string> terms)
 	{
-		var key = arr[Random.Range(0, arr.Count)];
+		var key = terms[Random.Range(0, terms.Count)];
 		return LocalizationManager.GetTranslation(key);
 	}
 }

@@ -24,14 +24,11 @@ public class Speedomtr : MonoBehaviour, ICarInit {
 	float SpeedToAngle (float speed) {
 		// Speed is not offset by minValue, so the fill reaches 1 only at maxValue minus minValue.
 		var spdNorm = speed / (maxValue - minValue);
-		var angle = -(spdNorm * 180 - 90);
-		return angle;
+		return -(spdNorm * 180 - 90);
 	}
 
 	float SpeedToFill (float speed) {
-		var spdNorm = speed / (maxValue - minValue);
-
-		return spdNorm;
+		return speed / (maxValue - minValue);
 	}
 
 	void Update () {
