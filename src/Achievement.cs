@@ -38,16 +38,16 @@ public class Achievement : AchvBase {
     /// </summary>
     public static Achievement OneGame(Tally tally, string carId, params AchvData[] achvData)
     {
-        int[] targetIndexArray = CreateTargetArray(achvData);
+        int[] targetArr = CreateTargetArray(achvData);
         string[] achvIdArr = CreateIdArray(achvData);
-        return new Achievement(tally, true, "OneGame_Achv_", carId, achvIdArr, targetIndexArray);
+        return new Achievement(tally, true, "OneGame_Achv_", carId, achvIdArr, targetArr);
     }
 
     public static Achievement Total(Tally tally, string carId, params AchvData[] achvData)
     {
-        int[] targetIndexArray = CreateTargetArray(achvData);
+        int[] targetArr = CreateTargetArray(achvData);
         string[] achvIdArr = CreateIdArray(achvData);
-        return new Achievement(tally, false, "Total_Achv_", carId, achvIdArr, targetIndexArray);
+        return new Achievement(tally, false, "Total_Achv_", carId, achvIdArr, targetArr);
     }
 }
 
@@ -77,9 +77,9 @@ public class AchievementMaxValue : Achievement
 
     public static Achievement OneGameMax(Tally tally, string carId, params AchvData[] achvData)
     {
-        int[] targetIndexArray = CreateTargetArray(achvData);
+        int[] targetArr = CreateTargetArray(achvData);
         string[] achvIdArr = CreateIdArray(achvData);
-        return new AchievementMaxValue(tally, true, "OneGameMax_Achv_", carId, achvIdArr, targetIndexArray);
+        return new AchievementMaxValue(tally, true, "OneGameMax_Achv_", carId, achvIdArr, targetArr);
     }
 }
 

@@ -160,15 +160,15 @@ public class GameManager : MonoBehaviour {
       
       // The index is read before incrementing, so the first game reports 0 and gets the
       // how-to-play screen.
-      int i = Storage.Get(KeysInt.GameIndex, 0);
-      ReportGameIndex(i);
+      int gameIndex = Storage.Get(KeysInt.GameIndex, 0);
+      ReportGameIndex(gameIndex);
       if (!makeTest)
          Storage.Inc(KeysInt.GameIndex, 1);
-      if (i == 0 && !makeTest) {
+      if (gameIndex == 0 && !makeTest) {
          MenuManager.Instance.ShowHowToPlayMenu();
          FirebaseAnalytics.SetUserProperty("Cheater", "false");
       }
-      GetComponent<FPSReporter>().Run(i == 0);
+      GetComponent<FPSReporter>().Run(gameIndex == 0);
       RemoteConfigManager.isFirstGameSinceOpen = false;
    }
    

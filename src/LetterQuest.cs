@@ -67,15 +67,15 @@ public class LetterQuestManager : MonoBehaviour
         lettersArr = new Text[count];
         for (int i = 0; i < count; i++)
         {
-            var t = lettersHolder.GetChild(i);
-            var obj = t.gameObject;
-            lettersArr[i] = obj.GetComponent<Text>();
+            var child = lettersHolder.GetChild(i);
+            var childObject = child.gameObject;
+            lettersArr[i] = childObject.GetComponent<Text>();
             if (i < gueses.Length)
             {
                 lettersArr[i].text = gueses[i].ToString().ToUpper();
             }
-            lettersAnimatorArr[i] = t.GetComponent<Animator>();
-            obj.SetActive(i < todayWord.Length);
+            lettersAnimatorArr[i] = child.GetComponent<Animator>();
+            childObject.SetActive(i < todayWord.Length);
         }
     }
 

@@ -115,8 +115,8 @@ public class LevelRewardManager : MonoBehaviour {
       int count = 0;
       // Assumes the four reward kinds occupy the lowest four bits.
       for (int i = 0; i < 4; i++) {
-         LevelRewardType val = (LevelRewardType) (1 << i);
-         count += (showReward & val)==val ? 1: 0;
+         LevelRewardType reward = (LevelRewardType) (1 << i);
+         count += (showReward & reward)==reward ? 1: 0;
       }
       return count;
    }

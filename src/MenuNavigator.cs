@@ -140,9 +140,9 @@ public class MenuNavigator<M> where M : IComparable {
             return;
         }
 
-        var obj = menuDic[currentMenu];
-        if (!obj.activeSelf) {
-            obj.SetActive(true);
+        var menuObject = menuDic[currentMenu];
+        if (!menuObject.activeSelf) {
+            menuObject.SetActive(true);
             onShowMenu[currentMenu].Invoke();
         }
     }
@@ -192,8 +192,8 @@ public class MenuNavigator<M> where M : IComparable {
     /// Every menu must be added here before use, since other methods index these dictionaries
     /// directly; adding an id twice throws.
     /// </summary>
-    public void AddMenu(M id, GameObject obj) {
-        menuDic.Add(id, obj);
+    public void AddMenu(M id, GameObject menuObject) {
+        menuDic.Add(id, menuObject);
         onEnterMenu.Add(id, new UnityEvent());
         onExitMenu.Add(id, new UnityEvent());
         onShowMenu.Add(id, new UnityEvent());

@@ -69,19 +69,19 @@ public class RemoteConfigManager: MonoBehaviour {
         foreach(var key in keys)
         {
             var cfg = FirebaseRemoteConfig.GetValue(key);
-            string s = cfg.StringValue != null ? cfg.StringValue : string.Empty;
-            int i;
+            string stringValue = cfg.StringValue != null ? cfg.StringValue : string.Empty;
+            int intValue;
             try
             {
                 // Values that cannot be read as a number are logged as -1.
-                i = (int)cfg.LongValue;
+                intValue = (int)cfg.LongValue;
             }
             catch(Exception)
             {
-                i = -1;
+                intValue = -1;
             }
 				
-            Debug.LogFormat("Key = {0}; ValueStr = {1}; ValueInt={2}; From: {3}", key, s, i, cfg.Source);
+            Debug.LogFormat("Key = {0}; ValueStr = {1}; ValueInt={2}; From: {3}", key, stringValue, intValue, cfg.Source);
         }
     }
 

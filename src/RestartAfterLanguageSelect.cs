@@ -13,18 +13,18 @@ public class RestartAfterLanguageSelect : MonoBehaviour {
     }
 
     private void OnEnable() {
-        var Language = LocalizationManager.CurrentLanguage;
+        var currentLanguage = LocalizationManager.CurrentLanguage;
         var allLanguagues = LocalizationManager.GetAllLanguages();
-        // Uses the same GetAllLanguages order as the dropdown options, so the index matches arg0.
-        curLanguage = allLanguagues.IndexOf(Language);
+        // Uses the same GetAllLanguages order as the dropdown options, so the index matches languageIndex.
+        curLanguage = allLanguagues.IndexOf(currentLanguage);
         // The listener is added on enable and removed on disable, so only one is attached at a
         // time.
         dropdown.onValueChanged.AddListener(CheckLanguage);
     }
 
-    private void CheckLanguage(int arg0) {
-        if (curLanguage != arg0) {
-            curLanguage = arg0;
+    private void CheckLanguage(int languageIndex) {
+        if (curLanguage != languageIndex) {
+            curLanguage = languageIndex;
             // The flag is set before the restart so the reloaded scene can read it.
             RestartFlagHolder.restartFlag = RestartFlag.Settings;
             GameManager.Instance.RestartScene(false, true);

@@ -76,20 +76,20 @@ public class GDPRAdmobDemo : MonoBehaviour
         UpdateISEU(false, true);
 		if (consentInputText != null) {
 			if (!String.IsNullOrEmpty (consentInputText.text)) {
-				int myInt;
-				if (!int.TryParse (consentInputText.text, out myInt)) {
+				int consentStatus;
+				if (!int.TryParse (consentInputText.text, out consentStatus)) {
 					UpdateStatus ("please input consentStatus 0,1 or 2");
 					return;
 				}
-				if (myInt > 2) {
-					myInt = 2;
+				if (consentStatus > 2) {
+					consentStatus = 2;
 				}
-				if (myInt < 0) {
-					myInt = 0;
+				if (consentStatus < 0) {
+					consentStatus = 0;
 				}
-				Debug.Log ("[GDPRAdmobDemo]: ClickSetConsentStatus consentStatus: " + myInt);
+				Debug.Log ("[GDPRAdmobDemo]: ClickSetConsentStatus consentStatus: " + consentStatus);
 				if (gdprAdmobPlugin != null) {
-					gdprAdmobPlugin.SetConsentStatus (myInt);
+					gdprAdmobPlugin.SetConsentStatus (consentStatus);
 				}
 			} else {
 				UpdateStatus ("please input consentStatus 0,1 or 2");

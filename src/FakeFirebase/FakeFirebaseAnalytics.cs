@@ -5,19 +5,19 @@ namespace Firebase.Analytics
     /// </summary>
     public class Parameter
     {
-        public Parameter(string s, string s2)
+        public Parameter(string parameterName, string parameterValue)
         {
 
         }
-        public Parameter(string s, int s2)
+        public Parameter(string parameterName, int parameterValue)
         {
 
         }
-        public Parameter(string s, long s2)
+        public Parameter(string parameterName, long parameterValue)
         {
 
         }
-        public Parameter(string s, double s2)
+        public Parameter(string parameterName, double parameterValue)
         {
 
         }

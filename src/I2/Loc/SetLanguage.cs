@@ -28,41 +28,41 @@ namespace I2.Loc
 
         void OnEnable()
         {
-            var DD = GetComponent<Dropdown>();
+            var dropdown = GetComponent<Dropdown>();
 
-            if (DD == null) return;
+            if (dropdown == null) return;
 
-            string Language = LocalizationManager.CurrentLanguage;
+            string currentLanguage = LocalizationManager.CurrentLanguage;
             // Loads sources first when none are loaded yet, so the language list below is not
             // empty.
             if (LocalizationManager.Sources.Count == 0)
                 LocalizationManager.UpdateSources();
             var allLanguagues = LocalizationManager.GetAllLanguages();
 
-            DD.ClearOptions();
-            DD.AddOptions(allLanguagues);
+            dropdown.ClearOptions();
+            dropdown.AddOptions(allLanguagues);
             // IndexOf gives -1 when the current language is not in the list.
-            DD.value = allLanguagues.IndexOf(Language);
+            dropdown.value = allLanguagues.IndexOf(currentLanguage);
 
             // Removing first keeps a single listener across repeated enables.
-            DD.onValueChanged.RemoveListener(OnValueChanged);
-            DD.onValueChanged.AddListener(OnValueChanged);
+            dropdown.onValueChanged.RemoveListener(OnValueChanged);
+            dropdown.onValueChanged.AddListener(OnValueChanged);
 
         }
 
         void OnValueChanged(int index)
         {
-            var dd = GetComponent<Dropdown>();
+            var dropdown = GetComponent<Dropdown>();
 
             // A negative index is clamped to the first option.
             if (index < 0)
             {
                 index = 0;
-                dd.value = index;
+                dropdown.value = index;
             }
             // The option text is used as the language name, so the options must be filled from
             // GetAllLanguages.
-            LocalizationManager.CurrentLanguage = dd.options[index].text;
+            LocalizationManager.CurrentLanguage = dropdown.options[index].text;
         }
     }
 }
