@@ -84,8 +84,7 @@ public class AdManager : MonoBehaviour
 
     public  void ShowAdIfNeeded(bool isAfterGamePlacement) {
         
-        var show = isProperPlacement(isAfterGamePlacement) && shouldShowInterstitialAd();
-        if (show)
+        if (isProperPlacement(isAfterGamePlacement) && shouldShowInterstitialAd())
         {
             ShowInterstitial();
         }

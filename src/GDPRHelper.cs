@@ -32,10 +32,7 @@ public class GDPRHelper
     /// </summary>
     public static void ClearGDPRConsentData()
     {
-        KeysBool key1 = KeysBool.GDPRConsent;
-        PlayerPrefs.DeleteKey(key1.ToString());
-
-        KeysBool key2 = KeysBool.GDPRAskedConsent;
-        PlayerPrefs.DeleteKey(key2.ToString());
+        PlayerPrefs.DeleteKey(KeysBool.GDPRConsent.ToString());
+        PlayerPrefs.DeleteKey(KeysBool.GDPRAskedConsent.ToString());
     }
 }

@@ -94,7 +94,7 @@ public class LetterQuestManager : MonoBehaviour
     //пишет в трубу
     private WordData GetData(bool doAnimation = false)
     {
-        var data = new WordData
+        return new WordData
         {
             animate = doAnimation,
             coin = 1,
@@ -102,7 +102,6 @@ public class LetterQuestManager : MonoBehaviour
             done = finishedForToday,
             word = WordProgress,
         };
-        return data;
     }
 
     //подключает трубы
@@ -279,7 +278,6 @@ public class LetterQuestManager : MonoBehaviour
     public TimeSpan TillEndOfDay()
     {
         // Time left until local midnight, when Today changes.
-        var res = DateTime.Today.AddDays(1) - DateTime.Now;
-        return res;
+        return DateTime.Today.AddDays(1) - DateTime.Now;
     }
 }

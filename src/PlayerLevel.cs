@@ -70,8 +70,7 @@ public class PlayerLevel {
 	}
 
 	int ExpByLevel (int lvl) {
-		var exp = EXP0 * lvl + LVLDIFF* (lvl) * (lvl - 1) / 2;
-		return exp;
+		return EXP0 * lvl + LVLDIFF* (lvl) * (lvl - 1) / 2;
 	} 
 
 	int ExpDiffByLevel (int lvl) {
