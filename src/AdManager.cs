@@ -50,14 +50,14 @@ public class AdManager : MonoBehaviour
         var placement = "after_game"; 
         try
         {
-            ConfigValue placementConfig = FirebaseRemoteConfig.GetValue("intertitial_placement");
+            ConfigValue placementConfig = FirebaseRemoteConfig.GetValue(RemoteConfigManager.INTERST_PLACEMENT);
             placement = placementConfig.StringValue;
             interstitialAfterGame = placement == "after_game";
 
             // A remote value of 0 or none keeps every 6 games, as a failed read does.
             showAdEveryNdeaths =
                 (int) FirebaseRemoteConfig
-                    .GetValue("intertitial_freq").LongValue;
+                    .GetValue(RemoteConfigManager.INTERST_FREQ).LongValue;
             if (showAdEveryNdeaths <= 0) showAdEveryNdeaths = 6;
 
             Debug.LogFormat("Ad config n = {0}, placement = {1} / {2}", showAdEveryNdeaths, placement, interstitialAfterGame);
