@@ -15,8 +15,8 @@ public class BillboardSelector : MonoBehaviour {
 		SetMaterial(destructable.wholeObject, material);
 	}
 
-	void SetMaterial(GameObject obj, Material material) {
-		MeshRenderer mr = obj.GetComponent<MeshRenderer>();
+	void SetMaterial(GameObject meshObject, Material material) {
+		MeshRenderer mr = meshObject.GetComponent<MeshRenderer>();
 		mr.material = material;
 	}
 }

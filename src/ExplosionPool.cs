@@ -55,9 +55,9 @@ public class ExplosionPool:MonoBehaviour
     {
         for (int i = 0; i < startCount; ++i)
         {
-            GameObject box = Instantiate(pref, transform);
-            box.SetActive(false);
-            queue.Enqueue(box.GetComponent<Explosion>());
+            GameObject instance = Instantiate(pref, transform);
+            instance.SetActive(false);
+            queue.Enqueue(instance.GetComponent<Explosion>());
         }
     }
 
@@ -66,7 +66,7 @@ public class ExplosionPool:MonoBehaviour
         // With no free instance the explosion is skipped, never created.
         if (poolDict[explosionType].Count == 0)
             return;
-        bool isSmokeExplosion = (explosionType == ExplosionType.Smokeless);
+        bool isSmokeless = (explosionType == ExplosionType.Smokeless);
 
         float scaleCoef = 1f;
 
@@ -78,7 +78,7 @@ public class ExplosionPool:MonoBehaviour
         }
 
         Explosion explosion = poolDict[explosionType].Dequeue();
-        explosion.Explode(position, scaleCoef, isSmokeExplosion);
+        explosion.Explode(position, scaleCoef, isSmokeless);
     }
 
     public void Release(Explosion explosion)

@@ -25,7 +25,7 @@ public class FPSReporter : MonoBehaviour
     {
         float tMax = 3.0f;
         float t = 0;
-        float fps = 0;
+        float frames = 0;
 
         yield return new WaitForSeconds(3.0f);
 
@@ -34,11 +34,11 @@ public class FPSReporter : MonoBehaviour
             // The loop overshoots tMax by up to one frame, so dividing by t rather than tMax keeps
             // the average exact; 181 frames over 3.01 s gives about 60.1.
             t += Time.deltaTime;
-            fps++;
+            frames++;
             yield return null;
         }
 
-        ReportFPS(fps / t, isFirstTime);
+        ReportFPS(frames / t, isFirstTime);
     }
 
     const string parameterName = "fps"; // Custom parameter

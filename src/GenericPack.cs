@@ -21,13 +21,13 @@ public class GenericPack : IPack
 
     public bool MoveNext()
     {
-        bool b = numberProvider.MoveNext();
-        if (b)
+        bool hasNext = numberProvider.MoveNext();
+        if (hasNext)
         {
             // The provider's index must be within blocks.
             current = blocks[numberProvider.Current];
         }
-        return b;
+        return hasNext;
     }
 
     public void Reset()

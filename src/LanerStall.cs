@@ -14,7 +14,7 @@ public class BlockRandom
     private int max;
     private int cur;
 
-    private List<int> list;
+    private List<int> shuffled;
     private List<int> numbers;
 
     public BlockRandom(int blockSize, int minSize, int maxSize)
@@ -23,14 +23,14 @@ public class BlockRandom
         min = minSize;
         max = maxSize;
         numbers = new List<int> (blockSize);
-        list = new List<int>(blockSize);
+        shuffled = new List<int>(blockSize);
         Reset();
     }
 
     public void Reset()
     {
         numbers.Clear();
-        PoolManager.ShuffledList(list, block);
+        PoolManager.ShuffledList(shuffled, block);
         // max + 1 because the int Range excludes its upper bound.
         cur = UnityEngine.Random.Range(min, max + 1);
         int bias = UnityEngine.Random.Range(0, block);
@@ -43,7 +43,7 @@ public class BlockRandom
         {
             // A random contiguous window of the shuffled list, wrapping around the end.
             int index = (i + bias) % block;
-            numbers.Add(list[index]);
+            numbers.Add(shuffled[index]);
         }
         numbers.Sort();
     }
@@ -288,9 +288,9 @@ public class LaneFiller
         float angle = road.GetAngle(pathIndex);
         float slope = road.GetSlope(pathIndex);
         bool isForward = road.isForwardLane(laneIndex);
-        GameObject box = PoolManager.Pool.Place(pos, isForward == false, angle, slope);
-        NPCLifeCycle npcLifCycle = box.GetComponent<NPCLifeCycle>();
+        GameObject car = PoolManager.Pool.Place(pos, isForward == false, angle, slope);
+        NPCLifeCycle npcLifCycle = car.GetComponent<NPCLifeCycle>();
         npcLifCycle.Init(road, pathIndex, laneIndex, isForward == false);
-        return box.transform;
+        return car.transform;
     }
 }

@@ -62,10 +62,10 @@ public class LazyLaneFollow : MonoBehaviour {
     }
 
     public float UpdatePosition() {
-        float longTimeNoUpd = Time.time - lastSeenTime;
+        float elapsed = Time.time - lastSeenTime;
         lastSeenTime = Time.time;
 
-        float distance = speed * longTimeNoUpd;
+        float distance = speed * elapsed;
 
         if (FindPosition(distance)) {
             bool isStraight = AdjustRotation();
@@ -128,8 +128,8 @@ public class LazyLaneFollow : MonoBehaviour {
             // Lands between two points. For example, with 3 still to go on a 4 m segment, it stops
             // 75% of the way along.
             if (traveled + nextDistance >= distance) {
-                float alpha = (distance - traveled);
-                nextPosition = Vector3.Lerp(prevRoadPosition, nextRoadPosition, alpha / nextDistance);
+                float remaining = (distance - traveled);
+                nextPosition = Vector3.Lerp(prevRoadPosition, nextRoadPosition, remaining / nextDistance);
                 return true;
             }
 

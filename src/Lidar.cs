@@ -11,7 +11,7 @@ public class Lidar : MonoBehaviour
     public Transform rightLaneRayPos;
 
     private float forwardRayDistance = 6f;
-    private float backRayDistance = 12f;
+    private float laneRayDistance = 12f;
 
     public bool IsForwardClear()
     {
@@ -23,15 +23,15 @@ public class Lidar : MonoBehaviour
 
     public bool IsLeftLaneClear()
     {
-        Debug.DrawLine(leftLaneRayPos.position, leftLaneRayPos.position + transform.forward * backRayDistance, Color.blue);
-        var isCollided = Physics.Raycast(leftLaneRayPos.position, transform.forward, backRayDistance);
+        Debug.DrawLine(leftLaneRayPos.position, leftLaneRayPos.position + transform.forward * laneRayDistance, Color.blue);
+        var isCollided = Physics.Raycast(leftLaneRayPos.position, transform.forward, laneRayDistance);
         return !isCollided;
     }
 
     public bool IsRightLaneClear()
     {
-        Debug.DrawLine(rightLaneRayPos.position, rightLaneRayPos.position + transform.forward * backRayDistance, Color.blue);
-        var isCollided = Physics.Raycast(rightLaneRayPos.position, transform.forward, backRayDistance);
+        Debug.DrawLine(rightLaneRayPos.position, rightLaneRayPos.position + transform.forward * laneRayDistance, Color.blue);
+        var isCollided = Physics.Raycast(rightLaneRayPos.position, transform.forward, laneRayDistance);
         return !isCollided;
 
     }

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class LoadRoadManager : MonoBehaviour
 {
-    private LoadRoadCreator loadRoadManager;
+    private LoadRoadCreator loadRoadCreator;
     public GameObject demoCar;
     
     // Start is called before the first frame update
@@ -10,9 +10,9 @@ public class LoadRoadManager : MonoBehaviour
     {
         // Needs LoadRoadCreator on the same object. Start runs after scene Awakes, so
         // LoadCameraFollow.Instance is set.
-        loadRoadManager = GetComponent<LoadRoadCreator>();
+        loadRoadCreator = GetComponent<LoadRoadCreator>();
         
-        loadRoadManager.Init();
+        loadRoadCreator.Init();
 
         LoadCameraFollow.Instance.SetCarToFollow(demoCar.transform);
         demoCar.GetComponent<LoadCar>().Init();

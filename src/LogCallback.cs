@@ -6,7 +6,7 @@ public class LogCallback : MonoBehaviour {
 
     static int n = 0;
     static int n2 = 0;
-    static int k = 0;
+    static int logIndex = 0;
     static string[] logMsg = new string[10];
 
     static DatabaseReference reference = null;
@@ -93,8 +93,8 @@ public class LogCallback : MonoBehaviour {
 
         }
         else if(type == LogType.Log) {
-            logMsg[k] = k + ": " + condition;
-            k = (k+1)%N;
+            logMsg[logIndex] = logIndex + ": " + condition;
+            logIndex = (logIndex+1)%N;
         }
     }
 }

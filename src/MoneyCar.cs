@@ -79,9 +79,9 @@ public class MoneyCar : MonoBehaviour, ISpecialNPCEvent {
     	Vector3 pos = pickUpArr[pickUpLeft - 1].transform.position;
     	GameObject go = Instantiate(pickUpPref, pos, Quaternion.identity);
 
-    	float xz = 10;
+    	float spread = 10;
     	// Adds random spread of up to ±10 on each axis to the eject impulse.
-    	Vector3 rnd = new Vector3(Random.Range(-xz, xz), Random.Range(-xz, xz), Random.Range(-xz, xz));
+    	Vector3 rnd = new Vector3(Random.Range(-spread, spread), Random.Range(-spread, spread), Random.Range(-spread, spread));
 
     	go.GetComponent<BoxPickUp>().Select(pickUpIndex);
 

@@ -165,8 +165,8 @@ public class NPCLaneFollow : MonoBehaviour {
 
     void OnDrawGizmosSelected() {
         Gizmos.color = Color.red;
-        Vector3 offset3 = new Vector3(0, 0.1f, 0);
-        Gizmos.DrawLine(transform.position + offset3, transform.position + offset3 + 5 * direction);
+        Vector3 offset = new Vector3(0, 0.1f, 0);
+        Gizmos.DrawLine(transform.position + offset, transform.position + offset + 5 * direction);
         Gizmos.DrawSphere(nextPoint + Vector3.up / 4, 0.5f);
     }
 

@@ -11,7 +11,7 @@ public class NonRepeatingRareRandom : BaseNumberProvider {
     private int n;
     private int m;
 
-    private float rareRange;
+    private float commonChance;
 
     bool privWasRare;
 
@@ -25,7 +25,7 @@ public class NonRepeatingRareRandom : BaseNumberProvider {
         n = maxCommon;
         m = maxRare;
         // Threshold for a common pick, e.g. n 8, m 2, coefficient 0.5 gives 0.9.
-        rareRange = 1 - rareCoeff * m / (n + m);
+        commonChance = 1 - rareCoeff * m / (n + m);
         privWasRare = false;
     }
 
@@ -36,8 +36,8 @@ public class NonRepeatingRareRandom : BaseNumberProvider {
 
     protected override int GenerateNumber() {
         // After a rare value the next is always common.
-        bool isRareNext = privWasRare || Random.Range(0f, 1f) < rareRange;
-        if (isRareNext) {
+        bool isCommonNext = privWasRare || Random.Range(0f, 1f) < commonChance;
+        if (isCommonNext) {
             int curCommon = Random.Range(0, n);
             if (curCommon == lastNumberCommon) {
                 lastNumberCommon = (curCommon + 1) % n;

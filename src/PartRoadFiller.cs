@@ -103,9 +103,9 @@ public class PartRoadFiller: IRoadFiller
             }
 
             // The next window starts right after this one, whether or not a car was placed.
-            Vector3 fillEndPos = FindPosition(ref curIndex, road, curPos, p.spawnWindow - spawnInnerPos, laneIndex);
-            curPos = fillEndPos;
-            this.fillEndPos[laneIndex] = fillEndPos;
+            Vector3 windowEndPos = FindPosition(ref curIndex, road, curPos, p.spawnWindow - spawnInnerPos, laneIndex);
+            curPos = windowEndPos;
+            this.fillEndPos[laneIndex] = windowEndPos;
 
         }
     }
@@ -145,10 +145,10 @@ public class PartRoadFiller: IRoadFiller
         float angle = road.GetAngle(pathIndex);
         float slope = road.GetSlope(pathIndex);
         bool isForward = road.isForwardLane(laneIndex);
-        GameObject box = PoolManager.Pool.Place(pos, isForward == false, angle, slope);
-        NPCLifeCycle npcLifCycle = box.GetComponent<NPCLifeCycle>();
+        GameObject car = PoolManager.Pool.Place(pos, isForward == false, angle, slope);
+        NPCLifeCycle npcLifCycle = car.GetComponent<NPCLifeCycle>();
         npcLifCycle.Init(road, pathIndex, laneIndex, isForward == false);
-        return box.transform;
+        return car.transform;
     }
 
     /// <summary>

@@ -76,15 +76,15 @@ public class PoolManager : MonoBehaviour
 
         list = new List<int>();
 
-        int commonH = commonArr.Length;
-        for (int i = 0; i < commonH; i++)
+        int commonCount = commonArr.Length;
+        for (int i = 0; i < commonCount; i++)
         {
             carPrefArr[i] = commonArr[i];
-            carPrefArr[i  + commonH] = commonArr[i];
+            carPrefArr[i  + commonCount] = commonArr[i];
         }
         for (int i = 0; i < rareArr.Length; i++)
         {
-            carPrefArr[i + commonH * 2] = rareArr[i];
+            carPrefArr[i + commonCount * 2] = rareArr[i];
         }
     }
 
@@ -152,13 +152,13 @@ public class PoolManager : MonoBehaviour
 
     private GameObject CreateObject(int ind)
     {
-        GameObject box = GameObject.Instantiate(carPrefArr[ind], transform);
-        NPCMeshSelector npcMeshSelector = box.GetComponent<NPCMeshSelector>();
+        GameObject car = GameObject.Instantiate(carPrefArr[ind], transform);
+        NPCMeshSelector npcMeshSelector = car.GetComponent<NPCMeshSelector>();
         if (npcMeshSelector != null)
             npcMeshSelector.Select();
-        box.name = "npc_"+ind;
-        box.SetActive(false);
-        return box;
+        car.name = "npc_"+ind;
+        car.SetActive(false);
+        return car;
     }
 
     //for building level

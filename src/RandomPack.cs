@@ -32,12 +32,12 @@ public class RandomPack : IPack
 
     public bool MoveNext()
     {
-        bool b = numberProvider.MoveNext();
-        if (b)
+        bool hasNext = numberProvider.MoveNext();
+        if (hasNext)
         {
             // On false, current keeps the last block.
             current = blocks[numberProvider.Current];
         }
-        return b;
+        return hasNext;
     }
 }

@@ -49,11 +49,11 @@ public class RareRandomPack : IPack
 
     public bool MoveNext()
     {
-        bool b = numberProvider.MoveNext();
-        if (b)
+        bool hasNext = numberProvider.MoveNext();
+        if (hasNext)
         {
             current = blocks[numberProvider.Current];
         }
-        return b;
+        return hasNext;
     }
 }

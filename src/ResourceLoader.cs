@@ -35,9 +35,9 @@ public class ResourceLoader : MonoBehaviour
 
     private GameObject LoadResource(string resId)
     {
-        GameObject gm = Resources.Load<GameObject>(resId);
-        resources[resId] = gm;
-        return gm;
+        GameObject prefab = Resources.Load<GameObject>(resId);
+        resources[resId] = prefab;
+        return prefab;
     }
 
 }

@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 public class RunTest : MonoBehaviour {
 
-    int i = 0;
+    int clicks = 0;
 
 	void Start ()
     {
@@ -13,7 +13,7 @@ public class RunTest : MonoBehaviour {
     void RunTestClick()
     {
         // The hidden benchmark starts only on the third click; later clicks start it again.
-        if (++i < 3) return;
+        if (++clicks < 3) return;
         
 
         Storage.Set(KeysBool.EnableTest, true);

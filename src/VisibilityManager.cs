@@ -60,10 +60,10 @@ public class VisibilityManager : MonoBehaviour
 
     private bool CanRemove()
     {
-        var testVisibility = (Time.time - lastVisibleTime) > removeDelay;
+        var unseenTooLong = (Time.time - lastVisibleTime) > removeDelay;
         // Removal happens after more than 10 s unseen, once it has been seen at least once, or at
         // once when it is not visible and movement is off.
-        return (testVisibility && !neverSeen) || (!isVisible && !lifeCycle.enableMovement);
+        return (unseenTooLong && !neverSeen) || (!isVisible && !lifeCycle.enableMovement);
     }
 
     private void TryRemove()
