@@ -50,7 +50,7 @@ public class FPSReporter : MonoBehaviour
         string name = isFirstTime ? "first_time_fps" : "fps";
 
         FirebaseAnalytics.LogEvent(name,
-            new Parameter(parameterName, (double)fps),
+            new Parameter(parameterName, fps),
             new Parameter("isIL2Cpp", isIL2cppBuild ? 1 : 0),
             new Parameter("Quality", QualitySettings.GetQualityLevel())
         );

@@ -21,7 +21,7 @@ public class LimitedRandomIndex : BaseNumberProvider {
         this.hasBoundary = hasBoundary;
         // With boundaries, the two reserved values are removed from the random range and added
         // back as an offset of 2.
-        int max = hasBoundary ? maxRandom - 2 : maxRandom; ;
+        int max = hasBoundary ? maxRandom - 2 : maxRandom;
         numberProvider = new NonRepeatingRandom(max);
     }
 

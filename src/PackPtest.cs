@@ -46,7 +46,7 @@ public class PackPtest : MonoBehaviour {
         float sum = 0;
         float p = 0;
         for(int i = 0; i < n + m; i++) {
-            p = ((float) prob[i]) / ((float) count);
+            p = (float) prob[i] / count;
             sum += p;
             Debug.LogFormat("i: {0}, p: {1}", i, p);
         }

@@ -20,9 +20,9 @@ public class Ptest : MonoBehaviour {
     private void Stats(float k) {
         Debug.Log(" ========== Calculating for k=" + k + " =============");
          
-        Debug.LogFormat("n: {0}, m: {1}, n+m: {2}, 1/(n+m): {3}", n, m, n + m, 1.0f / ((float) n + m));
+        Debug.LogFormat("n: {0}, m: {1}, n+m: {2}, 1/(n+m): {3}", n, m, n + m, 1.0f / (n + m));
 
-        Debug.LogFormat("k: {0}, n/(n+m): {1}, (1 - m/k)/(n+m): {2}, (m/k)/(n+m): {3}", k, ((float) n) / ((float) (n + m)), (1.0f - m/k)/(n + m), m/k/(n + m));
+        Debug.LogFormat("k: {0}, n/(n+m): {1}, (1 - m/k)/(n+m): {2}, (m/k)/(n+m): {3}", k, (float) n / (n + m), (1.0f - m/k)/(n + m), m/k/(n + m));
     }
 
     private void TestRandom(float k) {
@@ -48,7 +48,7 @@ public class Ptest : MonoBehaviour {
         float sum = 0;
         float p = 0;
         for(int i = 0; i < n + m; i++) {
-            p = ((float) prob[i]) / ((float) count);
+            p = (float) prob[i] / count;
             sum += p;
             Debug.LogFormat("i: {0}, p: {1}", i, p);
         }
