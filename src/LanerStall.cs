@@ -96,8 +96,8 @@ public class BlockRoadFiller : IRoadFiller
     {
         p = fillerParams;
         blockRandom = new BlockRandom(blockSize, p.blockFillMin, p.blockFillMax);
-        fillPersent = new int[4];
-        laneFiller = new LaneFiller[4];
+        fillPersent = new int[RoadManager.laneCount];
+        laneFiller = new LaneFiller[RoadManager.laneCount];
     }
 
     public void Init(Road3d road, bool isGameStarted)
@@ -105,12 +105,12 @@ public class BlockRoadFiller : IRoadFiller
         Debug.Log("Init Road Filler");
         this.road = road;
 
-        for (int i = 0; i < 4; i++)
+        for (int i = 0; i < RoadManager.laneCount; i++)
         {
             laneFiller[i] = new LaneFiller(road, i, p.spawnWindow, p.carHalfSize);
         }
 
-        for (int i = 0; i < 4; i++)
+        for (int i = 0; i < RoadManager.laneCount; i++)
         {
             if (road.GetRoadDirection() == RoadDirection.TwoWay)
             {
@@ -135,7 +135,7 @@ public class BlockRoadFiller : IRoadFiller
 
     private void FillAllLanes(int roadIndex, int lastIndex)
     {
-        for (int i = 0; i < 4; i++)
+        for (int i = 0; i < RoadManager.laneCount; i++)
         {
             laneFiller[i].InitFill(roadIndex, lastIndex);
         }
@@ -144,7 +144,7 @@ public class BlockRoadFiller : IRoadFiller
         while (canMoving)
         {
             canMoving = false;
-            for (int i = 0; i < 4; i++)
+            for (int i = 0; i < RoadManager.laneCount; i++)
             {
                 // Spot advances only for a lane that had room; the pass goes on while any lane has.
                 bool moved = laneFiller[i].FillSpot(spot == nextSpot);

@@ -7,7 +7,7 @@ public class LogCallback : MonoBehaviour {
     static int n = 0;
     static int n2 = 0;
     static int logIndex = 0;
-    static string[] logMsg = new string[10];
+    static string[] logMsg = new string[N];
 
     static DatabaseReference reference = null;
     static Dictionary<string, object> data;

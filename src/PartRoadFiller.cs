@@ -18,8 +18,8 @@ public class PartRoadFiller: IRoadFiller
     public PartRoadFiller(RoadFillerParams fillerParams)
     {
         p = fillerParams;
-        fillEndPos = new Vector3[4];
-        fillPersent = new int[4];
+        fillEndPos = new Vector3[RoadManager.laneCount];
+        fillPersent = new int[RoadManager.laneCount];
     }
 
     public void SetGameStart()
@@ -32,7 +32,7 @@ public class PartRoadFiller: IRoadFiller
         Debug.Log("Init Road Filler");
         this.road = road;
 
-        for (int i = 0; i < 4; i++)
+        for (int i = 0; i < RoadManager.laneCount; i++)
         {
             if (road.GetRoadDirection() == RoadDirection.TwoWay)
             {
@@ -54,7 +54,7 @@ public class PartRoadFiller: IRoadFiller
 
     private void FillAllLanes(int roadIndex, int lastIndex)
     {
-        for (int i = 0; i < 4; i++)
+        for (int i = 0; i < RoadManager.laneCount; i++)
         {
             FillLane(i, roadIndex, lastIndex);
         }
