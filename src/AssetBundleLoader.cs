@@ -94,23 +94,21 @@ public class AssetBundleLoader : MonoBehaviour
             firstTime = false;
         }
 
-        int k = ind;
-
         IEnumerable<AssetBundle> bundles = AssetBundle.GetAllLoadedAssetBundles();
 
         // A bundle cannot be loaded twice, so an already loaded road bundle is reused.
         foreach(AssetBundle bundle in bundles)
         {
-            if(bundle.name == assetRoadNames[k])
+            if(bundle.name == assetRoadNames[ind])
             {
-                return bundle.LoadAsset<PlaceDefinition>(assetRoadNames[k]);
+                return bundle.LoadAsset<PlaceDefinition>(assetRoadNames[ind]);
             }
         }
 
-        loadedBundle = AssetBundle.LoadFromFile(System.IO.Path.Combine(Application.streamingAssetsPath, assetRoadNames[k]));
+        loadedBundle = AssetBundle.LoadFromFile(System.IO.Path.Combine(Application.streamingAssetsPath, assetRoadNames[ind]));
         // The container area is stored only when the road bundle is first loaded from disk.
         containerAreaArr[ind] =  loadedBundle.LoadAsset<GameObject>(ResourceNames.CONTAINERAREA_PREF_ARR[ind]);
-        return loadedBundle.LoadAsset<PlaceDefinition>(assetRoadNames[k]);
+        return loadedBundle.LoadAsset<PlaceDefinition>(assetRoadNames[ind]);
     }
 
 }

@@ -16,7 +16,6 @@ public class BillboardSelector : MonoBehaviour {
 	}
 
 	void SetMaterial(GameObject meshObject, Material material) {
-		MeshRenderer mr = meshObject.GetComponent<MeshRenderer>();
-		mr.material = material;
+		meshObject.GetComponent<MeshRenderer>().material = material;
 	}
 }

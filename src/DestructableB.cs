@@ -52,8 +52,7 @@ public class DestructableB : MonoBehaviour, IDestructable {
 		if(settings != null) {
 			return settings;
 		}
-		DestructableSettings temp = GlobalSettings.Instance.GetDestructableSettings(destructableType);
-		return temp;
+		return GlobalSettings.Instance.GetDestructableSettings(destructableType);
 	}
 
 	public virtual void DestructByExplosion (Vector3 explosionPosition, float radius) {
@@ -114,8 +113,6 @@ public class DestructableB : MonoBehaviour, IDestructable {
 	}
 
 	private Func<Vector3> ForceAway (Vector3 dir, float distCoeff) {
-		float minX = settings.explosionForceMin.x;
-		float maxX = settings.explosionForceMax.x;
 		// The int overloads pick 50..149 outward and 40..99 upward, scaled by distCoeff.
 		return () => distCoeff * dir * UnityEngine.Random.Range(50, 150) + distCoeff * Vector3.up * UnityEngine.Random.Range(40, 100);
 	}

@@ -45,8 +45,7 @@ public class GotoNextScene : MonoBehaviour
 
         while (load.progress < .9f)
         {
-            float progress = EnhancedProgress(load.progress);
-            progressImage.fillAmount = progress;
+            progressImage.fillAmount = EnhancedProgress(load.progress);
             yield return wait;
         }
 

@@ -81,8 +81,7 @@ public class LaneStall : MonoBehaviour
         if (road.GetRoadDirection() == RoadDirection.Forward)
             return;
 
-        RoadFactoryPosition factPos = new RoadFactoryPosition(road, false);
-        bcwPos = factPos;
+        bcwPos = new RoadFactoryPosition(road, false);
     }
 
     private IEnumerator CreateCarsProcess()

@@ -124,8 +124,7 @@ public class NPCLaneFollow : MonoBehaviour {
         // Checks a box at the target lane, lifted by 1 unit. Any collider there, including this
         // car's own, blocks the change.
         pos = transform.position + offset + Vector3.up;
-        bool result = !Physics.CheckBox(pos, size);
-        return result;
+        return !Physics.CheckBox(pos, size);
     }
 
     void DebugCast() {
@@ -171,11 +170,9 @@ public class NPCLaneFollow : MonoBehaviour {
     }
 
     float SignedAngle(Vector3 v1, Vector3 v2) {
-        Vector3 v1_rotated90 = v1;
-        Vector3 pr1 = Vector3.Cross(Vector3.up, v1_rotated90);
-        Vector3 v2_normalized = v2;
-        float unsigned_angle = Vector3.Angle(v2_normalized, v1_rotated90);
-        float sign = Mathf.Sign(Vector3.Dot(v2_normalized, pr1));
+        Vector3 pr1 = Vector3.Cross(Vector3.up, v1);
+        float unsigned_angle = Vector3.Angle(v2, v1);
+        float sign = Mathf.Sign(Vector3.Dot(v2, pr1));
         float signed_angle = sign * unsigned_angle;
         return signed_angle;
     }

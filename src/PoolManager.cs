@@ -145,7 +145,7 @@ public class PoolManager : MonoBehaviour
     {
         // Growth picks a random prefab from carPrefArr, so the two-to-one weighting of common cars
         // still holds.
-        GameObject go = CreateObject(UnityEngine.Random.Range(0, carPrefArr.Length));
+        CreateObject(UnityEngine.Random.Range(0, carPrefArr.Length));
         // The new child is last, so its sibling index equals curCount before the increment.
         orderQueue.Enqueue(curCount++);
     }

@@ -161,10 +161,9 @@ public class Psychedelic : MonoBehaviour
             {
                 material.mainTextureOffset = Vector2.Lerp(material.mainTextureOffset, Vector2.zero, animSpeed * Time.deltaTime);
                 material.mainTextureScale = Vector2.Lerp(material.mainTextureScale, Vector2.one, animSpeed * Time.deltaTime);
-                var mTO = material.mainTextureOffset;
                 // Animation stops once offset and scale are both within 0.1 of their defaults, as
                 // a squared distance under 0.01.
-                if (mTO.sqrMagnitude < 0.01f) {
+                if (material.mainTextureOffset.sqrMagnitude < 0.01f) {
                     if ((material.mainTextureScale - Vector2.one).sqrMagnitude < 0.01f)
                     {
                         psychoAnimate = false;

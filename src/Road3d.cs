@@ -14,8 +14,7 @@ public class Road3d {
 	float yoffset;
 
 	public Road3d (ILane lane, IRoadFiller roadFiller, RoadDirection roadDirection, float yoffset) {
-		Vector4[] path = lane.PathToWorldPostion3d();
-		this.path = new List<Vector4>(path);
+		this.path = new List<Vector4>(lane.PathToWorldPostion3d());
 
 		this.roadFiller = roadFiller;
 		this.roadDirection = roadDirection;
