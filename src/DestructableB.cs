@@ -72,7 +72,7 @@ public class DestructableB : MonoBehaviour, IDestructable {
 	}
 
 	private void ProcessDetruction (bool byPlayer) {
-		// Settings must be cached here, because ForceAway and CalcForce read the field directly.
+		// Settings must be cached here, because CalcForce reads the field directly.
 		settings = GetSettings();
 		if(byPlayer) {
 			TallyEvents.Instance.Run(settings.tally, 1);
