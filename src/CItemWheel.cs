@@ -9,15 +9,15 @@ public class CItemWheel : ContainerCustomisationItem
 
     public override GameObject Instantiate(Transform parent, Vector3 position)
     {
-        GameObject obj = base.Instantiate(parent, position);
+        GameObject go = base.Instantiate(parent, position);
 
         // The wheel comes from the same rarity and index the base class used to create this item.
-        CarWheelCustomisation ccw = CarCustomManager.Instance.GetCustomWheel(rarity, index);
+        CarWheelCustomisation wheel = CarCustomManager.Instance.GetCustomWheel(rarity, index);
 
         // The prefab must carry a CItemWheelSetter, otherwise GetComponent returns null and this
         // call throws.
-        obj.GetComponent<CItemWheelSetter>().SetWheel(ccw.wheelMesh);
+        go.GetComponent<CItemWheelSetter>().SetWheel(wheel.wheelMesh);
 
-        return obj;
+        return go;
     }
 }

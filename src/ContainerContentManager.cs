@@ -194,16 +194,16 @@ public class ContainerContentManager : MonoBehaviour {
     }
 
     int[] Shuffle() {
-        int[] array = new int[] { 0, 1, 2 };
-        int length = array.Length;
+        int[] indices = new int[] { 0, 1, 2 };
+        int length = indices.Length;
         // Fisher-Yates over three slots; stopping one before the end loses nothing.
         for (int i = 0, j = length - 1; i < j; i++) {
-            var ind = UnityEngine.Random.Range(i, length);
-            var temp = array[i];
-            array[i] = array[ind];
-            array[ind] = temp;
+            var swapIndex = UnityEngine.Random.Range(i, length);
+            var temp = indices[i];
+            indices[i] = indices[swapIndex];
+            indices[swapIndex] = temp;
         }
-        return array;
+        return indices;
     }
 
     void CheckInternalDublicates() {

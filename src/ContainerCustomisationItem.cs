@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// A colour, decal or wheels reward: an item of CarCustomManager drawn from the rolled rarity. Like
-/// a car, one already owned is a duplicate and pays (rarity + 1) * k crystals instead; a new one
+/// a car, one already owned is a duplicate and pays (rarity + 1) * scrapCoeff crystals instead; a new one
 /// becomes owned and marks its garage tab new.
 /// </summary>
 public abstract class ContainerCustomisationItem : IContainerItem
@@ -15,13 +15,13 @@ public abstract class ContainerCustomisationItem : IContainerItem
     CustomisationType type;
     int scrapCost;
 
-    public ContainerCustomisationItem(int rarity, GameObject pref, ContainerContent content, CustomisationType type, int k)
+    public ContainerCustomisationItem(int rarity, GameObject pref, ContainerContent content, CustomisationType type, int scrapCoeff)
     {
         this.rarity = rarity;
         this.pref = pref;
         this.type = type;
         Content = content;
-        scrapCost = (rarity + 1) * k;
+        scrapCost = (rarity + 1) * scrapCoeff;
         index = Random.Range(0, CarCustomManager.Instance.GetCount(type, rarity));
     }
 

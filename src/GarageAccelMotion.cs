@@ -179,32 +179,32 @@ public class GarageAccelMotion : MonoBehaviour
 
         Vector3 currentPosVector = garageCamera.position - modelRotationTarget;
         currentPosVector.y = 0;
-        float ySign = Vector3.Angle(initialYVector, currentPosVector);
+        float yAngle = Vector3.Angle(initialYVector, currentPosVector);
         // Signed yaw relative to the start pose: the cross product's y sign chooses the side, so
         // the result falls within -180 to 180.
-        float signTest1 = ySign * (Vector3.Cross(initialYVector, currentPosVector).y > 0 ? 1 : -1);
+        float signedYAngle = yAngle * (Vector3.Cross(initialYVector, currentPosVector).y > 0 ? 1 : -1);
 
 
         //Yangle 
 
-        float newAngle = Mathf.Clamp(signTest1 + rot_y, minAngle, maxAngle);
+        float newAngle = Mathf.Clamp(signedYAngle + rot_y, minAngle, maxAngle);
         // Only the part of the turn that keeps the yaw within minAngle and maxAngle gets applied.
-        rot_y = newAngle - signTest1;
+        rot_y = newAngle - signedYAngle;
         garageCamera.RotateAround(modelRotationTarget, Vector3.up, rot_y);
 
 
         Vector3 currentPosVectorZ = garageCamera.position - modelRotationTarget;
         currentPosVectorZ.z = 0;
-        float zSign1 = Vector3.Angle(initialXVector, currentPosVectorZ);
+        float zAngle = Vector3.Angle(initialXVector, currentPosVectorZ);
         // Signed angle about z measured the same way, taken after the yaw step so it reads the new
         // position.
-        float signTest4 = zSign1 * (Vector3.Cross(initialXVector, currentPosVectorZ).z > 0 ? 1 : -1);
+        float signedZAngle = zAngle * (Vector3.Cross(initialXVector, currentPosVectorZ).z > 0 ? 1 : -1);
 
 
         //Zangle
         {
-            float newZAngle = Mathf.Clamp(signTest4 + rot_x, minAngle, maxAngle);
-            rot_x = newZAngle - signTest4; 
+            float newZAngle = Mathf.Clamp(signedZAngle + rot_x, minAngle, maxAngle);
+            rot_x = newZAngle - signedZAngle; 
             garageCamera.RotateAround(modelRotationTarget, Vector3.forward, rot_x);
 
         }      
@@ -234,26 +234,26 @@ public class GarageAccelMotion : MonoBehaviour
 
         Vector3 currentPosVector = garageCamera.position - modelRotationTarget;
         currentPosVector.y = 0;
-        float ySign = Vector3.Angle(initialYVector, currentPosVector);
-        float signTest1 = ySign * (Vector3.Cross(initialYVector, currentPosVector).y > 0 ? 1 : -1);
+        float yAngle = Vector3.Angle(initialYVector, currentPosVector);
+        float signedYAngle = yAngle * (Vector3.Cross(initialYVector, currentPosVector).y > 0 ? 1 : -1);
 
 
         //Yangle 
-        float newAngle = Mathf.Clamp(signTest1 + rot_y, minAngle, maxAngle);
-        rot_y = newAngle - signTest1;     
+        float newAngle = Mathf.Clamp(signedYAngle + rot_y, minAngle, maxAngle);
+        rot_y = newAngle - signedYAngle;     
         garageCamera.RotateAround(modelRotationTarget, Vector3.up, rot_y);
 
 
         Vector3 currentPosVectorZ = garageCamera.position - modelRotationTarget;
         currentPosVectorZ.z = 0;
-        float zSign1 = Vector3.Angle(initialXVector, currentPosVectorZ);
-        float signTest4 = zSign1 * (Vector3.Cross(initialXVector, currentPosVectorZ).z > 0 ? 1 : -1);
+        float zAngle = Vector3.Angle(initialXVector, currentPosVectorZ);
+        float signedZAngle = zAngle * (Vector3.Cross(initialXVector, currentPosVectorZ).z > 0 ? 1 : -1);
 
 
         //Zangle
         {
-            float newZAngle = Mathf.Clamp(signTest4 + rot_x, minAngle, maxAngle);
-            rot_x = newZAngle - signTest4;
+            float newZAngle = Mathf.Clamp(signedZAngle + rot_x, minAngle, maxAngle);
+            rot_x = newZAngle - signedZAngle;
             garageCamera.RotateAround(modelRotationTarget, Vector3.forward, rot_x);
         }
 

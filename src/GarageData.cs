@@ -104,7 +104,7 @@ public class GarageData : MonoBehaviour
 
         // A 1-based rank among unowned cars. Example: ownership [T,F,T,F] gives n=2, and a pick of
         // 2 stops the loop at index 3.
-        int curCarIndex = UnityEngine.Random.Range(0, n) + 1;
+        int rank = UnityEngine.Random.Range(0, n) + 1;
 
         int count = 0;
 
@@ -112,7 +112,7 @@ public class GarageData : MonoBehaviour
         for (i = 0; i < carOwnership.Length; i++)
         {
             count += carOwnership[i] ? 0 : 1;
-            if (count == curCarIndex) break;
+            if (count == rank) break;
         }
 
         SetCarOwner(i);

@@ -188,9 +188,9 @@ public struct ConnetionsData {
     public IPack DivineNextPack() {
         // Roll is 0..99; a roll equal to a cumulative value stays on that arc, e.g. 30 picks the
         // first pack.
-        int rn = Random.Range(0, 100);
+        int roll = Random.Range(0, 100);
         int i = 0;
-        while (rn > probabilities[i]) {
+        while (roll > probabilities[i]) {
             i++;
         }
 

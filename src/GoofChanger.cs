@@ -15,9 +15,9 @@ public class GoofChanger : MonoBehaviour
     private void Awake()
     {
         roadParams = GetComponent<RoadFillerParams>();
-        int _dirInt = Random.Range(0, 3);
+        int direction = Random.Range(0, 3);
         
         if(enableRundomiser)
-            roadParams.roadDirection = (RoadDirection)_dirInt;
+            roadParams.roadDirection = (RoadDirection)direction;
     }
 }

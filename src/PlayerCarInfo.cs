@@ -52,9 +52,9 @@ public class PlayerCarInfo
         slowDownCoeff = carSizeSettings.slowDownCoeff[carSizeIndex];
 
         // 10*20 = 200 max level
-        int row = 10;
+        int healthLevelDiff = 10;
         // Twenty level costs, all 300; health uses 10 levels per step, matching the 10*20 note.
-        int[] col = new int[20] {300,300,300,300,300,300,300,300,300,300,300,300,300,300,300,300,300,300,300,300 };
+        int[] priceLadder = new int[20] {300,300,300,300,300,300,300,300,300,300,300,300,300,300,300,300,300,300,300,300 };
 
         // dictionarys fill
         carCustomSettings = new Dictionary<CustomisationType, CarCustomSettings>
@@ -65,9 +65,9 @@ public class PlayerCarInfo
         };
         carSkills = new Dictionary<CarSkillType, ICarSkill>
         {
-            { CarSkillType.Health, new CarHealthSkill(this.id, CarSkillType.Health, carData.startHealthLevel, carData.maxHealthLevel, row, col) },
-            { CarSkillType.Rocket, new CarSkill(this.id, CarSkillType.Rocket,0, carData.maxRocketLevel, 1, col) },
-            { CarSkillType.Nitro, new CarSkill(this.id, CarSkillType.Nitro, 0, carData.maxNitroLevel, 1, col) }
+            { CarSkillType.Health, new CarHealthSkill(this.id, CarSkillType.Health, carData.startHealthLevel, carData.maxHealthLevel, healthLevelDiff, priceLadder) },
+            { CarSkillType.Rocket, new CarSkill(this.id, CarSkillType.Rocket,0, carData.maxRocketLevel, 1, priceLadder) },
+            { CarSkillType.Nitro, new CarSkill(this.id, CarSkillType.Nitro, 0, carData.maxNitroLevel, 1, priceLadder) }
         };
         int speedMin = 70;
         int speedMax = 110;
@@ -130,16 +130,16 @@ public class PlayerCarInfo
 
     public void SetCustomIndex(CustomisationType customisation, int saveIndex)
     {
-        var customis = carCustomSettings[customisation];
+        var settings = carCustomSettings[customisation];
         // Index is stored with its owned flag from CarCustomManager.
-        customis.SetIndex(saveIndex, CarCustomManager.Instance.IsOwn(customisation, saveIndex));
-        customis.ApplyCustomisation(null);
+        settings.SetIndex(saveIndex, CarCustomManager.Instance.IsOwn(customisation, saveIndex));
+        settings.ApplyCustomisation(null);
     }
 
     public int GetCustomIndex(CustomisationType customisation)
     {
-        var customis = carCustomSettings[customisation];
-        return customis.GetSaveIndex();
+        var settings = carCustomSettings[customisation];
+        return settings.GetSaveIndex();
     }
 
     public void SetAchievent(AchvType achv)

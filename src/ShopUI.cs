@@ -66,12 +66,12 @@ public class ShopUI : MonoBehaviour
         Debug.Log("Init MoneyPanel");
         // One prefab per pack, in the order the packs were defined; prices come from the store as
         // localised strings.
-        foreach (var p in ShopManager.Instance.allPacks)
+        foreach (var pack in ShopManager.Instance.allPacks)
         {
-            var obj = Instantiate(packItemPref, moneyContentRoot);
-            var item = obj.GetComponent<ShopItemUI>();
-            string price = ShopManager.Instance.GetPrice(p.ID);
-            item.SetData(p.ID, p.Name, price, p.BaseCrystals, p.BonusCrystals);
+            var packObject = Instantiate(packItemPref, moneyContentRoot);
+            var item = packObject.GetComponent<ShopItemUI>();
+            string price = ShopManager.Instance.GetPrice(pack.ID);
+            item.SetData(pack.ID, pack.Name, price, pack.BaseCrystals, pack.BonusCrystals);
         }
 
         Debug.Log("Init NoAds");

@@ -23,15 +23,15 @@ public class SpetialOffers : MonoBehaviour {
     }
 
     void onBalanceChange(int coins) {
-        GarageBuyRandom gbr = GarageBuyRandom.Instance;
-        bool have = gbr.CanBuyRandomCar();
+        GarageBuyRandom garageBuyRandom = GarageBuyRandom.Instance;
+        bool canBuy = garageBuyRandom.CanBuyRandomCar();
         // Progress shows only when cars remain but coins fall short. The text is the coins still
         // missing: cost 500 with 320 coins shows 180.
-        bool progress = !gbr.CanAffordRandomCar() && gbr.HaveCarsLeftToBuy();
-        bool haveNo = !gbr.HaveCarsLeftToBuy();
-        buyRandom.SetActive(have);
+        bool progress = !garageBuyRandom.CanAffordRandomCar() && garageBuyRandom.HaveCarsLeftToBuy();
+        bool haveNo = !garageBuyRandom.HaveCarsLeftToBuy();
+        buyRandom.SetActive(canBuy);
         buyRandomProgress.SetActive(progress);
         if (progress)
-            buyRandomProgressText.text = (gbr.randomCarCost - CoinsManager.Instance.GetCoinsCount()).ToString();
+            buyRandomProgressText.text = (garageBuyRandom.randomCarCost - CoinsManager.Instance.GetCoinsCount()).ToString();
     }
 }
