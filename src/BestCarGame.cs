@@ -60,8 +60,7 @@ public class BestCarGame : MonoBehaviour
 
         if(isTouching)
         {
-            var t = Input.GetTouch(0);
-            target = t.position;
+            target = Input.GetTouch(0).position;
         }
     }
 

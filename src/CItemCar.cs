@@ -65,9 +65,8 @@ public class CItemCar : IContainerItem {
     }
 
     public GameObject Instantiate(Transform parent, Vector3 position) {
-        GameObject go = carInfo.garagePref;
         curObj = GameObject.Instantiate(prefab, position, Quaternion.identity, parent);
-        curObj.GetComponent<CItemCarSetter>().SetCarPref(go);
+        curObj.GetComponent<CItemCarSetter>().SetCarPref(carInfo.garagePref);
 
         ProcessDublicateFlag();
 
@@ -78,8 +77,7 @@ public class CItemCar : IContainerItem {
         // Only owned cars show the duplicate marker with its value.
         if (!IsAlreadyOwn) return;
 
-        var carBehav = curObj.GetComponent<CItemDublicate>();
-        carBehav.SetDuplicate(scrapCost);
+        curObj.GetComponent<CItemDublicate>().SetDuplicate(scrapCost);
     }
 
     public void RemoveInstObject() {

@@ -28,8 +28,7 @@ public class CarConditionalButton : ConditionalButtons
 
     private bool carsLeft()
     {
-        var garageBuy = GarageBuyRandom.Instance;
-        var res = garageBuy.HaveCarsLeftToBuy();
+        var res = GarageBuyRandom.Instance.HaveCarsLeftToBuy();
         if (res)
         {
             // Coins still needed, e.g. cost 500 with 320 held shows 180.

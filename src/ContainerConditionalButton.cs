@@ -34,7 +34,6 @@ public class ContainerConditionalButton : ConditionalButtons
 
     private bool carsLeft()
     {
-        var garageBuy = GarageBuyRandom.Instance;
         var res = true;
         if (res)
         {

@@ -184,8 +184,7 @@ public class ContainerContentManager : MonoBehaviour {
 
         for (int i = 0; i < contPack.pack.Length; i++) {
 
-            int ind = shuffledIndex[i];
-            ContainerContent content = contPack.pack[ind];
+            ContainerContent content = contPack.pack[shuffledIndex[i]];
 
             items[i] = GenerateItem(content, rarityGen);
         }

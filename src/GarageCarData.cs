@@ -87,8 +87,6 @@ public class GarageCarData : MonoBehaviour
 
     void InitDataCointainers()
     {
-        int commonCarDataLen = carArray.commonCars.Length;
-        int specialCarDataLen = commonCarDataLen + carArray.specialCars.Length;
         carInfoDict = new Dictionary<string, PlayerCarInfo>();
         carInfoRarityArray = new List<PlayerCarInfo>[maxRarity];
         for (int i = 0; i < maxRarity; i++)

@@ -44,8 +44,7 @@ public class GeneratorManager2 {
         // Advances the provider before reading Current, so every Generate call consumes exactly
         // one number.
         numberProvider.MoveNext();
-        int num = numberProvider.Current;
-        GeneratorEnum2 gtype = curSelector.GeneratorToUse(num);
+        GeneratorEnum2 gtype = curSelector.GeneratorToUse(numberProvider.Current);
         if (gtype != curType) {
             SwitchGenerator(gtype);
         }

@@ -8,8 +8,7 @@ public class LockContentUI : MonoBehaviour
     public GameObject lockImage;
 
     private void OnEnable() {
-        bool status = ContentLockManager.Instance.GetLockOpenStatus(content);
-        SetLockStatus(status);
+        SetLockStatus(ContentLockManager.Instance.GetLockOpenStatus(content));
     }
 
     void SetLockStatus(bool isOpen) {

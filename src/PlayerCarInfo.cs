@@ -138,8 +138,7 @@ public class PlayerCarInfo
 
     public int GetCustomIndex(CustomisationType customisation)
     {
-        var settings = carCustomSettings[customisation];
-        return settings.GetSaveIndex();
+        return carCustomSettings[customisation].GetSaveIndex();
     }
 
     public void SetAchievent(AchvType achv)

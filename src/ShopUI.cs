@@ -75,8 +75,7 @@ public class ShopUI : MonoBehaviour
         }
 
         Debug.Log("Init NoAds");
-        string noAdsPriceTxt = ShopManager.Instance.GetPrice(ShopManager.Instance.noAds.ID);
-        noAdsPrice.text = noAdsPriceTxt;
+        noAdsPrice.text = ShopManager.Instance.GetPrice(ShopManager.Instance.noAds.ID);
     }
 
     private void InitUpgradePanel()

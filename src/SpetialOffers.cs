@@ -28,7 +28,6 @@ public class SpetialOffers : MonoBehaviour {
         // Progress shows only when cars remain but coins fall short. The text is the coins still
         // missing: cost 500 with 320 coins shows 180.
         bool progress = !garageBuyRandom.CanAffordRandomCar() && garageBuyRandom.HaveCarsLeftToBuy();
-        bool haveNo = !garageBuyRandom.HaveCarsLeftToBuy();
         buyRandom.SetActive(canBuy);
         buyRandomProgress.SetActive(progress);
         if (progress)
