@@ -30,7 +30,7 @@ public class CarCounter : MonoBehaviour
             // afterwards.
             if (AutoCarRepository.carParent == null)
             {
-                yield return new WaitForSeconds(0.1f);
+                yield return shortWait;
             }
 
             var count = PoolManager.Pool.ActiveCount;

@@ -58,7 +58,7 @@ public class CounterAnimator : MonoBehaviour
         }
         yield return null;
         // Final frame writes the exact target whatever the curve gave.
-        SetNewValue(Mathf.CeilToInt(targetValue));
+        SetNewValue(targetValue);
 
         onFinish?.Invoke();
     }
