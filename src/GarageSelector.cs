@@ -1,198 +1,204 @@
-using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.Events;
-
 
 /// <summary>
-/// Picks one of several generators per step, switching only when the selector's choice differs from
-/// the current type.
+/// Tracks the selected car as a flat index over all cars and refreshes the camera and the stats UI.
 /// </summary>
-public class GeneratorManager2 {
+public class GarageSelector : MonoBehaviour
+{
+    public CarSkillUI carSkillHealthUI;
+    public CarSkillUI carSkillRocketUI;
+    public CarSkillUI carSkillNitroUI;
+    
+    public CarParamUI carParamCruiseSpeedUI;
+    public CarParamUI carParamAccelerationUI;
+    public CarParamUI carParamMassUI;
 
-    private Generator2 curGenerator;
-    private IGeneratorSelector2 curSelector;
-    private GeneratorEnum2 curType;
+    public CarCustomiser[] carCustomisers;
 
-    private INumberProvider numberProvider;
+    public GameObject customisatonMenuLock;
 
-    private Dictionary<GeneratorEnum2, GeneratorInfo2> generatorDic;
+    GarageSelectorButton selectorButton;
+    GarageCarData carData;
+
+    int maxCars;
+    int maxCommonCars;
+
+    int _index;
+
+    int rarity;
+
+    int index
+    {
+        get => _index;
+        // Customisation check runs on the previously selected car before the index changes; on
+        // first set it checks car 0.
+        set
+        {
+            Debug.Log($"Set index: {value}");
+            CheckCustomisationOwn(GetSelectedCar());
+
+            _index = value;
+            FocusCamera(_index);
+            UpdateButtons();
+        }
+    }
+
+    void Awake()
+    {
+        carData = GetComponent<GarageCarData>();
+        selectorButton = GetComponent<GarageSelectorButton>();
+    }
+
+    public void Init(int maxCommonCars, int maxCars)
+    {
+        this.maxCars = maxCars;
+        this.maxCommonCars = maxCommonCars;
+        Debug.Log("GarageSelector IndexInit");
+
+        // A saved index pointing at an unowned car falls back to car 0, which SetUpFirstCar always
+        // marks owned.
+        index = Storage.Get(KeysInt.CarIndex, 0);
+        if (!GetSelectedCar().isOwned)
+        {
+            index = 0;
+        }
+        MenuManager.Instance.menuNavigator.AddOnShowEvent(GameMenu.Garage, UpdateButtons);
+    }
+
+
+    public void SelectNextCar()
+    {
+        // Wraps from the last car back to 0.
+        index = (index+1)%maxCars;
+    }
+
+    public void SelectPrivCar()
+    {
+        int newIndex = index - 1;
+        if(newIndex < 0)
+        {
+            newIndex = maxCars - 1;
+        }
+        index = newIndex;
+    }
+    // function arrived to get first rarity index
+    int GetRarityIndex(int rarity)
+    {
+        // Flat index of the first car in the given rarity: the sum of the sizes of all lower
+        // rarities.
+        int index = 0;
+        for (int i = 0; i < rarity; i++)
+        {
+            index += GarageCarData.Instance.GetRarityCount(i);
+        }
+
+        return index;
+    }
+
+    public void GotoRarityIndex(int rarity, int index)
+    {
+        GotoIndex(GetRarityIndex(rarity) + index);
+    }
+
+    public void GotoCarType(int rariry)
+    {
+        // Rarity 4 jumps to the first special car; values outside 0 to 4 do nothing.
+        switch (rariry)
+        {
+            case 0:
+                GotoCommonCars();
+                break;
+            case 1:
+                GotoIndex(GetRarityIndex(1));
+                break;
+            case 2:
+                GotoIndex(GetRarityIndex(2));
+                break;
+            case 3:
+                GotoIndex(GetRarityIndex(3));
+                break;
+            case 4:
+                GotoSpecialCars();
+                break;
+        };
+    }
+
+    // changing screen index to screen first car
+    public void GotoCommonCars()
+    {
+        index = 0;
+    }
+
+    // changing screen index to screen first car
+    public void GotoSpecialCars()
+    {
+        index = maxCommonCars;
+    }
+
+    public void GotoIndex(int carIndex)
+    {
+        index = carIndex;
+    }
+
+    public PlayerCarInfo GetSelectedCar()
+    {
+        return carData.GetCarInfo(index);
+    }
+
+    public void UpdateButtons()
+    {
+        var carInfo = GetSelectedCar();
+        selectorButton.UpdateButtons(carInfo);
+        carSkillHealthUI.UpdateSkill(carInfo, CarSkillType.Health);
+        carSkillRocketUI.UpdateSkill(carInfo, CarSkillType.Rocket);
+        carSkillNitroUI.UpdateSkill(carInfo, CarSkillType.Nitro);
+        carParamCruiseSpeedUI.UpdateParam(carInfo, CarParamType.CruiseSpeed);
+        carParamAccelerationUI.UpdateParam(carInfo, CarParamType.Accelecation);
+        carParamMassUI.UpdateParam(carInfo, CarParamType.Mass);
+
+        for (int i = 0; i < carCustomisers.Length; i++)
+        {
+            carCustomisers[i].LoadCusomisations(carInfo);
+        }
+    }
+
+    public void CheckCurrentCustomisation()
+    {
+        CheckCustomisationOwn(GetSelectedCar());
+    }
+
+    void CheckCustomisationOwn(PlayerCarInfo carInfo)
+    {
+        if (carInfo == null)
+            return;
+        
+        carInfo.CheckCustomisation();
+    }
+
+    void FocusCamera(int index)
+    {
+        GarageAccelMotion.Instance.Move(index, maxCommonCars, OnAchiveLaneChange);
+    }
 
     /// <summary>
-    /// The first entry sets the starting generator, so at least one info must be passed; a later
-    /// entry with the same type replaces an earlier one.
+    /// Handling achiv customisation lock
     /// </summary>
-    public GeneratorManager2(params GeneratorInfo2[] genArr) {
-        InitDic(genArr);
-        SwitchGenerator(genArr[0].generatorType);
-    }
-
-    private void InitDic(GeneratorInfo2[] genArr) {
-        generatorDic = new Dictionary<GeneratorEnum2, GeneratorInfo2>();
-
-        for (int i = 0; i < genArr.Length; i++) {
-            var curInfo = genArr[i];
-            generatorDic[curInfo.generatorType] = curInfo;
+    void OnAchiveLaneChange(bool isAchiveLane)
+    {
+        Debug.Log("Lane chage isAchiveLane:" + isAchiveLane);
+        customisatonMenuLock.SetActive(isAchiveLane);
+        if (MenuManager.Instance.CurrentMenu == GameMenu.Start || MenuManager.Instance.CurrentMenu == GameMenu.None)
+            return;
+        if ((isAchiveLane && (MenuManager.Instance.CurrentMenu != GameMenu.GarageUpgrade)))
+        {
+            MenuManager.Instance.GotoGarageUpgrade();
         }
     }
 
-    public void Generate() {
-        SelectGenerator();
-        curGenerator.Generate();
-    }
-
-    private void SelectGenerator() {
-        // Advances the provider before reading Current, so every Generate call consumes exactly
-        // one number.
-        numberProvider.MoveNext();
-        GeneratorEnum2 gtype = curSelector.GeneratorToUse(numberProvider.Current);
-        if (gtype != curType) {
-            SwitchGenerator(gtype);
-        }
-    }
-
-    private void SwitchGenerator(GeneratorEnum2 gtype) {
-        GeneratorInfo2 genInfo = generatorDic[gtype];
-
-        curGenerator = genInfo.generator;
-        curSelector = genInfo.selector;
-        curType = genInfo.generatorType;
-    }
-}
-
-
-/// <summary>
-/// Spawns the next element from a pack, then augments it and derives where the following one goes.
-/// </summary>
-public class Generator2 {
-    private IPack2 pack;
-    private IAugmentor2 augmentor;
-    private IAugmentor2 positionFetcher;
-
-    private GameObject currentElement;
-    private Vector3 nextPosition;
-
-    public Generator2() {
-
-    }
-
-    public void Generate() {
-        CreateElement();
-        ConfigureElement();
-    }
-
-    private void CreateElement() {
-        currentElement = pack.NextElement();
-        // Augmentation below runs on the spawned clone, not on the object the pack returned.
-        currentElement = GameObject.Instantiate(currentElement, nextPosition, Quaternion.identity);
-    }
-
-    private void ConfigureElement() {
-        currentElement = augmentor.Augment(currentElement);
-        // Position for the next element comes from the augmented object, so the first element
-        // spawns at the default zero vector.
-        nextPosition = positionFetcher.Augment(currentElement).transform.position;
-    }
-}
-
-
-
-/// <summary>
-/// Walks a weighted graph of packs, starting at the first pack ever added.
-/// </summary>
-public class Switcher {
-
-    private Dictionary<IPack, ConnetionsData> graph;
-
-    private IPack current;
-    private bool isFirstElement;
-    private IPack firstPack;
-
-
-    public Switcher() {
-        graph = new Dictionary<IPack, ConnetionsData>();
-        current = null;
-        firstPack = null;
-        isFirstElement = true;
-    }
-
-    public void AddConnection(IPack pack, params ArcData[] arcData) {
-        ConnetionsData conn = new ConnetionsData(arcData);
-
-        // Adding the same pack again replaces its arcs but leaves the start pack unchanged.
-        graph[pack] = conn;
-
-        if (firstPack == null) {
-            firstPack = pack;
-        }
-    }
-
-
-    /// <summary>
-    /// The first call yields the start pack without a roll; later calls follow a random arc from
-    /// the current pack.
-    /// </summary>
-    public bool MoveNext() {
-        if (isFirstElement) {
-            current = firstPack;
-            isFirstElement = false;
-        }
-        else {
-            current = graph[current].DivineNextPack();
-        }
-
-        return !(current == null);
-
-    }
-
-    public IPack Current {
-        get { return current; }
-    }
-
-
-
-}
-
-
-public struct ArcData {
-    public IPack pack;
-    public int probability;
-
-    public ArcData(IPack pack, int probability) {
-        this.pack = pack;
-        this.probability = probability;
-    }
-}
-
-/// <summary>
-/// Stores cumulative weights, e.g. weights 30, 50, 20 become 30, 80, 100.
-/// </summary>
-public struct ConnetionsData {
-    private IPack[] packs;
-    private int[] probabilities;
-
-    public ConnetionsData(params ArcData[] arcData) {
-
-        int sum = 0;
-        int length = arcData.Length;
-        packs = new IPack[length];
-        probabilities = new int[length];
-
-        for (int i = 0; i < length; i++) {
-            packs[i] = arcData[i].pack;
-            sum += arcData[i].probability;
-            probabilities[i] = sum;
-        }
-    }
-
-    public IPack DivineNextPack() {
-        // Roll is 0..99; a roll equal to a cumulative value stays on that arc, e.g. 30 picks the
-        // first pack.
-        int roll = Random.Range(0, 100);
-        int i = 0;
-        while (roll > probabilities[i]) {
-            i++;
-        }
-
-        return packs[i];
+    public void SelectCurrent()
+    {
+        // Persists the choice, then restarts the scene so the chosen car is used.
+        Storage.Set(KeysInt.CarIndex, index);
+        GameManager.Instance.RestartScene(false, true);
     }
 }
