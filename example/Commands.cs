@@ -32,7 +32,7 @@ public class Commands
         }
         catch (Exception e)
         {
-            output.WriteLine("! " + line.Trim() + ": " + (e.InnerException ?? e).Message + " " + ((e.InnerException ?? e).StackTrace ?? "").Split((char)10)[0].Trim());
+            output.WriteLine("! " + line.Trim() + ": " + (e.InnerException ?? e).Message + " " + ((e.InnerException ?? e).StackTrace ?? "").Split('\n')[0].Trim());
         }
     }
 
