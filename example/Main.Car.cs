@@ -2,7 +2,6 @@
 // car prefab, the five control schemes, the HUD and its layout editor, the cameras, and the run's
 // managers (combo, distance, score, sound, skills).
 using System;
-using System.Reflection;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
@@ -29,7 +28,7 @@ public static partial class Scenes
         var sound = Make("SoundManager", null, typeof(AudioSource), typeof(AudioSource), typeof(SoundManager)).GetComponent<SoundManager>();
         sound.gameMusic = AudioClip.Create("OldMusic", 44100, 1, 44100, false);
         sound.gameMusicArr = new[] { AudioClip.Create("Kasl1", 44100, 1, 44100, false), AudioClip.Create("Kasl2", 44100, 1, 44100, false) };
-        var clips = (EnumSoundDictionary)CarField(sound, "soundsDictStore");
+        var clips = (EnumSoundDictionary)Serialized(sound, "soundsDictStore");
         foreach (Sounds s in Enum.GetValues(typeof(Sounds))) clips.dictionary[s] = AudioClip.Create(s.ToString(), 4410, 1, 44100, false);
         Make("MusicPlayback", null, typeof(AudioSource), typeof(MusicPlayback));
 
@@ -47,7 +46,7 @@ public static partial class Scenes
         var scoreScreen = Make("LosePanel_v2", panels).transform;
         var score = Add<ScoreManager>("ScoreManager");
         score.scoreValueAnim = Add<CounterAnimator>("ScoreValue", scoreScreen);
-        score.scoreValueAnim.animationCurve = CarCurve(0, 0, 1, 1);
+        score.scoreValueAnim.animationCurve = Curve(0, 0, 1, 1);
         score.scoreValueAnim.textMesh = score.scoreValueAnim.gameObject.AddComponent<TextMeshProUGUI>();
         score.distance = Add<Text>("ScoreDistance", scoreScreen);
         score.combo = Add<Text>("ScoreCombo", scoreScreen);
@@ -132,7 +131,7 @@ public static partial class Scenes
         // The drive-in: straight up the shoulder, speeding up to about the cruise speed; the player steers into the lanes.
         var driveIn = host.GetComponent<DriveStartMover>();
         driveIn.accelCurve = new AnimationCurve(new Keyframe(0, 2), new Keyframe(1, 24));
-        driveIn.directionPath = CarCurve(0, 0, 1, 0);
+        driveIn.directionPath = Curve(0, 0, 1, 0);
         driveIn.speed = 0.5f;
         var fall = host.GetComponent<FallDetector>();
         fall.maxDiffY = 0.03f;
@@ -203,14 +202,14 @@ public static partial class Scenes
         selector.topdownCameraOffset = new CameraOffset { position = new Vector3(0, 25, -6), rotation = new Vector3(70, 0, 0), fov = 50, fogDistance = 80, clipingPlane = 200 };
         selector.thirdCameraOffset = new CameraOffset { position = new Vector3(0, 5, -10), rotation = new Vector3(20, 0, 0), fov = 65, fogDistance = 120, clipingPlane = 400 };
         selector.cameraLerpSpeed = 1;
-        selector.cameraLerpCurve = selector.cameraRotateCurve = selector.cameraFovCurve = CarCurve(0, 0, 1, 1);
+        selector.cameraLerpCurve = selector.cameraRotateCurve = selector.cameraFovCurve = Curve(0, 0, 1, 1);
 
         // ---- settings: music choice and sound switches (the volumes are slider callbacks) ----
         var settings = Add<MisicSettings>("SoundSettings");
-        settings.selectKasl = CarToggle("KaslMusic", settings.transform, on => { settings.selectOld.isOn = !on; settings.OnMusicSelect(on); });
-        settings.selectOld = CarToggle("OldMusic", settings.transform, on => settings.selectKasl.isOn = !on);   // the two are one choice
-        CarToggle("SoundOn", settings.transform, on => SoundManager.Instance.SetOnSound(on));
-        CarToggle("MusicOn", settings.transform, on => SoundManager.Instance.SetOnMusic(on));
+        settings.selectKasl = Toggle("KaslMusic", settings.transform, on => { settings.selectOld.isOn = !on; settings.OnMusicSelect(on); });
+        settings.selectOld = Toggle("OldMusic", settings.transform, on => settings.selectKasl.isOn = !on);   // the two are one choice
+        Toggle("SoundOn", settings.transform, on => SoundManager.Instance.SetOnSound(on));
+        Toggle("MusicOn", settings.transform, on => SoundManager.Instance.SetOnMusic(on));
         settings.selectOld.isOn = false;
 
         // ---- the skills panel ----
@@ -263,13 +262,13 @@ public static partial class Scenes
             meshes[i].transform.localPosition = at;
         }
         var controller = car.GetComponent<CarControllerTest>();
-        CarField(controller, "m_WheelColliders", wheels);
-        CarField(controller, "m_WheelMeshes", meshes);
-        CarField(controller, "m_MaximumSteerAngle", 15f);
-        CarField(controller, "m_TractionControl", 0.2f);
-        CarField(controller, "m_SlipLimit", 0.3f);
-        CarField(controller, "m_BrakeTorque", 2000f);
-        CarField(controller, "m_ReverseTorque", 500f);
+        Serialized(controller, "m_WheelColliders", wheels);
+        Serialized(controller, "m_WheelMeshes", meshes);
+        Serialized(controller, "m_MaximumSteerAngle", 15f);
+        Serialized(controller, "m_TractionControl", 0.2f);
+        Serialized(controller, "m_SlipLimit", 0.3f);
+        Serialized(controller, "m_BrakeTorque", 2000f);
+        Serialized(controller, "m_ReverseTorque", 500f);
         controller.m_FullTorqueOverAllWheels = 4000;
         controller.m_MaxSpeed = 160;
         // Switched on when the run starts, so its Start (which launches the car) waits until then.
@@ -320,7 +319,7 @@ public static partial class Scenes
         return settings;
     }
 
-    static Toggle CarToggle(string name, Transform parent, UnityEngine.Events.UnityAction<bool> onChange)
+    static Toggle Toggle(string name, Transform parent, UnityEngine.Events.UnityAction<bool> onChange)
     {
         var toggle = Add<Toggle>(name, parent);
         toggle.isOn = true;
@@ -341,12 +340,5 @@ public static partial class Scenes
         return rocket;
     }
 
-    static AnimationCurve CarCurve(float t0, float v0, float t1, float v1) => new AnimationCurve(new Keyframe(t0, v0), new Keyframe(t1, v1));
-
-    const BindingFlags CarFieldFlags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
-
-    /// <summary>An inspector field the script keeps private ([SerializeField]).</summary>
-    static void CarField(object target, string field, object value) => target.GetType().GetField(field, CarFieldFlags).SetValue(target, value);
-
-    static object CarField(object target, string field) => target.GetType().GetField(field, CarFieldFlags).GetValue(target);
+    static AnimationCurve Curve(float t0, float v0, float t1, float v1) => new AnimationCurve(new Keyframe(t0, v0), new Keyframe(t1, v1));
 }

@@ -2,7 +2,6 @@
 // their train, the shop, the upgrade shop and the one-time jobs. The panels lie inactive under
 // "GarageMenus" for MenuManager to show.
 using System;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -13,8 +12,6 @@ public static partial class Scenes
         var menus = Make("GarageMenus").transform;
         GameObject Panel(string name) { var p = Make(name, menus); p.SetActive(false); return p; }
         Text Label(string name, Transform parent) => Add<Text>(name, parent);
-        void Hidden(object target, string field, object value) =>
-            target.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(target, value);
         Image[] Lines(string name, Transform parent, int n)
         {
             var lines = new Image[n];
@@ -81,8 +78,8 @@ public static partial class Scenes
             typeof(OneTimeCarIndexReset), typeof(GarageData), typeof(GarageUI), typeof(GarageManager), typeof(CarDemonstration));
         var carData = garage.GetComponent<GarageCarData>();
         carData.carSizeSettings = sizes;
-        Hidden(carData, "carArray", carArray);
-        Hidden(carData, "priceBrackets", new[] {
+        Serialized(carData, "carArray", carArray);
+        Serialized(carData, "priceBrackets", new[] {
             new Price { amount = 50, currency = Currency.Crystals }, new Price { amount = 100, currency = Currency.Crystals },
             new Price { amount = 200, currency = Currency.Crystals }, new Price { amount = 400, currency = Currency.Crystals },
             new Price { amount = 1000, currency = Currency.Crystals } });
