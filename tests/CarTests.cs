@@ -75,7 +75,7 @@ public class CarTests
         PointerHost.Drag(GameObject.Find("EditFireButton"), new Vector2(-100, 50));
         MenuManager.Instance.GoBack();
 
-        // Next session: the Classic layout is kept, under Classic only.
+        // Scene 1 again on the same prefs: the Classic layout is kept, under Classic only.
         CarRun.Start(again: true);
         var classic = CarRun.Part<CarUserControl>().controllsObject.GetComponent<ClassicControlls>().buttonHolder;
         Assert.True(classic.activeSelf);
